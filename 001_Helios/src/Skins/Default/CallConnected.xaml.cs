@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using CNControlsLibrary;
+
+namespace Helios.Skins.Default
+{
+    /// <summary>
+    /// Interaction logic for CallConnected.xaml
+    /// </summary>
+    public partial class CallConnected : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML, which holds the connected-call visual and any animation.
+        /// </summary>
+        public CallConnected()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+using Helios.Topics;
+
+namespace Helios.Skins.Default
+{
+    /// <summary>
+    /// Interaction logic for CallSetup.xaml
+    /// </summary>
+    public partial class CallSetup : UserControl
+    {
+        public CallSetup()
+        {
+            // Builds the call setup panel declared in the XAML.
+            InitializeComponent();
+
+        }
+    }
+}

@@ -1,0 +1,32 @@
+#region Using Directives
+
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+using Expression.Blend.SampleData.SampleDataSource;
+
+
+#endregion
+
+namespace Helios.Skins.Default
+{
+	/// <summary>
+	/// Interaction logic for PbookNPLSelected.xaml
+	/// </summary>
+	public partial class PbookNPLSelected : UserControl
+	{
+		#region Constructors
+		
+		/// <summary>
+		/// Default Constructor.
+		/// </summary>
+		public PbookNPLSelected()
+		{			
+			// Required to initialize variables
+			InitializeComponent();
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+
+namespace Helios.TerminalsComponents
+{
+    public partial class NtpSettingsComponent : UserControl
+    {
+        public NtpSettingsComponent()
+        {
+            // Builds the control from its XAML.
+            this.InitializeComponent();
+        }
+    }
+}

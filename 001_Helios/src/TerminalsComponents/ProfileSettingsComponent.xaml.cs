@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+using Helios.Topics;
+
+namespace Helios.TerminalsComponents
+{
+    /// <summary>
+    /// Interaction logic for ProfileSettingsComponent.xaml
+    /// </summary>
+    public partial class ProfileSettingsComponent : UserControl
+    {
+        public ProfileSettingsComponent()
+        {
+            // Builds the profile settings controls declared in the XAML.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+using Helios.Topics.Configurations;
+
+namespace Helios.TimeProfilesComponents
+{
+    /// <summary>
+    /// Interaction logic for TimeProfileDaysComponent.xaml
+    /// </summary>
+    public partial class TimeProfileDaysComponent : UserControl
+    {
+        public TimeProfileDaysComponent()
+        {
+            // Builds the day controls declared in the XAML; no further setup happens here.
+            InitializeComponent();
+        }
+    }
+
+}

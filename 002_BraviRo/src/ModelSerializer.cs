@@ -1,0 +1,9 @@
+namespace BraviRo
+{
+    public class ModelSerializer
+    {
+        public ModelSerializer()
+        {
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BraviRo.Helpers;
+
+namespace BraviRo
+{
+    /// <summary>
+    /// Обертка для библиотеки WPF
+    /// Позволяет бизнес моделям реализовывать логику выбора строк для библиотеки DevExpress
+    /// </summary>
+    public class SelectableViewModel<TModel, TRoot> : ViewModelBase
+        where TModel : ModelBase
+        where TRoot:ViewModelBase, IRootModelProvider
+    {
+        /// <summary>
+        /// Raised after the selected-items collection has been updated, with the row wrapper as
+        /// sender.
+        /// </summary>
+        public event EventHandler OnSelectionChanged;
+
+        /// <summary>
+        /// Mirrors DataCollection into SelectableDataCollection; each model gets one wrapper.
+        /// </summary>
+        private ObservableCollectionEx<TModel> DataCollection;
+
+        public ObservableCollectionEx<SelectableModel<TModel>> SelectableDataCollection
+        {
+            get;
+            set;
+        }
+
+        private Func<ObservableCollectionEx<TModel>> FuncDataCollection;
+
+        private void dataCollection_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            switch (e.Action)
+            {
+                case System.Collections.Specialized.NotifyCollectionChangedAction.Add:
+
+                    // Each added model gets a new, unselected wrapper.
+                    foreach (TModel newItem in e.NewItems)
+                    {
+                        SelectableDataCollection.Add(new SelectableModel<TModel> {Model = newItem});
+                    }
+
+                    break;
+
+                case System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
+
+                    var iter = e.OldItems.GetEnumerator();
+
+                    while (iter.MoveNext())
+                    {
+                        var newItem = (TModel)iter.Current;
+
+                        // Matches by reference; SingleOrDefault throws if one model was wrapped
+                        // twice.
+                        var selectableModel = SelectableDataCollection
+                            .SingleOrDefault(x=>x.Model == newItem);
+
+                        if (selectableModel != null)
+                        {
+                            SelectableDataCollection.Remove(selectableModel);
+                        }
+                    }
+
+                    break;
+
+                case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
+                case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
+                case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
+                // Replace, move and reset are not mirrored, so after a reset the wrapper
+                // collection may hold rows that no longer exist.
+                default:
+                    break;
+            }
+        }
+
+        private RelayCommand _SelectionChangedCommand;
+
+        public RelayCommand SelectionChangedCommand
+        {
+            get
+            {
+                if (this._SelectionChangedCommand == null)
+                {
+                    this._SelectionChangedCommand = new RelayCommand(param =>
+                    {
+                        SelectionChangedMethod(param);
+                    });
+                }
+                return this._SelectionChangedCommand;
+            }
+        }
+
+        /// <summary>
+        /// param must be a SelectableModel of TModel and FuncDataCollection must be set; otherwise
+        /// this throws.
+        /// </summary>
+        public virtual void SelectionChangedMethod(object param)
+        {
+            var selectableModel = param as SelectableModel<TModel>;
+
+            var collection = FuncDataCollection();
+
+            // The wrapper's IsSelected is expected to be updated already, so it decides whether
+            // the model is added to or removed from the selection.
+            if (selectableModel.IsSelected)
+            {
+                collection.Add(selectableModel.Model);
+            }
+            else
+            {
+                collection.Remove(selectableModel.Model);
+            }
+
+            if (OnSelectionChanged != null)
+            {
+                OnSelectionChanged(param, EventArgs.Empty);
+            }
+        }
+    }
+}

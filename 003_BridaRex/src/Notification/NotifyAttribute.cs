@@ -1,0 +1,66 @@
+using PostSharp.Aspects;
+using System;
+using System.ComponentModel;
+using System.Linq.Expressions;
+
+namespace BridaRex.Notification
+{
+    [Serializable]
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = false)]
+    public sealed class NotifyAttribute : LocationInterceptionAspect
+    {
+        /// <summary>
+        /// PropertyChanging is raised before the value is stored, and PropertyChanged only after
+        /// it.
+        /// </summary>
+        public override void OnSetValue(LocationInterceptionArgs args)
+        {
+            // get the instance of the object owning the property
+            INotifyPropertyChanging objChanging = args.Instance as INotifyPropertyChanging;
+            if (objChanging != null)
+            {
+                // get the propertychanging delegate
+                var eventInfoa = ReflectionHelper.GetFieldInfoFromTypeHirerarchy(objChanging.GetType(), "PropertyChanging");
+                if (eventInfoa != null)
+                {
+                    // Reads the compiler-generated backing field of a field-like event; stays null
+                    // while no handler is subscribed.
+                    MulticastDelegate multiDelegatea = (MulticastDelegate)eventInfoa.GetValue(objChanging);
+                    if (multiDelegatea != null)
+                    {
+                        string locationName = args.LocationName;
+                        var parameters = new object[] { objChanging, new PropertyChangingEventArgs(locationName) };
+                        // Each handler is called by reflection in subscription order; an exception
+                        // thrown by one stops the rest.
+                        foreach (var handler in multiDelegatea.GetInvocationList())
+                            handler.Method.Invoke(handler.Target, parameters);
+                    }
+                }
+            }
+            INotifyPropertyChanged obj = args.Instance as INotifyPropertyChanged;
+            // Objects that do not raise PropertyChanged still get the value stored through the
+            // base setter.
+            if (obj == null)
+                base.OnSetValue(args);
+            else
+            {
+                // The value is stored before PropertyChanged is raised so that handlers reading
+                // the property see the new value.
+                args.ProceedSetValue();
+                var eventInfo = ReflectionHelper.GetFieldInfoFromTypeHirerarchy(obj.GetType(), "PropertyChanged");
+                if ( eventInfo == null )
+                    return;
+
+                MulticastDelegate multiDelegate = (MulticastDelegate)eventInfo.GetValue(obj);
+                if ( multiDelegate == null )
+                    return ;
+
+                    string locationName = args.LocationName;
+                    var parameters = new object[] { obj, new PropertyChangedEventArgs(locationName) };
+                    foreach (var handler in multiDelegate.GetInvocationList())
+                        handler.Method.Invoke(handler.Target, parameters);
+            }
+
+        }
+    }
+}

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using BraviRo;
+using HeliosLibrary.Models;
+using HeliosLibrary.Models.Validators;
+using System.ComponentModel.DataAnnotations;
+
+namespace HeliosLibrary.ViewModels
+{
+	public class UserGroupsVM : ViewModelCRUDBase<GroupModel, HeliosVM>
+	{
+		#region Private Data
+
+		private RelayCommand _ParentSelectionChangedCommand;
+		private RelayCommand _SelectionChangedCommand;
+
+		#endregion Private Data
+
+		#region Public Members
+
+		public ViewModelAssociations<UserModel, GroupModel> AssociationUserGroupUsersVM { get; set; }
+
+		public DiffViewModel<UserModel, HeliosVM> DiffUsersVM { get; set; }
+
+		public FilterCollectionVM<GroupModel> FilteredGroupsVM { get; set; }
+		public FilterCollectionVM<UserModel> FilteredUsersVM { get; set; }
+
+		public RelayCommand ParentSelectionChangedCommand
+		{
+			get
+			{
+				if (_ParentSelectionChangedCommand == null)
+					_ParentSelectionChangedCommand = new RelayCommand(param =>
+						{
+							var wrappedZone = param as WrapperSelectableParentedZoneModel;
+							// The parameter must be a WrapperSelectableParentedZoneModel; any
+							// other argument gives null and the property access throws.
+							if (wrappedZone.IncludeParents)
+								SelectedObject.ZonesAccessibleViaParentZones.Add(wrappedZone.Zone);
+							else
+							{
+								// Unchecking looks the zone up by reference and removes that
+								// match; if it is absent, Remove gets null.
+								var z = SelectedObject.ZonesAccessibleViaParentZones.FirstOrDefault(x => x == wrappedZone.Zone);
+								SelectedObject.ZonesAccessibleViaParentZones.Remove(z);
+							}
+						});
+
+				return _ParentSelectionChangedCommand;
+			}
+		}
+
+		public ObservableCollectionEx<WrapperSelectableParentedZoneModel> SelectableZones { get; set; }
+
+		public RelayCommand SelectionChangedCommand
+		{
+			get
+			{
+				if (_SelectionChangedCommand == null)
+					_SelectionChangedCommand = new RelayCommand(param =>
+					{
+						var wrappedZone = param as WrapperSelectableParentedZoneModel;
+						if (wrappedZone.IsSelected)
+							SelectedObject.Zones.Add(wrappedZone.Zone);
+						else
+						{
+							var z = SelectedObject.Zones.FirstOrDefault(x => x == wrappedZone.Zone);
+							SelectedObject.Zones.Remove(z);
+						}
+					});
+
+				return _SelectionChangedCommand;
+			}
+		}
+
+		#endregion Public Members
+
+		#region Public Functions
+
+		
+		void AssociationUserGroupUsersVM_OnAssociationObjectAdded(object sender, EventArgs e)
+		{
+			// Group membership changed, so the users-not-in-groups view is rebuilt.
+			RootVM.UsersVM.RecomputeUsersNotInGroups();
+		}
+
+		void AssociationUserGroupUsersVM_OnAssociationObjectRemoved(object sender, EventArgs e)
+		{
+			RootVM.UsersVM.RecomputeUsersNotInGroups();
+		}
+
+
+
+		public override void Cancel()
+		{
+			base.Cancel();
+
+
+			// With no group selected, Cancel returns to the list instead of the group view.
+			if (SelectedObject == null)
+				State = "UserGroup,UserGroupList";
+
+			else
+				State = "UserGroup,ViewUserGroup";
+		}
+
+
+
+		void FilteredCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+			// The user diff is only refreshed while a group is selected.
+			if (SelectedObject == null)
+				return;
+
+			DiffUsersVM.Refresh();
+
+		}
+
+
+		/// <summary>
+		/// Recursive walk that resets every node's flags first, so nodes left over from a
+		/// previously selected group do not stay checked. IncludeParents is only set when the zone
+		/// is also in Zones.
+		/// </summary>
+		void SelectTreeZones(IEnumerable<WrapperSelectableParentedZoneModel> zones)
+		{
+			foreach (var wrappedZone in zones)
+			{
+				wrappedZone.IsSelected = false;
+				wrappedZone.IncludeParents = false;
+
+				var z = SelectedObject.Zones.FirstOrDefault(x => x == wrappedZone.Zone);
+
+				if (z != null)
+				{
+					wrappedZone.IsSelected = true;
+					wrappedZone.IncludeParents = SelectedObject.ZonesAccessibleViaParentZones.Contains(z);
+				}
+
+				// Children are visited whether or not the parent matched, so a selected child
+				// under an unselected parent still shows as checked.
+				SelectTreeZones(wrappedZone.ChildZones);
+			}
+		}
+
+		void UsersVM_OnSelectedObjectChanged(object sender, EventArgs e)
+		{
+			if (SelectedObject == null)
+			{
+				RootVM.LeftNavigationVM.GotoGroupStateParam = "UserGroup,UserGroupList";
+				DefaultState = "UserGroup,UserGroupList";
+			}
+			else
+			{
+				RootVM.LeftNavigationVM.GotoGroupStateParam = "UserGroup";
+				DefaultState = "UserGroup";
+				CustomDeleteMessage = "Do you really want to delete the selected group " + SelectedObject.GroupName + "?";
+			}
+
+			// Navigation and the delete prompt are set before this return so that they also update
+			// when the selection is cleared.
+			if (SelectedObject == null)
+				return;
+
+			DiffUsersVM.Refresh();
+			SelectTreeZones(SelectableZones);
+		}
+
+
+
+		void Zones_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+		{
+
+			switch (e.Action)
+			{
+				case NotifyCollectionChangedAction.Add:
+					// Only root zones (no ParentZone) become top-level tree entries; child zones
+					// are reached through ChildZones.
+					foreach (ZoneModel newItem in e.NewItems)
+						if(newItem.ParentZone == null)
+							SelectableZones.Add(new WrapperSelectableParentedZoneModel { Zone = newItem  });
+					break;
+
+				case NotifyCollectionChangedAction.Remove:
+					foreach (ZoneModel newItem in e.OldItems)
+					{
+						// Only the top level is searched, so removing a child zone leaves the tree
+						// unchanged here.
+						var z = SelectableZones.SingleOrDefault(x => x.Zone == newItem);
+						if (z != null)
+							SelectableZones.Remove(z);
+					}
+					break;
+
+			}
+		}
+
+
+
+
+
+		#endregion Private Functions
+	}
+}

@@ -17,7 +17,7 @@ namespace BraviRo
         private Func<ObservableCollectionEx<TModel>> FuncAllDataCollection;
 
         /// <summary>
-        /// These fields are never set here, so EvalData would fail until they are assigned.
+        /// Set by Refresh from the two delegates.
         /// </summary>
         private ObservableCollectionEx<TModel> CurrentDataCollection;
         private ObservableCollectionEx<TModel> CurrentAllDataCollection;
@@ -48,6 +48,25 @@ namespace BraviRo
         #endregion //Properties
 
         #region Methods
+
+        /// <summary>
+        /// Reads both collections anew from their delegates, follows their changes and rebuilds
+        /// the diff.
+        /// </summary>
+        public void Refresh()
+        {
+            if (CurrentDataCollection != null)
+                CurrentDataCollection.CollectionChanged -= CurrentDataCollection_CollectionChanged;
+            if (CurrentAllDataCollection != null)
+                CurrentAllDataCollection.CollectionChanged -= CurrentAllDataCollection_CollectionChanged;
+
+            CurrentDataCollection = FuncDataCollection();
+            CurrentAllDataCollection = FuncAllDataCollection();
+
+            CurrentDataCollection.CollectionChanged += CurrentDataCollection_CollectionChanged;
+            CurrentAllDataCollection.CollectionChanged += CurrentAllDataCollection_CollectionChanged;
+            EvalData();
+        }
 
         private void EvalData()
         {

@@ -18,6 +18,19 @@ namespace BraviRo
         public FilterCollectionVM() {
             FilteredCollection = new ObservableCollectionEx<TModel>();
         }
+
+        /// <summary>
+        /// Filters dataCollection with filterFunc (or, without one, by FilterExpression over
+        /// filteredObject(item)) and follows the collection's changes.
+        /// </summary>
+        public FilterCollectionVM(ObservableCollectionEx<TModel> dataCollection, Func<TModel, bool> filterFunc, Func<TModel, object> filteredObject = null)
+            : this() {
+            DataCollection = dataCollection;
+            FilterFunc = filterFunc;
+            FilteredObject = filteredObject;
+            DataCollection.CollectionChanged += dataCollection_CollectionChanged;
+            Filter();
+        }
         #endregion // Constructor
         #region Private Properties
         private ObservableCollectionEx<TModel> _FilteredCollection; //observable filtered collection

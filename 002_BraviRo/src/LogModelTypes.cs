@@ -3,6 +3,7 @@ namespace BraviRo
     public enum LogModelTypes
     {
         Default = 0,
+        Info = 1000,
 
         Communication = 1,
         Notification = 2,

@@ -196,6 +196,11 @@ namespace BraviRo
             return isValid;
         }
 
+        public bool IsValid()
+        {
+            return IsValid(new ValidationResultArgs());
+        }
+
         #endregion
 
         #region IDataErrorInfo implementation

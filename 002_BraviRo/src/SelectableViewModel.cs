@@ -32,6 +32,22 @@ namespace BraviRo
 
         private Func<ObservableCollectionEx<TModel>> FuncDataCollection;
 
+        /// <summary>
+        /// Wraps each model of dataCollection; a row's selection is written into the collection
+        /// funcDataCollection returns at that moment.
+        /// </summary>
+        public SelectableViewModel(TRoot rootVM, ObservableCollectionEx<TModel> dataCollection, Func<ObservableCollectionEx<TModel>> funcDataCollection)
+        {
+            DataCollection = dataCollection;
+            FuncDataCollection = funcDataCollection;
+            SelectableDataCollection = new ObservableCollectionEx<SelectableModel<TModel>>();
+            foreach (var item in DataCollection)
+            {
+                SelectableDataCollection.Add(new SelectableModel<TModel> { Model = item });
+            }
+            DataCollection.CollectionChanged += dataCollection_CollectionChanged;
+        }
+
         private void dataCollection_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             switch (e.Action)

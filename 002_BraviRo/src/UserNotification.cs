@@ -11,6 +11,17 @@ namespace BraviRo
     /// </summary>
     public static class UserNotification
     {
+        /// <summary>
+        /// The answers of the save prompt as its handler passes them to resultAction.
+        /// </summary>
+        public enum SaveConfirmEnum
+        {
+            No = -1,
+            Cancel = 0,
+            Yes = 1,
+            SaveAs = 2
+        }
+
         public static Action<UserNotificationArgs> ShowErrorAction;
         public static Action<UserNotificationArgs> ShowWarningsAction;
         public static Action<UserNotificationArgs> ShowMessageAction;

@@ -24,7 +24,7 @@ namespace BraviRo
 
         public ViewModelAssociations(Func<ObservableCollectionEx<TModel>> funcDataCollection,
                                     Func<TSource> sourceObject,
-                                    IAssociationService<TModel, TSource> associationService)
+                                    IAssociationService<TModel, TSource> associationService = null)
         {
             this.FuncDataCollection = funcDataCollection;
             this.SourceObject = sourceObject;

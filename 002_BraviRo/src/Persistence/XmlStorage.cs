@@ -47,7 +47,6 @@ namespace BraviRo.Persistence
             XDocument doc = new XDocument();
 
             var dataElement = XDocument.Parse("<data rootid='" + model.ID.ToString() + "'></data>").Root;
-            doc.Add(dataElement);
 
             foreach (var item in itemsDictionary.Values)
             {
@@ -82,6 +81,7 @@ namespace BraviRo.Persistence
                 dataElement.Add(propsElement);
             }
 
+            doc.Add(dataElement);
             string xml = doc.ToString();
             return xml;
         }

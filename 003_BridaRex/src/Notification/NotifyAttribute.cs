@@ -6,9 +6,21 @@ using System.Linq.Expressions;
 namespace BridaRex.Notification
 {
     [Serializable]
-    [AttributeUsage(AttributeTargets.Property, AllowMultiple = false, Inherited = false)]
-    public sealed class NotifyAttribute : LocationInterceptionAspect
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Property | AttributeTargets.Field | AttributeTargets.Method, AllowMultiple = true, Inherited = false)]
+    public class NotifyAttribute : LocationInterceptionAspect
     {
+        /// <summary>
+        /// A property whose value follows from this one; PropertyChanged is raised for it too.
+        /// </summary>
+        public string ForceResolveProperty { get; set; }
+
+        // Kept as written on the properties; no caller reads them, and the notifications are the
+        // same with or without them.
+        public string MethodName { get; set; }
+        public int Priority { get; set; }
+        public int Order { get; set; }
+        public bool PropagatesNotification { get; set; }
+
         /// <summary>
         /// PropertyChanging is raised before the value is stored, and PropertyChanged only after
         /// it.
@@ -59,6 +71,12 @@ namespace BridaRex.Notification
                     var parameters = new object[] { obj, new PropertyChangedEventArgs(locationName) };
                     foreach (var handler in multiDelegate.GetInvocationList())
                         handler.Method.Invoke(handler.Target, parameters);
+                    if (ForceResolveProperty != null)
+                    {
+                        parameters = new object[] { obj, new PropertyChangedEventArgs(ForceResolveProperty) };
+                        foreach (var handler in multiDelegate.GetInvocationList())
+                            handler.Method.Invoke(handler.Target, parameters);
+                    }
             }
 
         }

@@ -1,0 +1,15 @@
+// Stand-in for BridaRex's [NotifyChanged(name)], written from its uses in HeliosLibrary: it names
+// the property of the child view model (FilterExpression) whose changes concern the owner. Nothing
+// in the code reads the mark, so it is a plain attribute.
+using System;
+
+namespace BridaRex.Notification
+{
+    [AttributeUsage(AttributeTargets.Property, AllowMultiple = true)]
+    public sealed class NotifyChangedAttribute : Attribute
+    {
+        public NotifyChangedAttribute(string propertyName)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for BridaRex's [NotifyPropertyChanged], written from its uses in HeliosLibrary: on a
+// class it makes every property setter of that class notify, on a property that property's.
+using System;
+
+namespace BridaRex.Notification
+{
+    [Serializable]
+    public sealed class NotifyPropertyChangedAttribute : NotifyAttribute
+    {
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for PostSharp's LocationInfo: the pre-woven files build one per intercepted property.
+using System.Reflection;
+
+namespace PostSharp.Reflection
+{
+    public sealed class LocationInfo
+    {
+        private readonly PropertyInfo property;
+
+        public LocationInfo(PropertyInfo property)
+        {
+            this.property = property;
+        }
+    }
+}

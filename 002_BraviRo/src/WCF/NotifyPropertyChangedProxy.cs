@@ -17,23 +17,23 @@ namespace BraviRo.WCF
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public object WrappedObject { get; set; }
+        public Dictionary<string, object> WrappedObject { get; set; }
 
         public override bool TryGetMember(GetMemberBinder binder, out object result)
         {
-            return ((Dictionary<string, object>)WrappedObject).TryGetValue(binder.Name, out result);
+            return WrappedObject.TryGetValue(binder.Name, out result);
         }
 
         public override bool TrySetMember(SetMemberBinder binder, object value)
         {
-            ((Dictionary<string, object>)WrappedObject)[binder.Name] = value;
+            WrappedObject[binder.Name] = value;
             OnPropertyChanged(binder.Name);
             return true;
         }
 
         public override IEnumerable<string> GetDynamicMemberNames()
         {
-            return ((Dictionary<string, object>)WrappedObject).Keys;
+            return WrappedObject.Keys;
         }
 
         /// <summary>
@@ -42,8 +42,8 @@ namespace BraviRo.WCF
         public NotifyPropertyChangedProxy CreateCopy()
         {
             var copy = new NotifyPropertyChangedProxy();
-            foreach (var kvp in (Dictionary<string, object>)WrappedObject)
-                ((Dictionary<string, object>)copy.WrappedObject)[kvp.Key] = kvp.Value;
+            foreach (var kvp in WrappedObject)
+                copy.WrappedObject[kvp.Key] = kvp.Value;
             return copy;
         }
 

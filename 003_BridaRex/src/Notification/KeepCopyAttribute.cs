@@ -1,4 +1,4 @@
-// Stand-in for BridaRex's [KeepCopy], written from its uses in HeliosLibrary: it marks the tree
+// [KeepCopy]: it marks the tree
 // node properties (PhotoBytes, Title) that TreeNodeBase.CreateCopy copies. Nothing reads the mark,
 // so it is a plain attribute.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for BridaRex's [NotifyChanged(name)], written from its uses in HeliosLibrary: it names
+// [NotifyChanged(name)]: it names
 // the property of the child view model (FilterExpression) whose changes concern the owner. Nothing
 // in the code reads the mark, so it is a plain attribute.
 using System;

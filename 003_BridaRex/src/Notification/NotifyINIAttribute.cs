@@ -1,4 +1,4 @@
-// Stand-in for BridaRex's [NotifyINI], written from its uses in HeliosLibrary: a property setting
+// [NotifyINI]: a property setting
 // of an INI section that notifies like [Notify]. The section, the flag and the Backer, BackerType,
 // InitBackerValue and Modifier templates were read by a code generator that is not in this
 // repository; they are kept as written and do not change what the setter does.

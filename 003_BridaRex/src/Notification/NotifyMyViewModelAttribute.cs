@@ -1,4 +1,4 @@
-// Stand-in for BridaRex's [NotifyMyViewModel], written from its uses in HeliosLibrary: the view
+// [NotifyMyViewModel]: the view
 // model whose property it marks raises PropertyChanging and PropertyChanged when it is set.
 using System;
 

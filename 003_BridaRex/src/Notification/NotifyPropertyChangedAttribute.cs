@@ -1,4 +1,4 @@
-// Stand-in for BridaRex's [NotifyPropertyChanged], written from its uses in HeliosLibrary: on a
+// [NotifyPropertyChanged]: on a
 // class it makes every property setter of that class notify, on a property that property's.
 using System;
 

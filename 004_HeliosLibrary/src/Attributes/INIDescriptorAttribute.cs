@@ -18,10 +18,36 @@ namespace HeliosLibrary.Attributes
             IniIndex = iniIndex;
         }
 
+        /// <summary>
+        /// A value that has no key in the INI file (the state models): a null section or name
+        /// counts as "", and the INI writer skips a property whose section is "".
+        /// </summary>
+        public INIDescriptorAttribute(String section, String iniName)
+            : this(section ?? "", iniName ?? "", 0)
+        {
+        }
+
+        /// <summary>
+        /// The INI writer keeps no save flags: it writes every value it has a key for, which is
+        /// what ALWAYS asks.
+        /// </summary>
+        public INIDescriptorAttribute(String section, String iniName, SAVE_FLAGS saveFlags)
+            : this(section, iniName)
+        {
+        }
+
         public String Section { get; set; }
 
         public String IniName { get; set; }
 
         public Int32 IniIndex { get; set; }
+    }
+
+    /// <summary>
+    /// When a value is saved; ALWAYS: on every write.
+    /// </summary>
+    public enum SAVE_FLAGS
+    {
+        ALWAYS
     }
 }

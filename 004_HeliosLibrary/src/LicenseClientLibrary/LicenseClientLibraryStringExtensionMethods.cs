@@ -1,4 +1,3 @@
-using BraviRo.Utility;
 using BraviRo;
 using System.Security.Cryptography;
 using System.Windows;

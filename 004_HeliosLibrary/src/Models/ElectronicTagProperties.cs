@@ -1,4 +1,5 @@
 using BraviRo;
+using BraviRo.WCF;
 using BridaRex.Notification;
 using System.Collections.Generic;
 using System.Windows;

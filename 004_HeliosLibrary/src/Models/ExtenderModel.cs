@@ -1,6 +1,5 @@
 using BraviRo;
 using BridaRex.Notification;
-using PostSharp.Extensibility;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Xml.Serialization;

@@ -1,7 +1,4 @@
-using HeliosLibrary.BLL;
-using HeliosLibrary.Facade;
 using BraviRo;
-using HeliosLibrary.BLL.Model;
  
 namespace HeliosLibrary.Models
 {

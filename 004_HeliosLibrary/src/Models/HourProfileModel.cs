@@ -1,6 +1,4 @@
 using System;
-using BridaRex.Aspects.ComponentModel;
-using BridaRex.Aspects.Wpf;
 
 namespace HeliosLibrary.Models
 {

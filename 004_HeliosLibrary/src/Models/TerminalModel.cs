@@ -15,7 +15,6 @@ using System.Text;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using HeliosLibrary.ViewModels;
 using HeliosLibrary.Models.TerminalSettings;
-using HeliosLibrary.Phonebook.Wrappers.Models;
 
 namespace HeliosLibrary.Models
 {

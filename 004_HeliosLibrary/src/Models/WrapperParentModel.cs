@@ -35,10 +35,9 @@ namespace HeliosLibrary.Models
         {
             get
             {
-                // _Model is never assigned in this class, so this returns default(T) unless a
-                // derived class sets it.
                 return GetModel();
             }
+            set { _Model = value; }
         }
 
         /// <summary>

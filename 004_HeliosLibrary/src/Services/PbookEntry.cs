@@ -1,5 +1,4 @@
 using HeliosLibrary.Models;
-using HeliosLibrary.Models.Terminals;
 using System.Collections;
 
 namespace HeliosLibrary.Services

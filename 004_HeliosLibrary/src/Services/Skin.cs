@@ -337,9 +337,9 @@ namespace HeliosLibrary.Services
 
         private Control CreateControlInstance(String typeName, Object dataContext, String tag)
         {
-            // The type is created by name from the "2NHeliosIPManager" assembly and must derive
-            // from Control, or the cast fails.
-            Control control = (Control)System.Activator.CreateInstance("2NHeliosIPManager", typeName).Unwrap();
+            // The type is created by name from the program's own assembly and must derive from
+            // Control, or the cast fails.
+            Control control = (Control)System.Activator.CreateInstance(System.Reflection.Assembly.GetEntryAssembly().GetName().Name, typeName).Unwrap();
             control.DataContext = dataContext;
             control.Tag = tag;
 

@@ -1,4 +1,3 @@
-using HeliosLibrary.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Reflection;
 using System.IO;
-using HeliosLibrary.Interfaces;
 
 using BraviRo;
 using BraviRo.Persistence;
@@ -21,7 +20,6 @@ using HeliosLibrary.NetServices;
 
 using BridaRex.Notification;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
-using Microsoft.Practices.EnterpriseLibrary.Validation.Integration;
 
 
 

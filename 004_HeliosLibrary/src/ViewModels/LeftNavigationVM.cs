@@ -1,9 +1,7 @@
 using System.Resources;
 using BridaRex.Notification;
-using HeliosLibrary.BLL;
 using HeliosLibrary.Resources;
 using HeliosLibrary.Models;
-using HeliosLibrary.Facade;
 
 namespace HeliosLibrary.ViewModels
 {

@@ -1,5 +1,4 @@
 using BraviRo;
-using BraviRo.Extensibility;
 using LicenseClientLibrary;
 using System;
 using System.Collections.Generic;

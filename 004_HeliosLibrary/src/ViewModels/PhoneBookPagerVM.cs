@@ -1,6 +1,4 @@
-using HeliosLibrary.Commands;
 using HeliosLibrary.Models.TerminalSettings;
-using HeliosLibrary.Helpers;
 using BraviRo;
 
 

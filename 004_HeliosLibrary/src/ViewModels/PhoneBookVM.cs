@@ -3,17 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using BridaRex;
 using BraviRo;
-using BraviRo.Interfaces;
 using System.Linq.Expressions;
 using PostSharp.Aspects;
 using PostSharp.Reflection;
 using BridaRex.Notification;
-using HeliosLibrary.Constants;
-using BraviRo.Patterns;
 using HeliosLibrary.Models;
 using System.Windows;
-using HeliosLibrary.Helpers;
-using HeliosLibrary.Models.Terminals;
 using HeliosLibrary.Models.Popups;
 
 namespace HeliosLibrary.ViewModels

@@ -40,6 +40,23 @@ namespace HeliosLibrary.ViewModels
         RelayCommand _UploadSwitchActivationAudioCommand;
         RelayCommand<ElectronicTagProperties> _SetSelectedDefaultElectronicTagCommand;
 
+        public TerminalsVM(HeliosVM root, ObservableCollectionEx<TerminalModel> dataCollection, ICRUDService<TerminalModel> crudService)
+            : base(root, dataCollection, crudService)
+        {
+            AdvertisementVM = new AdvertisementVM(root);
+            TerminalExtenderVM = new TerminalExtenderVM(root);
+            PhoneBookVM = new PhoneBookVM(root);
+            // One slot for each phonebook position 1 to 999, at index position - 1.
+            PhoneBookItems = new ObservableCollectionEx<WrapperPhoneBookModel>();
+            for (int position = 1; position <= 999; position++)
+                PhoneBookItems.Add(new WrapperPhoneBookModel { Position = position });
+            FilteredTerminalsVM = new FilterCollectionVM<TerminalModel>(dataCollection, null);
+            AddNewSelectedTerminals(dataCollection);
+            dataCollection.CollectionChanged += Terminals_CollectionChanged;
+            dataCollection.OnItemPropertyChanged += dataCollection_OnItemPropertyChanged;
+            OnSelectedObjectChanged += TerminalsVM_OnSelectedObjectChanged;
+        }
+
         [Notify]
         public AdvertisementVM AdvertisementVM { get; set; }
 

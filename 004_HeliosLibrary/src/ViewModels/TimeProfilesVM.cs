@@ -6,6 +6,13 @@ namespace HeliosLibrary.ViewModels
 {
     public class TimeProfilesVM : ViewModelCRUDBase<TimeProfileModel, HeliosVM>
     {
+        public TimeProfilesVM(HeliosVM root, ObservableCollectionEx<TimeProfileModel> dataCollection, ICRUDService<TimeProfileModel> crudService)
+            : base(root, dataCollection, crudService)
+        {
+            FilteredTimeProfilesVM = new FilterCollectionVM<TimeProfileModel>(dataCollection, null);
+            OnSelectedObjectChanged += TimeProfilesVM_OnSelectedObjectChanged;
+        }
+
         public FilterCollectionVM<TimeProfileModel> FilteredTimeProfilesVM { get; set; }
 
         public override void Cancel()

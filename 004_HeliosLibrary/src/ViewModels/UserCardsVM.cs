@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BridaRex.Notification;
 using System.Windows;
-using HeliosLibrary.Models.Interfaces;
 
 namespace HeliosLibrary.ViewModels
 {

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using BraviRo;
 using HeliosLibrary.Models;
-using HeliosLibrary.Models.Validators;
 using System.ComponentModel.DataAnnotations;
 
 namespace HeliosLibrary.ViewModels
@@ -17,6 +16,24 @@ namespace HeliosLibrary.ViewModels
 		private RelayCommand _SelectionChangedCommand;
 
 		#endregion Private Data
+
+		public UserGroupsVM(HeliosVM root, ObservableCollectionEx<GroupModel> dataCollection, ICRUDService<GroupModel> crudService)
+			: base(root, dataCollection, crudService)
+		{
+			AssociationUserGroupUsersVM = new ViewModelAssociations<UserModel, GroupModel>(() => SelectedObject.Users, () => SelectedObject);
+			AssociationUserGroupUsersVM.OnAssociationObjectAdded += AssociationUserGroupUsersVM_OnAssociationObjectAdded;
+			AssociationUserGroupUsersVM.OnAssociationObjectRemoved += AssociationUserGroupUsersVM_OnAssociationObjectRemoved;
+			FilteredGroupsVM = new FilterCollectionVM<GroupModel>(dataCollection, null);
+			FilteredUsersVM = new FilterCollectionVM<UserModel>(root.Model.Users, null);
+			FilteredUsersVM.FilteredCollection.CollectionChanged += FilteredCollection_CollectionChanged;
+			DiffUsersVM = new DiffViewModel<UserModel, HeliosVM>(() => SelectedObject.Users, () => FilteredUsersVM.FilteredCollection);
+			SelectableZones = new ObservableCollectionEx<WrapperSelectableParentedZoneModel>();
+			foreach (ZoneModel zone in root.Model.Zones)
+				if (zone.ParentZone == null)
+					SelectableZones.Add(new WrapperSelectableParentedZoneModel { Zone = zone });
+			root.Model.Zones.CollectionChanged += Zones_CollectionChanged;
+			OnSelectedObjectChanged += UsersVM_OnSelectedObjectChanged;
+		}
 
 		#region Public Members
 

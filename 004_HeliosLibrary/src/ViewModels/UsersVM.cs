@@ -41,6 +41,24 @@ namespace HeliosLibrary.ViewModels
 		
 		private ObservableCollectionEx<UserModel> usersNotInGroups;
 
+		public UsersVM(HeliosVM root, ObservableCollectionEx<UserModel> dataCollection, ICRUDService<UserModel> crudService)
+			: base(root, dataCollection, crudService)
+		{
+			this.SelectableUserGroupsVM = new SelectableViewModel<GroupModel, HeliosVM>(root, root.Model.UserGroups, this.GetSelectedUserGroups);
+			this.SelectableUserGroupsVM.OnSelectionChanged += this.SelectableUserGroupsVM_OnSelectionChanged;
+			this.FilteredSelectableUserGroupsVM = new FilterCollectionVM<SelectableModel<GroupModel>>(this.SelectableUserGroupsVM.SelectableDataCollection, this.FilterUserGroups);
+			this.FilteredUsersVM = new FilterCollectionVM<UserModel>(dataCollection, this.FilterUsers);
+			this.FilteredUsersVM.FilteredCollection.CollectionChanged += this.FilteredCollection_CollectionChanged;
+			this.SelectableZones = new ObservableCollectionEx<WrapperSelectableParentedZoneModel>();
+			this.SelectableZones.AddRange(root.Model.Zones.Where(IsRootZone).Select(CreateZoneWrapper));
+			root.Model.Zones.CollectionChanged += this.Zones_CollectionChanged;
+			this.UsersNotInGroups = new ObservableCollectionEx<UserModel>();
+			dataCollection.CollectionChanged += this.Users_CollectionChanged;
+			this.RecomputeUsersNotInGroups();
+			this.UserCardsVM = new UserCardsVM(root, this);
+			base.OnSelectedObjectChanged += this.UsersVM_OnSelectedObjectChanged;
+		}
+
 		[Notify]
 		public FilterCollectionVM<SelectableModel<GroupModel>> FilteredSelectableUserGroupsVM
 		{

@@ -8,7 +8,6 @@ using BraviRo;
 using BraviRo.Helpers;
 using BridaRex.Notification;
 using HeliosLibrary.Models;
-using PostSharp.Patterns.Collections;
 using PostSharp.Patterns.Model;
 
 #endregion
@@ -29,6 +28,28 @@ namespace HeliosLibrary.ViewModels
         private RelayCommand _SelectParentForNewZone;
 
         private RelayCommand _SetNullParentCommand;
+
+        public ZonesVM(HeliosVM root, ObservableCollectionEx<ZoneModel> dataCollection, ICRUDService<ZoneModel> crudService)
+            : base(root, dataCollection, crudService)
+        {
+            AllZoneUsers = new ObservableCollectionEx<WrapperParentModel<UserModel>>();
+            AvailableParentZones = new ObservableCollectionEx<TreeViewZoneModel>();
+            AssociationChildZonesVM = new ViewModelAssociations<ZoneModel, ZoneModel>(() => SelectedObject.ChildZones, () => SelectedObject);
+            AssociationTerminalsVM = new ViewModelAssociations<TerminalModel, ZoneModel>(() => SelectedObject.Terminals, () => SelectedObject);
+            AssociationTimeProfilesVM = new ViewModelAssociations<TimeProfileModel, ZoneModel>(() => SelectedObject.TimeProfiles, () => SelectedObject);
+            AssociationUniversalCardsVM = new ViewModelAssociations<CardModel, ZoneModel>(() => SelectedObject.UniversalCards, () => SelectedObject);
+            AssociationUserGroupsVM = new ViewModelAssociations<GroupModel, ZoneModel>(() => SelectedObject.Groups, () => SelectedObject);
+            FilteredUsersVM = new FilterCollectionVM<UserModel>(root.Model.Users, null);
+            FilteredUsersVM.FilteredCollection.CollectionChanged += FilteredCollection_CollectionChanged;
+            FilteredUserGroupsVM = new FilterCollectionVM<GroupModel>(root.Model.UserGroups, null);
+            FilteredZoneVM = new FilterCollectionVM<ZoneModel>(dataCollection, null);
+            DiffUsersVM = new DiffViewModel<UserModel, HeliosVM>(() => SelectedObject.Users, () => FilteredUsersVM.FilteredCollection);
+            DiffGroupsVM = new DiffViewModel<GroupModel, HeliosVM>(() => SelectedObject.Groups, () => FilteredUserGroupsVM.FilteredCollection);
+            SelectableZoneGroupsVM = new SelectableViewModel<GroupModel, HeliosVM>(root, root.Model.UserGroups, () => SelectedObject.Groups);
+            FilteredSelectableUserGroupsVM = new FilterCollectionVM<SelectableModel<GroupModel>>(SelectableZoneGroupsVM.SelectableDataCollection, null, x => x.Model);
+            UniversalCodesVM = new StringCollectionVM(() => SelectedObject.UniversalCodes);
+            OnSelectedObjectChanged += ZonesVM_OnSelectedObjectChanged;
+        }
 
         [Child] public ObservableCollectionEx<WrapperParentModel<UserModel>> AllZoneUsers { get; set; }
 

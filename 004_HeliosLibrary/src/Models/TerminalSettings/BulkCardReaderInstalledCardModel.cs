@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using HeliosLibrary.Properties;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using BridaRex.Notification;
 using HeliosLibrary.Models.Validation;

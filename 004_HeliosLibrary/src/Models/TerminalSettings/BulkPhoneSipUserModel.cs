@@ -1,4 +1,3 @@
-using HeliosLibrary.Helper;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System;
 using System.Collections.Generic;

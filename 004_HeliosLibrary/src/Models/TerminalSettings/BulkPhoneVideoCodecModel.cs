@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using HeliosLibrary.Constants;
-using HeliosLibrary.TerminalSettings;
 using System.Security;
-using CNLib;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 
 namespace HeliosLibrary.Models.TerminalSettings

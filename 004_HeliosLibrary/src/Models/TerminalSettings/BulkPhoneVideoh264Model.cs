@@ -1,4 +1,3 @@
-using HeliosLibrary.Interfaces;
 using System.Collections.Generic;
 using BridaRex.Notification;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;

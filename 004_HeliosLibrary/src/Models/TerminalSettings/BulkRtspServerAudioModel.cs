@@ -1,4 +1,3 @@
-using BraviRo.Utils;
 using BridaRex.Notification;
 using HeliosLibrary.Attributes;
 using HeliosLibrary.Models.Validation.Validators;

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
-using LORVORIX.ViewModel.WPF.MVVM;
-using LORVORIX.ViewModel.WPF.Validation;
-using LORVORIX.ViewModel.WPF.ValueConverters;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using BridaRex.Notification;
 

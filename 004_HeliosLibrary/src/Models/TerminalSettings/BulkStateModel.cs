@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BridaRex.Notification;
-using BridaRex.Validation;
 using System.ComponentModel.DataAnnotations;
 
 namespace HeliosLibrary.Models.TerminalSettings

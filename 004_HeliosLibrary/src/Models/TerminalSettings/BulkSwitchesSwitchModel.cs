@@ -8,7 +8,6 @@ namespace HeliosLibrary.Models.TerminalSettings
     using System.Collections.ObjectModel;
     using System.Windows;
     using BridaRex.Notification;
-    using BraviRo.Dialogs.Service;
     using BraviRo.Helpers;
 
     /// <summary>

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using HeliosLibrary.Models;
-using HeliosLibrary.Util;
 using HeliosLibrary.Attributes;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using BridaRex.Notification;
-using BridaRex.Validation;
-using HeliosLibrary.Validation;
-using Security.License;
 
 
 namespace HeliosLibrary.Models.TerminalSettings

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using HeliosLibrary.Attributes;
-using HeliosLibrary.Constants;
 using HeliosLibrary.Models.Validation;
 using HeliosLibrary.Models.Validation.Validators;
 using HeliosLibrary.Resources;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using HeliosLibrary.Enums;
 using BridaRex.Notification;
 using HeliosLibrary.Attributes;
 

@@ -2,7 +2,6 @@ using HeliosLibrary.Attributes;
 using HeliosLibrary.Models.Validation.Validators;
 using System.Collections.Generic;
 using BridaRex.Notification;
-using BraviRo.Utils;
 
 namespace HeliosLibrary.Models.TerminalSettings
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using BridaRex.Notification;
 using HeliosLibrary.Attributes;
-using HeliosLibrary.Helpers;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 
 namespace HeliosLibrary.Models.TerminalSettings

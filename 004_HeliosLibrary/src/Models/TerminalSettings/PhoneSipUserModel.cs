@@ -1,7 +1,6 @@
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System;
 using System.Collections.Generic;
-using HeliosLibrary.Helper;
 using HeliosLibrary.Attributes;
 
 namespace HeliosLibrary.Models.TerminalSettings

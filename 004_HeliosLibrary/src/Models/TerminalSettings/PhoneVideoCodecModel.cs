@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using HeliosLibrary.Interfaces;
 using BridaRex.Notification;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using HeliosLibrary.Models.Validation.Validators;

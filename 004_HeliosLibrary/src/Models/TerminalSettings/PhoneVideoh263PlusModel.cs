@@ -5,10 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using BridaRex.Notification;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using Helios.Misc;
 using System.Xml.Serialization;
-using Helios.Exceptions;
-using PhoneTypeDescriptor = Helios.Misc.PhoneType;
 
 namespace HeliosLibrary.Models.TerminalSettings
 {

@@ -3,7 +3,6 @@ using HeliosLibrary.Attributes;
 using HeliosLibrary.Models.Validation.Validators;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using PostSharp.Extensibility;
 using PostSharp.Reflection;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using BridaRex.Notification;
 using HeliosLibrary.Attributes;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using PostSharp.Extensibility;
 using PostSharp.Reflection;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using HeliosLibrary.Attributes;
-using HeliosLibrary.Helpers;
 using BraviRo;
 using BridaRex.Notification;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;

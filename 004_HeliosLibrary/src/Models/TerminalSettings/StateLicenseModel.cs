@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using HeliosLibrary.Attributes;
-using HeliosLibrary.Helpers;
 using BridaRex;
 using PostSharp.Aspects;
 using PostSharp.Reflection;
 using BridaRex.Notification;
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using HeliosLibrary.Services;
-using HeliosLibrary.Models.Terminals;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 
 namespace HeliosLibrary.Models.TerminalSettings

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using PostSharp.Extensibility;
 using HeliosLibrary.Attributes;
 using BridaRex.Notification;
 

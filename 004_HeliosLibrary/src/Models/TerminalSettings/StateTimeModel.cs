@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Microsoft.Practices.EnterpriseLibrary.Validation.PolicyInjection;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using HeliosLibrary.Attributes;
 using HeliosLibrary.Models.TerminalSettings;

@@ -1,6 +1,5 @@
 using BridaRex.Notification;
 using HeliosLibrary.Models;
-using PostSharp.Extensibility;
 using System;
 using System.Linq.Expressions;
 

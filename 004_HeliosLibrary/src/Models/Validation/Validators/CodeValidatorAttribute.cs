@@ -1,7 +1,5 @@
 using Microsoft.Practices.EnterpriseLibrary.Validation;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
-using HeliosLibrary.Services.Validation;
-using HeliosLibrary.Validation;
  
 namespace HeliosLibrary.Models.Validation.Validators
 {

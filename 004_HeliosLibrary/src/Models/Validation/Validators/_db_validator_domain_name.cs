@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using HeliosLibrary.Validation.Validators;
 
 namespace HeliosLibrary.Models.Validation.Validators
 {

@@ -5,7 +5,7 @@ namespace HeliosLibrary.Models.Validation.Validators
     /// <summary>
     /// Validates that the value couldn't be identified as a domain name. It allows null value
     /// </summary>
-    public class _db_validator_domain_name_null:Validators.RegexValidatorAttributeBase
+    public class _db_validator_domain_name_null:RegexValidatorAttributeBase
     {
         /// <summary>
         /// The parameterless form allows null.

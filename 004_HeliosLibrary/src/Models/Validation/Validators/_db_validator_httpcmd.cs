@@ -15,7 +15,7 @@ namespace HeliosLibrary.Models.Validation.Validators
         {
 
         }
-        public _db_validator_httpcmd(Microsoft.Practices.EnterpriseLibrary.Validation.Validators.Cardinality cardinality) : base("(http|ftp|https):\\/\\/[\\w\\-_]+(\\.[\\w\\-_]+)+([\\w\\-\\.,@?^=%&amp;:/~\\+#]*[\\w\\-\\@?^=%&amp;/~\\+#])?", cardinality)
+        public _db_validator_httpcmd(Cardinality cardinality) : base("(http|ftp|https):\\/\\/[\\w\\-_]+(\\.[\\w\\-_]+)+([\\w\\-\\.,@?^=%&amp;:/~\\+#]*[\\w\\-\\@?^=%&amp;/~\\+#])?", cardinality)
         {
             base.MessageTemplate = "Invalid uri address";
             ((System.ComponentModel.DataAnnotations.ValidationAttribute)this).ErrorMessage = "Invalid uri address";

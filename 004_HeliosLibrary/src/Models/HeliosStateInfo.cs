@@ -1,0 +1,10 @@
+namespace HeliosLibrary.Models
+{
+    /// <summary>
+    /// The state description that IGoToView.GoToView takes. Nothing implements IGoToView or
+    /// builds one yet, so it holds nothing.
+    /// </summary>
+    public class HeliosStateInfo
+    {
+    }
+}

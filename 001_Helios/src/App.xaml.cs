@@ -15,7 +15,8 @@ namespace Helios
 
 		public App()
 		{
-           
+            DispatcherUnhandledException += App_DispatcherUnhandledException;
+            AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
 		}
 
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)

@@ -3,9 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Navigation;
 using System.ComponentModel;
-using CNCommon;
 using CNInteractionLibrary;
-using CNCommon.Logging;
 using BraviRo;
 
 namespace Helios

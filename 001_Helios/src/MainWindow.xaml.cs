@@ -10,16 +10,13 @@ using System.IO;
 using BraviRo;
 using System.Text.RegularExpressions;
 using Microsoft.Win32;
-using Helios.UtilsVM;
 using HeliosLibrary;
 using HeliosLibrary.ViewModels;
 using Helios.Popups;
-using HeliosLibrary.Models.SIP;
 using HeliosLibrary.Phonebook.ViewModels;
 using HeliosLibrary.Models.Popups;
 using HeliosLibrary.Phonebook.Models;
 using CNInteractionLibrary;
-using CNInteractionLibrary.Interactions.Phonebook.Pc;
 
 namespace Helios
 {
@@ -202,6 +199,10 @@ namespace Helios
                 dialog.ShowInTaskbar = false;
                 dialog.ShowDialog();
             };
+
+            // The one HeliosVM is App.xaml's resource, made at this first look-up: after
+            // App.OnStartup has set the validation provider and after the hooks above are set.
+            HeliosVM.LoadData((HeliosVM)Helios.App.Current.Resources["HeliosVMDataSource"]);
         }
 
         private void initNotificationActions()

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using HeliosLibrary.Enums;
 using HeliosLibrary.Models;
 using HeliosLibrary.ViewModels;
 using BraviRo;

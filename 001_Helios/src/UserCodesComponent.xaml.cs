@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using System.ComponentModel;
-using CNCommon;
 using CNInteractionLibrary;
 using BraviRo;
 

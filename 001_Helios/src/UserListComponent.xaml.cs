@@ -2,9 +2,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.ComponentModel;
 using System.Windows;
-using CNCommon;
 using CNInteractionLibrary;
-using CNCommon.Logging;
 using BraviRo;
 
 namespace Helios

@@ -3,7 +3,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using HeliosPrimitives;
 using System.Timers;
 
 #endregion

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CNControlsLibrary;
-using CNMainLibrary;
-using CNCommon.Logging;
 using CNInteractionLibrary;
 using BraviRo;
 

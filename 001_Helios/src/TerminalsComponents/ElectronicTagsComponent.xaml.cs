@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Timers;
 using System.ServiceProcess;
 using Microsoft.Win32;
-using Helios.GeneralHelperClasses;
 #endregion
 
 namespace Helios.TerminalsComponents

@@ -8,7 +8,6 @@ using System.Security.Cryptography;
 using System.Timers;
 using System.ServiceProcess;
 using Microsoft.Win32;
-using Helios.GeneralHelperClasses;
 using NAudio.Wave;
 using Helios.Controls;
 #endregion

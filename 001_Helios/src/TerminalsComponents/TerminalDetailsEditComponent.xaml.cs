@@ -5,9 +5,9 @@ using System.Windows.Input;
 
 namespace Helios.TerminalsComponents
 {
-    public partial class TerminalDetailsNewComponent : UserControl
+    public partial class TerminalDetailsEditComponent : UserControl
     {
-        public TerminalDetailsNewComponent()
+        public TerminalDetailsEditComponent()
         {
             if (DesignerProperties.GetIsInDesignMode(this))
             {

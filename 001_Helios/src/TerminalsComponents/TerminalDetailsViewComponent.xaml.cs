@@ -1,11 +1,7 @@
 using System.ComponentModel;
-using Helios.Topics;
 using System.Windows.Controls;
-using Helios.TerminalsComponents.ViewModels;
 using System.Windows;
-using Helios.Topics.Configurations;
 using System.Windows.Input;
-using Helios.TerminalsComponents.ViewModels.DevicePorts;
 
 namespace Helios.TerminalsComponents
 {

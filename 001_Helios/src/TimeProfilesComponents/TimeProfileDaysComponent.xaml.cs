@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Helios.Topics.Configurations;
 
 namespace Helios.TimeProfilesComponents
 {

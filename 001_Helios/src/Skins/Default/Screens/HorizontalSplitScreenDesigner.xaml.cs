@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using CNCommon;
 using BraviRo;
 using System.Windows;
 using System.Windows.Controls;

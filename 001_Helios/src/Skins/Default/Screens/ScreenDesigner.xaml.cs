@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using HeliosLibrary.Enums;
 
 namespace Helios.Skins.Default.Screens
 {

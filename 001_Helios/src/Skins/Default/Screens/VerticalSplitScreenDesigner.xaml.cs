@@ -1,4 +1,3 @@
-using CNCommon;
 using BraviRo;
 using System.Windows;
 using System.Windows.Controls;

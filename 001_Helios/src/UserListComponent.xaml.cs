@@ -28,6 +28,16 @@ namespace Helios
 
         }
 
+        /// <summary>
+        /// Picking a user in the list shows its details, as saving a new or edited user does.
+        /// </summary>
+        private void UserList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var heliosVM = DataContext as HeliosLibrary.ViewModels.HeliosVM;
+            if (heliosVM != null && heliosVM.UsersVM.SelectedObject != null)
+                heliosVM.UsersVM.SetStateCommand.Execute("User,ViewUser");
+        }
+
         public UserListComponent()
         {
             // Designer-only resource setup, needed before the XAML loads.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using BraviRo;
+using BridaRex.Notification;
 using HeliosLibrary.Models.Validation;
 using HeliosLibrary.Models.Validation.Validators;
 using HeliosLibrary.Services.Rules;
@@ -9,6 +10,7 @@ using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 
 namespace HeliosLibrary.Models
 {
+    [NotifyPropertyChanged]
     public class UserModel : HeliosModelBase, IRuleValidable, ISelectable
     {
         #region Constructor

@@ -108,6 +108,13 @@ namespace HeliosLibrary.ViewModels
 			RootVM.UsersVM.RecomputeUsersNotInGroups();
 		}
 
+		public override void DeletedOk(CRUDStatus<GroupModel> modelstatus)
+		{
+			// The deleted group has left its users' Groups, so its users may now be in none.
+			base.DeletedOk(modelstatus);
+			RootVM.UsersVM.RecomputeUsersNotInGroups();
+		}
+
 
 
 		public override void Cancel()

@@ -29,6 +29,7 @@ namespace Helios.Tests
             vm.Model = new HeliosModel();
             ThemeManager.Instance.SetHeliosModel(vm.Model);
             typeof(HeliosVM).GetMethod("InitializeViewModels", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm, null);
+            typeof(HeliosVM).GetMethod("StartWatchingNewFileChanges", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm, null);
             return vm;
         }
     }

@@ -169,6 +169,11 @@ namespace BraviRo.Persistence
                     ((IRootModelProvider)vm).RootModel = root;
             }
 
+            // Three passes: values, then collection references, then single references. A setter
+            // that reads another model (TerminalModel.Zone reads the zone's Name) then finds its
+            // values loaded, and a collection filled by the other side of a Ref is put back in
+            // the file's order.
+            foreach (var pass in new[] { 0, 1, 2 })
             foreach (var el in dataElement.Elements())
             {
                 var assemblyName = el.Attribute("assembly").Value;
@@ -190,6 +195,8 @@ namespace BraviRo.Persistence
                 {
                     string propertyName = po.Name.LocalName;
                     var propInfo = properties.FirstOrDefault(x => x.Name == propertyName);
+                    if (pass != (po.Attribute("ref") == null ? 0 : po.Attribute("iscollection").Value == "True" ? 1 : 2))
+                        continue;
 
                     if (po.Attribute("ref") == null)
                     {
@@ -247,6 +254,9 @@ namespace BraviRo.Persistence
                                 {
                                     if (!list.Contains(refreciedModel))
                                         list.Add(refreciedModel);
+                                    var index = po.ElementsBeforeSelf(po.Name).Count();
+                                    if (list.IndexOf(refreciedModel) != index)
+                                        list.GetType().GetMethod("Move").Invoke(list, new object[] { list.IndexOf(refreciedModel), index });
                                 }
                                 catch (Exception ex)
                                 {

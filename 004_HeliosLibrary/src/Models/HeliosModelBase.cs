@@ -12,6 +12,7 @@ namespace HeliosLibrary.Models
         /// ModelBase reference get the base property. Both paths read and write through the
         /// IRootModelProvider storage, so the value stays the same.
         /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
         public new HeliosModel RootModel
         {
             get

@@ -108,6 +108,9 @@ namespace HeliosLibrary.ViewModels
                 }
 
                 InitializeViewModels();
+                // A new project is watched for changes, as NewDataCommand does, so closing it
+                // asks to save.
+                if (String.IsNullOrEmpty(LastFilePath)) StartWatchingNewFileChanges();
                 HandleCommandLineArgs(args);
             }
 
@@ -204,9 +207,7 @@ namespace HeliosLibrary.ViewModels
                                                                                             {
                                                                                                 // Set before assigning Model and cleared after, so
                                                                                                 // code that checks this static flag can tell a file
-                                                                                                // load from an edit. If FromFile throws, the flag
-                                                                                                // stays true, because the catch below never resets
-                                                                                                // it.
+                                                                                                // load from an edit. The catch below clears it too.
                                                                                                 IsLoadingModel = true;
                                                                                                 Model =(HeliosModel) storageEngine.FromFile(filePath);
                                                                                                 // LastFilePath is updated only after a successful
@@ -223,6 +224,7 @@ namespace HeliosLibrary.ViewModels
                                                                                             }
                                                                                             catch (Exception)
                                                                                             {
+                                                                                                IsLoadingModel = false;
                                                                                                 UserNotification.ShowErrorAction.Invoke(
                                                                                                     new UserNotificationArgs()
                                                                                                         {
@@ -524,7 +526,7 @@ namespace HeliosLibrary.ViewModels
                     UserNotification.ShowSaveConfirm(x =>
                     {
                         // Yes writes to the known path without a file dialog. For a new project
-                        // with no path, Yes saves nothing here and still returns Yes.
+                        // with no path, Yes asks for one as SaveAs does.
                         if (x == (int)UserNotification.SaveConfirmEnum.Yes
                             && !String.IsNullOrEmpty(LastFilePath)
                             )
@@ -538,7 +540,8 @@ namespace HeliosLibrary.ViewModels
                         // SaveAs may run SaveFile, which can stop on a licence error or a
                         // cancelled dialog. The choice is returned all the same, so callers go on
                         // as if it had been saved.
-                        if (x == (int)UserNotification.SaveConfirmEnum.SaveAs)
+                        if (x == (int)UserNotification.SaveConfirmEnum.SaveAs
+                            || x == (int)UserNotification.SaveConfirmEnum.Yes && String.IsNullOrEmpty(LastFilePath))
                         {
                             SaveFile(true);
                         }

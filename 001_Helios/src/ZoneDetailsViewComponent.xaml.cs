@@ -3,6 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Windows.Controls;
 using System.Windows.Input;
+using HeliosLibrary.Models;
+using HeliosLibrary.ViewModels;
 
 namespace Helios
 {
@@ -45,6 +47,11 @@ namespace Helios
 
         private void Tree1_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
+            // The zone chosen in the tree becomes the parent of the zone shown.
+            var chosen = e.NewValue as TreeViewZoneModel;
+            var zones = ((HeliosVM)DataContext).ZonesVM;
+            if (chosen != null && zones.SelectedObject != null)
+                zones.SelectedObject.ParentZone = chosen.Zone;
             PopupTest.IsOpen = false;
         }
 

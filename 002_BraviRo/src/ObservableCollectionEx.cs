@@ -8,7 +8,8 @@ namespace BraviRo
 {
     /// <summary>
     /// ObservableCollection with range operations, in-place sorting, links that keep the inverse
-    /// collection of a many-to-many relation in step, and change notification of its items.
+    /// collection of a many-to-many relation in step, and change notification of its items. An
+    /// item that is deleted (ModelBase.Delete) leaves the collection.
     /// </summary>
     public class ObservableCollectionEx<T> : ObservableCollection<T>
     {
@@ -127,6 +128,9 @@ namespace BraviRo
             var notify = item as INotifyPropertyChanged;
             if (notify != null)
                 notify.PropertyChanged += Item_PropertyChanged;
+            var model = item as ModelBase;
+            if (model != null)
+                model.OnDelete += Item_OnDelete;
         }
 
         private void Unhook(T item)
@@ -134,6 +138,14 @@ namespace BraviRo
             var notify = item as INotifyPropertyChanged;
             if (notify != null)
                 notify.PropertyChanged -= Item_PropertyChanged;
+            var model = item as ModelBase;
+            if (model != null)
+                model.OnDelete -= Item_OnDelete;
+        }
+
+        private void Item_OnDelete(object sender, EventArgs e)
+        {
+            Remove((T)sender);
         }
 
         private void Item_PropertyChanged(object sender, PropertyChangedEventArgs e)

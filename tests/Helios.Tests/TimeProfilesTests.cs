@@ -1,0 +1,56 @@
+using System;
+using System.Windows;
+using BraviRo;
+using HeliosLibrary.Models;
+using HeliosLibrary.ViewModels;
+using Xunit;
+
+namespace Helios.Tests
+{
+    /// <summary>
+    /// The Time profiles section's jobs through TimeProfilesVM as HeliosVM builds it.
+    /// </summary>
+    public class TimeProfilesTests : IDisposable
+    {
+        readonly Action<UserNotificationArgs> _confirm = UserNotification.ShowConfirmAction;
+        readonly HeliosVM _vm = TheProgram.Start();
+
+        public TimeProfilesTests()
+        {
+            UserNotification.ShowConfirmAction = args => args.InvokeResult(MessageBoxResult.Yes);
+        }
+
+        public void Dispose()
+        {
+            UserNotification.ShowConfirmAction = _confirm;
+        }
+
+        TimeProfilesVM Profiles { get { return _vm.TimeProfilesVM; } }
+
+        [Fact]
+        public void A_time_profile_is_created_given_day_hours_and_deleted()
+        {
+            Profiles.SetStateCommand.Execute("TimeProfile,CreateTimeProfile");
+            Profiles.NewObject.Name = "Office hours";
+            Profiles.CreateCommand.Execute("TimeProfile,ViewTimeProfile");
+            var office = Profiles.SelectedObject;
+            Assert.Equal(new[] { office }, _vm.Model.TimeProfiles);
+            Assert.Equal("Office hours", office.Name);
+
+            Profiles.SetStateCommand.Execute("TimeProfile,EditTimeProfile");
+            Profiles.EditObject.Monday.IsActive = true;
+            Profiles.EditObject.Monday.From = new DateTime(2024, 1, 1, 8, 0, 0);
+            Profiles.EditObject.Monday.To = new DateTime(2024, 1, 1, 17, 30, 0);
+            Profiles.EditCommand.Execute("TimeProfile,ViewTimeProfile");
+            Assert.True(office.Monday.IsActive);
+            Assert.Equal(new DateTime(2024, 1, 1, 8, 0, 0), office.Monday.From);
+            Assert.Equal(new DateTime(2024, 1, 1, 17, 30, 0), office.Monday.To);
+            Assert.False(office.Tuesday.IsActive);
+
+            Profiles.DeleteCommand.Execute(null);
+            Assert.Empty(_vm.Model.TimeProfiles);
+            Assert.Null(Profiles.SelectedObject);
+            Assert.Equal("TimeProfile,TimeProfileList", Profiles.State);
+        }
+    }
+}

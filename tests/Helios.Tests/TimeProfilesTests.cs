@@ -52,5 +52,28 @@ namespace Helios.Tests
             Assert.Null(Profiles.SelectedObject);
             Assert.Equal("TimeProfile,TimeProfileList", Profiles.State);
         }
+    
+        [Fact]
+        public void Day_hours_edited_and_cancelled_leave_the_profile_as_it_was()
+        {
+            Profiles.NewObject.Name = "Night shift";
+            Profiles.NewObject.Friday.IsActive = true;
+            Profiles.NewObject.Friday.From = new DateTime(2024, 1, 1, 22, 0, 0);
+            Profiles.CreateCommand.Execute("TimeProfile,ViewTimeProfile");
+            var night = Profiles.SelectedObject;
+            Assert.True(night.Friday.IsActive);
+
+            Profiles.SetStateCommand.Execute("TimeProfile,EditTimeProfile");
+            Profiles.EditObject.Friday.IsActive = false;
+            Profiles.EditObject.Friday.From = new DateTime(2024, 1, 1, 6, 0, 0);
+            Assert.True(night.Friday.IsActive);
+
+            Profiles.CancelCommand.Execute(null);
+            Assert.Equal("TimeProfile,ViewTimeProfile", Profiles.State);
+            Assert.True(night.Friday.IsActive);
+            Assert.Equal(new DateTime(2024, 1, 1, 22, 0, 0), night.Friday.From);
+            Assert.True(Profiles.EditObject.Friday.IsActive);
+            Assert.Equal(new DateTime(2024, 1, 1, 22, 0, 0), Profiles.EditObject.Friday.From);
+        }
     }
 }

@@ -37,6 +37,7 @@ namespace Helios.Tests
             Zones.SetStateCommand.Execute("Zone,CreateZone");
             Zones.NewObject.Name = name;
             Zones.SelectParentForNewZone.Execute(parent);
+            Assert.True(Zones.CreateCommand.CanExecute("Zone,ViewZone"));
             Zones.CreateCommand.Execute("Zone,ViewZone");
             return Zones.SelectedObject;
         }
@@ -76,31 +77,44 @@ namespace Helios.Tests
         {
             var building = CreateZone("Building", null);
             var floor = CreateZone("Floor one", building);
-            CreateZone("Room A", floor);
+            var roomA = CreateZone("Room A", floor);
             var other = CreateZone("Garage", null);
+            var ann = new UserModel { FullName = "Ann Smith" };
+            _vm.Model.Users.Add(ann);
+            ann.Zones.Add(roomA);
+            ann.Zones.Add(other);
 
             Zones.SelectedObject = floor;
             Zones.DeleteCommand.Execute(null);
 
             Assert.Equal(new[] { building, other }, _vm.Model.Zones);
             Assert.Empty(building.ChildZones);
+            Assert.Equal(new[] { other }, ann.Zones);
+            Assert.Empty(roomA.Users);
             Assert.Null(Zones.SelectedObject);
             Assert.Equal("Zone,ZoneList", Zones.State);
         }
 
         [Fact]
-        public void A_user_granted_a_zone_with_its_parents_is_among_the_parents_users()
+        public void A_user_granted_a_sub_zone_with_its_parents_is_among_the_parents_users()
         {
             var building = CreateZone("Building", null);
             var floor = CreateZone("Floor one", building);
             var ann = new UserModel { FullName = "Ann Smith" };
             _vm.Model.Users.Add(ann);
-
-            ann.Zones.Add(floor);
-            ann.ZonesAccessibleViaParentZones.Add(floor);
-
             Zones.SelectedObject = building;
+
+            // On the user's screen: Floor one ticked, then its "include parents".
+            _vm.UsersVM.SelectedObject = ann;
+            var floorRow = _vm.UsersVM.SelectableZones.Single(x => x.Zone == building).ChildZones.Single(x => x.Zone == floor);
+            floorRow.IsSelected = true;
+            _vm.UsersVM.SelectionChangedCommand.Execute(floorRow);
+            Assert.Empty(Zones.AllZoneUsers);
+            floorRow.IncludeParents = true;
+            _vm.UsersVM.ParentSelectionChangedCommand.Execute(floorRow);
+
             Assert.Equal(new[] { ann }, Zones.AllZoneUsers.Select(x => x.Model));
+            Assert.Equal(new[] { ann }, floor.UsersWhereIncludedInParentZone);
         }
 
         [Fact]
@@ -115,6 +129,91 @@ namespace Helios.Tests
 
             Zones.UniversalCodesVM.RemoveCommand.Execute("1234");
             Assert.Empty(building.UniversalCodes);
+        }
+    
+        [Fact]
+        public void An_edited_zone_keeps_its_place_in_the_tree()
+        {
+            var building = CreateZone("Building", null);
+            var floor = CreateZone("Floor one", building);
+
+            Zones.SelectedObject = floor;
+            Zones.SetStateCommand.Execute("Zone,EditZone");
+            Zones.EditObject.Name = "Ground floor";
+            Assert.True(Zones.EditCommand.CanExecute("Zone,ViewZone"));
+            Zones.EditCommand.Execute("Zone,ViewZone");
+
+            Assert.Equal("Ground floor", floor.Name);
+            Assert.Same(building, floor.ParentZone);
+            Assert.Equal(new[] { floor }, building.ChildZones);
+            Assert.Equal(new[] { building, floor }, _vm.Model.Zones);
+        }
+
+        [Fact]
+        public void A_zones_parent_is_chosen_among_zones_outside_its_own_subtree()
+        {
+            var building = CreateZone("Building", null);
+            var floor = CreateZone("Floor one", building);
+            CreateZone("Room A", floor);
+            var garage = CreateZone("Garage", null);
+
+            Zones.SelectedObject = floor;
+            Assert.Equal(new[] { building, garage }, Zones.AvailableParentZones.Select(x => x.Zone));
+            Assert.Empty(Zones.AvailableParentZones[0].ChildZones);
+
+            // The view's tree hands the chosen zone to the shown zone's ParentZone.
+            floor.ParentZone = Zones.AvailableParentZones[1].Zone;
+            Assert.Empty(building.ChildZones);
+            Assert.Equal(new[] { floor }, garage.ChildZones);
+
+            Zones.SetNullParentCommand.Execute(null);
+            Assert.Null(floor.ParentZone);
+            Assert.Empty(garage.ChildZones);
+            // The New zone form's tree starts from the root zones.
+            Assert.Equal(new[] { building, floor, garage }, _vm.FilteredZoneVM.FilteredCollection.OrderBy(x => x.Name));
+        }
+
+        [Fact]
+        public void A_group_ticked_for_a_zone_brings_its_users_and_leaves_the_diff_to_the_others()
+        {
+            var building = CreateZone("Building", null);
+            var ann = new UserModel { FullName = "Ann Smith" };
+            var bob = new UserModel { FullName = "Bob Jones" };
+            _vm.Model.Users.Add(ann);
+            _vm.Model.Users.Add(bob);
+            var staff = new GroupModel { GroupName = "Staff" };
+            _vm.Model.UserGroups.Add(staff);
+            staff.Users.Add(ann);
+            bob.Zones.Add(building);
+
+            var row = Zones.FilteredSelectableUserGroupsVM.FilteredCollection.Single(x => x.Model == staff);
+            row.IsSelected = true;
+            Zones.SelectableZoneGroupsVM.SelectionChangedCommand.Execute(row);
+            Zones.RefreshUsersCommand.Execute(null);
+
+            Assert.Equal(new[] { staff }, building.Groups);
+            Assert.Equal(new[] { building }, staff.Zones);
+            Assert.Equal(new[] { bob, ann }, Zones.AllZoneUsers.Select(x => x.Model));
+            Assert.Equal(new[] { ann }, Zones.DiffUsersVM.DiffCollection);
+
+            // Ann also granted directly is counted once.
+            ann.Zones.Add(building);
+            Assert.Empty(Zones.DiffUsersVM.DiffCollection);
+            _vm.RecomputeStatisticsZonesCommand.Execute(null);
+            Assert.Equal(2, building.AllUsersCount);
+        }
+
+        [Fact]
+        public void Searching_zones_keeps_those_that_match()
+        {
+            CreateZone("Building", null);
+            var garage = CreateZone("Garage", null);
+
+            Zones.FilteredZoneVM.FilterExpression = "gar";
+            Assert.Equal(new[] { garage }, Zones.FilteredZoneVM.FilteredCollection);
+
+            Zones.FilteredZoneVM.FilterExpression = "";
+            Assert.Equal(2, Zones.FilteredZoneVM.FilteredCollection.Count);
         }
     }
 }

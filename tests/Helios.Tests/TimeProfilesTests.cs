@@ -1,6 +1,4 @@
 using System;
-using System.Windows;
-using BraviRo;
 using HeliosLibrary.Models;
 using HeliosLibrary.ViewModels;
 using Xunit;
@@ -10,21 +8,8 @@ namespace Helios.Tests
     /// <summary>
     /// The Time profiles section's jobs through TimeProfilesVM as HeliosVM builds it.
     /// </summary>
-    public class TimeProfilesTests : IDisposable
+    public class TimeProfilesTests : AnsweringYes
     {
-        readonly Action<UserNotificationArgs> _confirm = UserNotification.ShowConfirmAction;
-        readonly HeliosVM _vm = TheProgram.Start();
-
-        public TimeProfilesTests()
-        {
-            UserNotification.ShowConfirmAction = args => args.InvokeResult(MessageBoxResult.Yes);
-        }
-
-        public void Dispose()
-        {
-            UserNotification.ShowConfirmAction = _confirm;
-        }
-
         TimeProfilesVM Profiles { get { return _vm.TimeProfilesVM; } }
 
         [Fact]

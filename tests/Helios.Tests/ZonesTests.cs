@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Windows;
-using BraviRo;
 using HeliosLibrary.Models;
 using HeliosLibrary.ViewModels;
 using Xunit;
@@ -12,21 +10,8 @@ namespace Helios.Tests
     /// The Zones section's jobs through ZonesVM as HeliosVM builds it, with the confirmation
     /// answered Yes as a user would.
     /// </summary>
-    public class ZonesTests : IDisposable
+    public class ZonesTests : AnsweringYes
     {
-        readonly Action<UserNotificationArgs> _confirm = UserNotification.ShowConfirmAction;
-        readonly HeliosVM _vm = TheProgram.Start();
-
-        public ZonesTests()
-        {
-            UserNotification.ShowConfirmAction = args => args.InvokeResult(MessageBoxResult.Yes);
-        }
-
-        public void Dispose()
-        {
-            UserNotification.ShowConfirmAction = _confirm;
-        }
-
         ZonesVM Zones { get { return _vm.ZonesVM; } }
 
         /// <summary>

@@ -662,7 +662,7 @@ namespace LicenseClientLibrary
 
                     return signedXml.CheckSignature(rsa);
                 }
-                catch (XmlException xe)
+                catch (Exception xe) when (xe is XmlException || xe is System.Security.XmlSyntaxException)
                 {
                     BraviRo.LogUtils.Error(xe.Message);
 

@@ -12,5 +12,14 @@ namespace Helios.TerminalsComponents
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// Calls the method that the button names in its Tag, such as UploadBusyToneAudio or
+        /// ClearBusyTone, on the terminal or bulk selection shown.
+        /// </summary>
+        void CallMethod_Click(object sender, RoutedEventArgs e)
+        {
+            DataContext.GetType().GetMethod((string)((Button)sender).Tag).Invoke(DataContext, null);
+        }
     }
 }

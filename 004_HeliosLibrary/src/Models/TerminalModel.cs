@@ -9,6 +9,7 @@ using System.Xml.Serialization;
 using HeliosLibrary.Models.Validation.Validators;
 using HeliosLibrary.Phonebook.Models;
 using BraviRo;
+using BridaRex.Notification;
 using HeliosLibrary.Services;
 using HeliosLibrary.Services.Rules;
 using System.Text;
@@ -132,6 +133,7 @@ namespace HeliosLibrary.Models
 
         public BraviRo.ObservableCollectionEx<AdvertisementModel> Advertisements { get; set; }
 
+        [Notify]
         public AudioModel BusyTone { get; set; }
 
         [XmlIgnore]
@@ -215,6 +217,7 @@ namespace HeliosLibrary.Models
 
         public BraviRo.ObservableCollectionEx<ExtenderModel> Extenders { get; set; }
 
+        [Notify]
         public AudioModel HangupByRemoteParty { get; set; }
 
         [BraviRo.ModelKey]
@@ -245,8 +248,10 @@ namespace HeliosLibrary.Models
             }
         }
 
+        [Notify]
         public AudioModel InvalidInput { get; set; }
 
+        [Notify]
         public AudioModel InvalidPosition { get; set; }
 
         public bool IsOnline
@@ -260,6 +265,7 @@ namespace HeliosLibrary.Models
         [XmlIgnore]
         public LicenceModel Licence { get; set; }
 
+        [Notify]
         public AudioModel LocalRinging { get; set; }
 
         public string Password
@@ -349,6 +355,7 @@ namespace HeliosLibrary.Models
 
         public string SkinTitle { get; set; }
 
+        [Notify]
         public AudioModel SwitchActivation { get; set; }
 
         private ThemeModel _Theme;
@@ -535,6 +542,7 @@ namespace HeliosLibrary.Models
         [XmlIgnore]
         public System.Collections.ObjectModel.ObservableCollection<string> FatalErrors { get; private set; }
 
+        [Notify]
         public bool IsSelected { get; set; }
 
         private void ErrorMessages_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)

@@ -3,8 +3,8 @@ namespace HeliosLibrary.Models.TerminalSettings {
 
     /// <summary>
     /// The backer that [NotifyINI(Backer = "_ActivationCodeChanged", BackerType = "bool",
-    /// InitBackerValue = "false")] on ActivationCode names; CopyData reads it. The code that
-    /// [NotifyINI] generates from its templates is not in this repository, so nothing sets it yet.
+    /// InitBackerValue = "false")] on ActivationCode names; CopyData reads it, and the attribute
+    /// sets it to whether ActivationCode was set to a value.
     /// </summary>
     bool _ActivationCodeChanged = false;
   }

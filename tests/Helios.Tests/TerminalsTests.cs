@@ -53,6 +53,12 @@ namespace Helios.Tests
             Assert.Same(terminal, extender.Terminal);
             var root = Assert.IsType<PhonebookRootModel>(Assert.Single(terminal.PhonebookRoot.Childs));
             Assert.Equal("Your company", root.Title);
+
+            var back = CreateTerminal(vm, "Back gate");
+            vm.FilteredTerminalsVM.FilterExpression = "GATE";
+            Assert.Same(back, Assert.Single(vm.FilteredTerminalsVM.FilteredCollection));
+            vm.FilteredTerminalsVM.FilterExpression = "";
+            Assert.Equal(2, vm.FilteredTerminalsVM.FilteredCollection.Count);
         }
 
         [Fact]

@@ -15,11 +15,12 @@ namespace Helios.TerminalsComponents
 
         /// <summary>
         /// Calls the method that the button names in its Tag, such as UploadBusyToneAudio or
-        /// ClearBusyTone, on the terminal or bulk selection shown.
+        /// ClearBusyTone, on the terminal or bulk selection shown (none while no terminal is).
         /// </summary>
         void CallMethod_Click(object sender, RoutedEventArgs e)
         {
-            DataContext.GetType().GetMethod((string)((Button)sender).Tag).Invoke(DataContext, null);
+            if (DataContext != null)
+                DataContext.GetType().GetMethod((string)((Button)sender).Tag).Invoke(DataContext, null);
         }
     }
 }

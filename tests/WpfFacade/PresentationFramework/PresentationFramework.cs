@@ -6,6 +6,13 @@ namespace System.Windows
     public enum MessageBoxButton { OK = 0, OKCancel = 1, YesNoCancel = 3, YesNo = 4 }
     public enum MessageBoxImage { None = 0, Hand = 16, Question = 32, Exclamation = 48, Asterisk = 64 }
     public enum HorizontalAlignment { Left = 0, Center = 1, Right = 2, Stretch = 3 }
+
+    /// <summary>No application runs in the tests, so Current is null.</summary>
+    public class Application
+    {
+        public static Application Current { get { return null; } }
+        public void Shutdown() { }
+    }
 }
 
 namespace System.Windows.Controls

@@ -70,6 +70,10 @@ namespace Helios
             // least two user arguments; then a view model is created and no window opens.
             if (args.Length > 2)
             {
+                // The switches need an Application (/shutdown, and the crash handlers it
+                // subscribes) and a hook that shows the errors they report.
+                var app = new App();
+                BraviRo.UserNotification.ShowErrorAction = x => MessageBox.Show(x.MessageText, x.Caption, MessageBoxButton.OK, MessageBoxImage.Error);
                 HeliosVM heliosVM = new HeliosVM();
                 return;
             }

@@ -828,6 +828,8 @@ namespace HeliosLibrary.ViewModels
         public void mainWindow_Loaded()
         {
             ShowLicenceErrorMessage();
+            // The window loads once: the terminals' background refresh starts here.
+            TerminalsVM.StartAutoRefresh(this);
         }
         #endregion
 

@@ -1,36 +1,30 @@
-using System.Reflection;
-using System.Runtime.Serialization;
-using BraviRo;
+using System.IO;
 using BraviRo.Validation;
-using HeliosLibrary.Models;
 using HeliosLibrary.Servises;
-using HeliosLibrary.Services;
 using HeliosLibrary.ViewModels;
+using LicenseClientLibrary;
 
 namespace Helios.Tests
 {
     /// <summary>
-    /// Starts the view models as App and MainWindow do: the validation provider first, then one
-    /// HeliosVM with a new project. HeliosVM's constructor asks DesignerProperties (WPF, absent
-    /// under Mono), so its steps for a new project are taken here in its order, and its own
-    /// InitializeViewModels builds every view model. RulesManager, the licence limits, is left
-    /// out: it reads the licence client, which needs WMI, absent under Mono.
+    /// Starts the view models as App and MainWindow do: the validation provider first (App's
+    /// OnStartup), then HeliosVM through its public constructor (App.xaml's resource), which
+    /// starts the licence client, RulesManager and LicenseVM with a new project.
     /// </summary>
     static class TheProgram
     {
+        /// <summary>
+        /// The folder the licence client keeps its .lic files in: its assembly's CodeBase folder
+        /// cut at the first backslash, a plain path on Windows; under Mono the CodeBase has no
+        /// backslash, so it is a relative folder, made here so that the client can list it.
+        /// </summary>
+        public static readonly string LicenceFolder = Path.GetDirectoryName(typeof(LicenseClient).Assembly.CodeBase) + "\\";
+
         public static HeliosVM Start()
         {
+            Directory.CreateDirectory(LicenceFolder);
             ModelValidator.ValidationProvider = new HeliosValidationService();
-            var vm = (HeliosVM)FormatterServices.GetUninitializedObject(typeof(HeliosVM));
-            vm.LastFilePath = string.Empty;
-            vm.Log = new LogVM();
-            vm.ProgressVM = new ProgressVM();
-            vm.LeftNavigationVM = new LeftNavigationVM(vm);
-            vm.Model = new HeliosModel();
-            ThemeManager.Instance.SetHeliosModel(vm.Model);
-            typeof(HeliosVM).GetMethod("InitializeViewModels", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm, null);
-            typeof(HeliosVM).GetMethod("StartWatchingNewFileChanges", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm, null);
-            return vm;
+            return new HeliosVM();
         }
     }
 }

@@ -47,6 +47,9 @@ namespace HeliosLibrary.ViewModels
         public HeliosVM() : this(null)
         {
             LicenseVM = new LicenseVM(this); 
+            // A new project is watched for changes, as NewDataCommand does, so closing it asks
+            // to save; only from here, once the licence start-up has set the model's limits.
+            if (!IsInDesignMode && String.IsNullOrEmpty(LastFilePath)) StartWatchingNewFileChanges();
             var Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
             this.Version = Version.ToString();
 
@@ -108,9 +111,6 @@ namespace HeliosLibrary.ViewModels
                 }
 
                 InitializeViewModels();
-                // A new project is watched for changes, as NewDataCommand does, so closing it
-                // asks to save.
-                if (String.IsNullOrEmpty(LastFilePath)) StartWatchingNewFileChanges();
                 HandleCommandLineArgs(args);
             }
 

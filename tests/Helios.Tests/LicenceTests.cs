@@ -1,37 +1,56 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using BraviRo;
 using HeliosLibrary;
 using HeliosLibrary.Models;
+using HeliosLibrary.ViewModels;
 using LicenseClientLibrary;
 using Xunit;
 
 namespace Helios.Tests
 {
     /// <summary>
-    /// The licence client (LicenseClient) reads the computer ID through WMI in its static
-    /// constructor, which Mono does not implement, so nothing that touches LicenseClient.Instance
-    /// runs here: importing a licence (AddLicense, VerifyLicense), LicenseVM, RulesManager and
-    /// TerminalModelRule (its constructor reads the licence). What runs without it is tested: the
-    /// users rule as RulesManager joins it to the model, the licence warning the rules lead to, and the
-    /// licence format that AddLicense saves and the start reads back.
+    /// The licence checks as the program's start joins them: the licence client (its WMI query
+    /// answering no rows under the tests), LicenseVM and RulesManager. The licence keys are not
+    /// part of the repository, so no licence is accepted and the limits with no licence hold.
     /// </summary>
-    public class LicenceTests
+    public class LicenceTests : IDisposable
     {
         const int MaxUsersWithNoLicence = 9999;
 
+        readonly Action<UserNotificationArgs> _ShowMessage = UserNotification.ShowMessageAction;
+        readonly Action<UserNotificationArgs> _ShowError = UserNotification.ShowErrorAction;
+        readonly Action<UserNotificationArgs> _ShowConfirm = UserNotification.ShowConfirmAction;
+        readonly Func<string> _SaveFile = FileDialogService.SaveFile;
+        readonly Func<string> _OpenLicenseFile = FileDialogService.OpenLicenseFile;
+        readonly Func<string, bool> _ShowNewLicenseWindow = HeliosVM.ShowNewLicenseWindow;
+        readonly Action<Action<int>> _ShowSaveConfirm = UserNotification.ShowSaveConfirmAction;
+
+        public void Dispose()
+        {
+            UserNotification.ShowMessageAction = _ShowMessage;
+            UserNotification.ShowErrorAction = _ShowError;
+            UserNotification.ShowConfirmAction = _ShowConfirm;
+            FileDialogService.SaveFile = _SaveFile;
+            FileDialogService.OpenLicenseFile = _OpenLicenseFile;
+            HeliosVM.ShowNewLicenseWindow = _ShowNewLicenseWindow;
+            UserNotification.ShowSaveConfirmAction = _ShowSaveConfirm;
+        }
+
         /// <summary>
-        /// Made and joined to the model as RulesManager does (HeliosModel, Enable, Validate), minus
-        /// UpdateLicenseData, which reads the licence client; with no licence it keeps the limit the
-        /// rule starts with.
+        /// Made and joined to a model as RulesManager does (HeliosModel, UpdateLicenseData, Enable,
+        /// Validate), on a model of its own: the program's view models follow every user added, which
+        /// makes ten thousand users slow.
         /// </summary>
         static object JoinUserModelRule(HeliosModel model)
         {
             var type = typeof(HeliosModel).Assembly.GetType("HeliosLibrary.Services.Rules.UserModelRule");
             var rule = Activator.CreateInstance(type, true);
             type.GetProperty("HeliosModel").SetValue(rule, model);
+            type.GetMethod("UpdateLicenseData").Invoke(rule, null);
             type.GetMethod("Enable").Invoke(rule, null);
             type.GetMethod("Validate").Invoke(rule, null);
             return rule;
@@ -80,46 +99,87 @@ namespace Helios.Tests
         }
 
         /// <summary>
-        /// The rules list their violations in the model's FatalErrors; "Too many devices" is what
-        /// TerminalModelRule lists for a second terminal with no licence (it can't run here, see
-        /// above), so it is put there as the rule does.
+        /// With no licence one device is allowed: a second terminal is "Too many devices", which
+        /// the start warning lists and which refuses Save, Save As and the close prompt's Save.
         /// </summary>
         [Fact]
-        public void The_start_warning_lists_the_licence_violations_and_saving_is_refused_while_they_last()
+        public void A_second_terminal_is_too_many_devices_the_start_warns_and_saving_is_refused_while_it_lasts()
         {
             var vm = TheProgram.Start();
             var shown = new List<UserNotificationArgs>();
+            var path = Path.Combine(Path.GetTempPath(), "helios-" + Guid.NewGuid().ToString("N") + ".hproj");
             var saveDialogs = 0;
-            var showMessage = UserNotification.ShowMessageAction;
-            var saveFile = FileDialogService.SaveFile;
             UserNotification.ShowMessageAction = x => { shown.Add(x); x.InvokeResult(MessageBoxResult.OK); };
-            FileDialogService.SaveFile = () => { saveDialogs++; return null; };
+            FileDialogService.SaveFile = () => { saveDialogs++; return path; };
+            UserNotification.ShowSaveConfirmAction = answer => answer((int)UserNotification.SaveConfirmEnum.Yes);
             try
             {
                 vm.mainWindow_Loaded();
+                var door = TerminalsTests.CreateTerminal(vm, "Door A");
+                Assert.True(vm.Model.MaxDevicesReached);
+                vm.SaveDataCommand.Execute(null);
                 Assert.Empty(shown);
-
-                vm.Model.FatalErrors.Add("Too many devices");
-                Assert.True(vm.ShowErrorMessages);
-                vm.mainWindow_Loaded();
-                var warning = Assert.Single(shown);
-                Assert.Equal("Licence warning", warning.Caption);
-                Assert.Contains("Too many devices", warning.MessageText);
-
-                // Saving shows the warning again and asks for no file.
-                vm.SaveDataCommand.Execute(null);
-                Assert.Equal(2, shown.Count);
-                Assert.Equal(0, saveDialogs);
-
-                vm.Model.FatalErrors.Remove("Too many devices");
-                vm.SaveDataCommand.Execute(null);
-                Assert.Equal(2, shown.Count);
                 Assert.Equal(1, saveDialogs);
+                var saved = File.ReadAllBytes(path);
+
+                TerminalsTests.CreateTerminal(vm, "Door B");
+                Assert.Equal(new[] { "Too many devices" }, vm.Model.FatalErrors);
+                vm.mainWindow_Loaded();
+                Assert.Equal(2, shown.Count);
+                Assert.All(shown, x => Assert.Equal("Licence warning", x.Caption));
+                Assert.Contains("Too many devices", shown[1].MessageText);
+
+                // Saving shows the warning again and writes nothing.
+                vm.SaveDataCommand.Execute(null);
+                vm.SaveAsDataCommand.Execute(null);
+                vm.DoChangeConfirmationDialog();
+                Assert.Equal(5, shown.Count);
+                Assert.Equal(1, saveDialogs);
+                Assert.Equal(saved, File.ReadAllBytes(path));
+
+                UserNotification.ShowConfirmAction = x => x.InvokeResult(MessageBoxResult.Yes);
+                vm.TerminalsVM.SelectedObject = door;
+                vm.TerminalsVM.DeleteCommand.Execute(null);
+                Assert.Empty(vm.Model.FatalErrors);
+                vm.SaveDataCommand.Execute(null);
+                Assert.Equal(5, shown.Count);
+                Assert.NotEqual(saved, File.ReadAllBytes(path));
             }
             finally
             {
-                UserNotification.ShowMessageAction = showMessage;
-                FileDialogService.SaveFile = saveFile;
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The licence tab's add command: the file picked and confirmed is checked against the
+        /// licence key before anything is stored.
+        /// </summary>
+        [Fact]
+        public void A_licence_file_with_a_wrong_signature_is_refused_and_nothing_is_listed_or_written()
+        {
+            var vm = TheProgram.Start();
+            var errors = new List<string>();
+            UserNotification.ShowErrorAction = x => errors.Add(x.Caption);
+            var path = Path.Combine(Path.GetTempPath(), "helios-" + Guid.NewGuid().ToString("N") + ".lic");
+            var licence = new ProductLicense { LID = Guid.NewGuid(), Product = "Helios", Start = DateTime.Now.Date, Expire = DateTime.Now.Date.AddYears(1) };
+            licence.Features.Add(new ProductFeature { FeatureName = "Max devices", Data = new System.Xml.Linq.XElement("Value", "10") });
+            bool valid;
+            File.WriteAllText(path, licence.ToXml(out valid).Replace("</License>", "<Signature><SignatureValue>AAAA</SignatureValue></Signature></License>"));
+            FileDialogService.OpenLicenseFile = () => path;
+            HeliosVM.ShowNewLicenseWindow = file => file == path;
+            try
+            {
+                vm.LicenseVM.AddLicenseCommand.Execute(null);
+
+                Assert.Equal(new[] { "Error importing license" }, errors);
+                Assert.Empty(vm.LicenseVM.Licenses);
+                Assert.Empty(Directory.GetFiles(TheProgram.LicenceFolder, "*.lic"));
+                Assert.Equal(1, vm.Model.MaxDevices);
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
 

@@ -25,7 +25,7 @@ namespace Helios.Tests
         /// Creates a terminal as the new-terminal form does. CreatedOk starts a background refresh
         /// of the terminal's address, so it points at a loopback port nothing listens on.
         /// </summary>
-        static TerminalModel CreateTerminal(HeliosVM vm, string name)
+        internal static TerminalModel CreateTerminal(HeliosVM vm, string name)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();

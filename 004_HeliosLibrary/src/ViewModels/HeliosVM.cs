@@ -525,23 +525,16 @@ namespace HeliosLibrary.ViewModels
                 {
                     UserNotification.ShowSaveConfirm(x =>
                     {
-                        // Yes writes to the known path without a file dialog. For a new project
-                        // with no path, Yes asks for one as SaveAs does.
-                        if (x == (int)UserNotification.SaveConfirmEnum.Yes
-                            && !String.IsNullOrEmpty(LastFilePath)
-                            )
+                        // Yes saves as the Save command does: to the known path without a file
+                        // dialog, or, for a new project with no path, to the one it asks for.
+                        if (x == (int)UserNotification.SaveConfirmEnum.Yes)
                         {
-                            ProgressVM.ShowProgress("Data saving ...", 5000);
-                            var storageEngine = new XmlStorage(true);
-                            var data = storageEngine.ToCompressedXml(Model);
-                            File.WriteAllBytes(LastFilePath, data);
+                            SaveFile(false);
                         }
                         
-                        // SaveAs may run SaveFile, which can stop on a licence error or a
-                        // cancelled dialog. The choice is returned all the same, so callers go on
-                        // as if it had been saved.
-                        if (x == (int)UserNotification.SaveConfirmEnum.SaveAs
-                            || x == (int)UserNotification.SaveConfirmEnum.Yes && String.IsNullOrEmpty(LastFilePath))
+                        // SaveFile can stop on a licence error or a cancelled dialog. The choice
+                        // is returned all the same, so callers go on as if it had been saved.
+                        if (x == (int)UserNotification.SaveConfirmEnum.SaveAs)
                         {
                             SaveFile(true);
                         }

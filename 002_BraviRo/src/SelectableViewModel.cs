@@ -121,12 +121,12 @@ namespace BraviRo
             var collection = FuncDataCollection();
 
             // The wrapper's IsSelected is expected to be updated already, so it decides whether
-            // the model is added to or removed from the selection.
-            if (selectableModel.IsSelected)
+            // the model is added to or removed from the selection; a model is held there once.
+            if (selectableModel.IsSelected && !collection.Contains(selectableModel.Model))
             {
                 collection.Add(selectableModel.Model);
             }
-            else
+            else if (!selectableModel.IsSelected)
             {
                 collection.Remove(selectableModel.Model);
             }

@@ -87,7 +87,7 @@ namespace Helios.Tests
         }
 
         [Fact]
-        public void Deleted_user_leaves_its_groups_and_zones_and_delete_many_takes_the_ticked_ones()
+        public void Deleted_user_leaves_its_groups_zones_and_deputy_posts_and_delete_many_takes_the_ticked_ones()
         {
             var group = CreateGroup("Staff");
             var zone = new ZoneModel { Name = "Lobby" };
@@ -97,12 +97,14 @@ namespace Helios.Tests
             var carl = CreateUser("Carl");
             group.Users.Add(alice);
             zone.Users.Add(alice);
+            carl.Deputy = alice;
 
             vm.UsersVM.SelectedObject = alice;
             Answering(MessageBoxResult.Yes, () => vm.UsersVM.DeleteCommand.Execute(null));
 
             Assert.Empty(group.Users);
             Assert.Empty(zone.Users);
+            Assert.Null(carl.Deputy);
             Assert.DoesNotContain(alice, vm.UserGroupsVM.DiffUsersVM.DiffCollection);
 
             bob.IsSelected = true;
@@ -143,6 +145,28 @@ namespace Helios.Tests
         }
 
         [Fact]
+        public void Member_added_on_the_Groups_screen_is_ticked_on_the_user_screen_and_held_once()
+        {
+            var ann = CreateUser("Ann");
+            var bob = CreateUser("Bob");
+            var team = CreateGroup("Team");
+            vm.UsersVM.SelectedObject = ann;
+            var box = vm.UsersVM.SelectableUserGroupsVM.SelectableDataCollection.Single(x => x.Model == team);
+
+            vm.UserGroupsVM.AssociationUserGroupUsersVM.AddCommand.Execute(ann);
+            Assert.True(box.IsSelected);
+
+            // A tick while she is a member already adds nothing.
+            vm.UsersVM.SelectableUserGroupsVM.SelectionChangedCommand.Execute(box);
+            Assert.Same(team, Assert.Single(ann.Groups));
+            Assert.Same(ann, Assert.Single(team.Users));
+
+            vm.UsersVM.SelectedObject = bob;
+            vm.UsersVM.SelectedObject = ann;
+            Assert.True(box.IsSelected);
+        }
+
+        [Fact]
         public void Group_is_created_edited_and_deleted_and_its_users_are_then_in_no_group()
         {
             var alice = CreateUser("Alice");
@@ -171,13 +195,18 @@ namespace Helios.Tests
             var group = CreateGroup("Staff");
             var node = Assert.Single(vm.UserGroupsVM.SelectableZones);
 
+            // Each grant is ticked twice, as a box still showing an old state ticks again: held once.
             node.IsSelected = true;
             vm.UserGroupsVM.SelectionChangedCommand.Execute(node);
+            vm.UserGroupsVM.SelectionChangedCommand.Execute(node);
             Assert.Same(group, Assert.Single(zone.Groups));
+            Assert.Same(zone, Assert.Single(group.Zones));
 
             node.IncludeParents = true;
             vm.UserGroupsVM.ParentSelectionChangedCommand.Execute(node);
+            vm.UserGroupsVM.ParentSelectionChangedCommand.Execute(node);
             Assert.Same(group, Assert.Single(zone.GroupsWhereIncludedInParentZone));
+            Assert.Same(zone, Assert.Single(group.ZonesAccessibleViaParentZones));
         }
 
         [Fact]
@@ -332,6 +361,20 @@ namespace Helios.Tests
             Assert.Single(alice.UserCards);
             Answering(MessageBoxResult.Yes, () => cards.DeleteUserCardCommand.Execute(card));
             Assert.Empty(alice.UserCards);
+        }
+
+        [Fact]
+        public void User_searched_out_of_the_list_leaves_the_details_for_the_list()
+        {
+            CreateUser("Alice Smith");
+            var dora = CreateUser("Dora");
+            vm.UsersVM.SetStateCommand.Execute("User,ViewUser");
+
+            vm.FilteredUserVM.FilterExpression = "Alice";
+            Assert.DoesNotContain(dora, vm.FilteredUserVM.FilteredCollection);
+            // The list's two-way SelectedItem drops the row it no longer shows.
+            vm.UsersVM.SelectedObject = null;
+            Assert.Equal("User,UserList", vm.UsersVM.State);
         }
 
         [Fact]

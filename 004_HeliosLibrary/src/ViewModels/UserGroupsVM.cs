@@ -54,9 +54,9 @@ namespace HeliosLibrary.ViewModels
 							var wrappedZone = param as WrapperSelectableParentedZoneModel;
 							// The parameter must be a WrapperSelectableParentedZoneModel; any
 							// other argument gives null and the property access throws.
-							if (wrappedZone.IncludeParents)
+							if (wrappedZone.IncludeParents && !SelectedObject.ZonesAccessibleViaParentZones.Contains(wrappedZone.Zone))
 								SelectedObject.ZonesAccessibleViaParentZones.Add(wrappedZone.Zone);
-							else
+							else if (!wrappedZone.IncludeParents)
 							{
 								// Unchecking looks the zone up by reference and removes that
 								// match; if it is absent, Remove gets null.
@@ -79,9 +79,9 @@ namespace HeliosLibrary.ViewModels
 					_SelectionChangedCommand = new RelayCommand(param =>
 					{
 						var wrappedZone = param as WrapperSelectableParentedZoneModel;
-						if (wrappedZone.IsSelected)
+						if (wrappedZone.IsSelected && !SelectedObject.Zones.Contains(wrappedZone.Zone))
 							SelectedObject.Zones.Add(wrappedZone.Zone);
-						else
+						else if (!wrappedZone.IsSelected)
 						{
 							var z = SelectedObject.Zones.FirstOrDefault(x => x == wrappedZone.Zone);
 							SelectedObject.Zones.Remove(z);

@@ -397,6 +397,10 @@ namespace HeliosLibrary.ViewModels
 			{
 				model3.PhoneBookUser = null;
 			}
+			foreach (UserModel user in RootVM.Model.Users.Where(x => x.Deputy == modelstatus.Model))
+			{
+				user.Deputy = null;
+			}
 		}
 
 		private void FilteredCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -406,10 +410,12 @@ namespace HeliosLibrary.ViewModels
 
 		/// <summary>
 		/// Updates the list in place instead of rebuilding it, so bound views keep their items and
-		/// selection. It is called on user list and group selection changes.
+		/// selection. It is called on user list and group selection changes, and so also sets the
+		/// selected user's group boxes and zone tree again.
 		/// </summary>
 		public void RecomputeUsersNotInGroups()
 		{
+			this.SelectUserGroupsAndZones();
 			foreach (UserModel model in RootVM.Model.Users)
 			{
 				// Users with no groups are added once; users who gained a group are dropped.
@@ -486,6 +492,9 @@ namespace HeliosLibrary.ViewModels
 			{
 				RootVM.LeftNavigationVM.GotoUserStateParam = "User,UserList";
 				this.DefaultState = "User,UserList";
+				// With no user selected, also one searched out of the list, the details give way
+				// to the list.
+				base.SetDefaultState();
 			}
 			else
 			{
@@ -493,10 +502,18 @@ namespace HeliosLibrary.ViewModels
 				this.DefaultState = "User";
 				this.CustomDeleteMessage = "Do you really want to delete the selected user " + base.SelectedObject.FullName + "?";
 			}
+			this.SelectUserGroupsAndZones();
+		}
+
+		/// <summary>
+		/// Sets the group check boxes and the zone tree from the selected user's current groups
+		/// and zones.
+		/// </summary>
+		private void SelectUserGroupsAndZones()
+		{
 			if (base.SelectedObject != null)
 			{
-				// Group check boxes mirror the selected user's Groups; SingleOrDefault throws if a
-				// group appears twice in that list.
+				// Group check boxes mirror the selected user's Groups, where each group is held once.
 				using (IEnumerator<SelectableModel<GroupModel>> enumerator = this.SelectableUserGroupsVM.SelectableDataCollection.GetEnumerator())
 				{
 					while (enumerator.MoveNext())

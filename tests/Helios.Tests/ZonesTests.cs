@@ -158,6 +158,47 @@ namespace Helios.Tests
         }
 
         [Fact]
+        public void A_moved_zone_shows_the_current_name_of_its_new_parent()
+        {
+            var building = CreateZone("Building", null);
+            var floor = CreateZone("Floor one", building);
+            var garage = CreateZone("Garage", null);
+
+            // The view's tree hands the chosen zone to the shown zone's ParentZone; then Edit, Save.
+            Zones.SelectedObject = floor;
+            floor.ParentZone = Zones.AvailableParentZones.Single(x => x.Zone == garage).Zone;
+            Zones.SetStateCommand.Execute("Zone,EditZone");
+            Zones.EditCommand.Execute("Zone,ViewZone");
+            Zones.SelectedObject = garage;
+            Zones.EditObject.Name = "Car park";
+            Zones.EditCommand.Execute("Zone,ViewZone");
+
+            // The list and the zone's view show ParentZone.Name.
+            Assert.Equal("Car park", floor.ParentZone.Name);
+            Assert.Empty(building.ChildZones);
+        }
+
+        [Fact]
+        public void Deleting_the_selected_zone_goes_back_to_the_list_and_a_new_zone_has_no_parent()
+        {
+            var carPark = CreateZone("Car park", null);
+            var annex = CreateZone("Annex", carPark);
+
+            Zones.SelectedObject = carPark;
+            Zones.DeleteCommandWithoutChilds.Execute(null);
+            Assert.Null(Zones.SelectedObject);
+            Assert.Equal("Zone,ZoneList", Zones.State);
+
+            // The New zone form with no parent picked.
+            Zones.SetStateCommand.Execute("Zone,CreateZone");
+            Zones.NewObject.Name = "Lobby";
+            Zones.CreateCommand.Execute("Zone,ViewZone");
+            var lobby = Zones.SelectedObject;
+            Assert.Null(lobby.ParentZone);
+            Assert.Equal(new[] { annex, lobby }, _vm.FilteredZoneVM.FilteredCollection);
+        }
+
+        [Fact]
         public void A_group_ticked_for_a_zone_brings_its_users_and_leaves_the_diff_to_the_others()
         {
             var building = CreateZone("Building", null);

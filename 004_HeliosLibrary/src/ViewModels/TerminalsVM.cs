@@ -31,6 +31,7 @@ namespace HeliosLibrary.ViewModels
         RelayCommand _RefreshCommand;
         RelayCommand<ElectronicTagProperties> _SetSelectedElectronicTagCommand;
         RelayCommand<ElectronicTagProperties> _SetUserOnElectronicTagCommand;
+        RelayCommand _SetZoneCommand;
         RelayCommand _UploadBusyToneAudioCommand;
         RelayCommand _UploadDataCommand;
         RelayCommand _UploadHangupByRemotePartyAudioCommand;
@@ -447,6 +448,25 @@ namespace HeliosLibrary.ViewModels
                         }
                     });
                 return this._SetUserOnElectronicTagCommand;
+            }
+        }
+
+        /// <summary>
+        /// The zone picked in a terminal's zone tree becomes the selected terminal's zone, which
+        /// puts the terminal in that zone's Terminals; the edit copy takes the zone's name too, so
+        /// a later Save does not copy the old name back.
+        /// </summary>
+        public RelayCommand SetZoneCommand
+        {
+            get
+            {
+                if (this._SetZoneCommand == null)
+                    this._SetZoneCommand = new RelayCommand(delegate (object param)
+                    {
+                        this.SelectedObject.Zone = (ZoneModel)param;
+                        this.EditObject.ZoneName = this.SelectedObject.ZoneName;
+                    }, _ => this.SelectedObject != null);
+                return this._SetZoneCommand;
             }
         }
 

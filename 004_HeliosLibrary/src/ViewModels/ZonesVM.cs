@@ -89,7 +89,7 @@ namespace HeliosLibrary.ViewModels
                                             // loop.
                                             foreach (var childZone in SelectedObject.ChildZones.ToList())
                                                 childZone.ParentZone = SelectedObject.ParentZone;
-                                            SelectedObject.Delete();
+                                            Delete(SelectedObject);
                                         }
                                     };
                                 UserNotification.ShowConfirmAction(args);
@@ -363,9 +363,9 @@ namespace HeliosLibrary.ViewModels
         {
             base.SelectedObjectChanged();
 
-            // A new zone defaults to the currently selected zone as its parent; the check avoids
-            // making NewObject its own parent.
-            if (SelectedObject != null && NewObject != SelectedObject)
+            // A new zone defaults to the currently selected zone as its parent, and to no parent
+            // when nothing is selected; the check avoids making NewObject its own parent.
+            if (NewObject != SelectedObject)
             {
                 NewObject.ParentZone = SelectedObject;
             }

@@ -62,6 +62,21 @@ namespace Helios.Tests
         }
 
         [Fact]
+        public void Ticked_terminal_edited_and_saved_stays_ticked()
+        {
+            var vm = TheProgram.Start();
+            var a = CreateTerminal(vm, "Door A");
+            a.IsSelected = true;
+
+            vm.TerminalsVM.EditObject.Name = "Door A1";
+            vm.TerminalsVM.EditCommand.Execute("Terminal,ViewTerminal");
+
+            Assert.Equal("Door A1", a.Name);
+            Assert.True(a.IsSelected);
+            Assert.Same(a, Assert.Single(vm.BulkTerminalVM.Model.SelectedTerminals));
+        }
+
+        [Fact]
         public void Bulk_edit_reaches_every_selected_terminal_and_mixed_values_read_null()
         {
             var vm = TheProgram.Start();
@@ -106,6 +121,32 @@ namespace Helios.Tests
             bulk.Network.IpAddress = "10.0.0.10";
             Assert.Equal("10.0.0.10", a.Settings.Network.IpAddress);
             Assert.Equal("10.0.0.9", b.Settings.Network.IpAddress);
+        }
+
+        /// <summary>
+        /// The open bulk tabs show the merged values, so a value the ticked terminals no longer
+        /// share must notify.
+        /// </summary>
+        [Fact]
+        public void Bulk_value_that_differs_after_a_third_terminal_is_ticked_notifies()
+        {
+            var vm = TheProgram.Start();
+            var a = CreateTerminal(vm, "Door A");
+            var b = CreateTerminal(vm, "Door B");
+            var c = CreateTerminal(vm, "Door C");
+            a.Settings.Phone.Sip.User.DisplayName = b.Settings.Phone.Sip.User.DisplayName = "10.1.2.3";
+            c.Settings.Phone.Sip.User.DisplayName = "Door C";
+            a.IsSelected = true;
+            b.IsSelected = true;
+            var user = vm.BulkTerminalVM.Model.Settings.Phone.Sip.User;
+            Assert.Equal("10.1.2.3", user.DisplayName);
+            var changed = new List<string>();
+            user.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            c.IsSelected = true;
+
+            Assert.Null(user.DisplayName);
+            Assert.Contains("DisplayName", changed);
         }
 
         [Fact]
@@ -250,6 +291,18 @@ namespace Helios.Tests
             {
                 HeliosVM.ShowSelectNewUserWindow = old;
             }
+        }
+
+        [Fact]
+        public void Copy_configuration_needs_a_selected_terminal()
+        {
+            var vm = TheProgram.Start();
+            CreateTerminal(vm, "Door A");
+            var copy = vm.CopySettingsVM.CopyDataCommand;
+            Assert.True(copy.CanExecute(null));
+
+            vm.TerminalsVM.SelectedObject = null;
+            Assert.False(copy.CanExecute(null));
         }
 
         /// <summary>

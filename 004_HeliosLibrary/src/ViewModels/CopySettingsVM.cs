@@ -41,7 +41,7 @@ namespace HeliosLibrary.ViewModels
                         // unchecked for the next run.
                         CopySettings(this.Model);
                         this.Model = new CopySettingsModel();
-                    }));
+                    }, (_) => root.TerminalsVM.SelectedObject != null));
             }
         }
 
@@ -59,8 +59,8 @@ namespace HeliosLibrary.ViewModels
 
         private void CopySettings(CopySettingsModel model)
         {
-            // The source is whatever terminal is selected in the terminal list; CopySettings reads
-            // its settings without a null check, so a selection must exist.
+            // The source is whatever terminal is selected in the terminal list; the command runs
+            // only while one is selected.
             TerminalModel sourceTerminal = root.TerminalsVM.SelectedObject;
             var sourceTerminalSettings = sourceTerminal.Settings;
 

@@ -398,7 +398,7 @@ namespace HeliosLibrary.ViewModels
                     this._SetSelectedElectronicTagCommand = new RelayCommand<ElectronicTagProperties>(delegate (ElectronicTagProperties param)
                     {
                         // All four tags are cleared before the chosen one is marked, so exactly
-                        // one tag stays selected. This throws if no terminal is selected.
+                        // one tag stays selected; the view enables it only with a terminal.
                         this.SelectedObject.ElectronicTags.LeftTop.IsSelected = false;
                         this.SelectedObject.ElectronicTags.LeftBottom.IsSelected = false;
                         this.SelectedObject.ElectronicTags.RightBottom.IsSelected = false;
@@ -662,6 +662,24 @@ namespace HeliosLibrary.ViewModels
             else
             {
                 State = "Terminal,ViewTerminal";
+            }
+        }
+
+        /// <summary>
+        /// Copies only what the edit form edits, so a saved edit leaves the terminal's tick and
+        /// status as they are. A null source does nothing.
+        /// </summary>
+        public override void CopyProperties<TCopy>(TCopy source, TCopy desc)
+        {
+            TerminalModel from = source as TerminalModel;
+            TerminalModel to = desc as TerminalModel;
+            if (from != null)
+            {
+                to.Name = from.Name;
+                to.IPAdress = from.IPAdress;
+                to.Port = from.Port;
+                to.Password = from.Password;
+                to.DeviceType = from.DeviceType;
             }
         }
 

@@ -31,6 +31,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 		/// Same 0 to 11 range as CameraModel.Brightness; IgnoreNulls lets a blank mixed value pass
 		/// validation.
 		/// </summary>
+		[Notify]
 		[RangeValidator(0, RangeBoundaryType.Inclusive, 11, RangeBoundaryType.Inclusive)]
 		[Microsoft.Practices.EnterpriseLibrary.Validation.Validators.IgnoreNulls()]
 		public System.Nullable<int> Brightness
@@ -55,6 +56,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 		}
 
 		private System.Nullable<int> _ColorSaturation;
+		[Notify]
 		[Microsoft.Practices.EnterpriseLibrary.Validation.Validators.IgnoreNulls()]
 		[RangeValidator(0, RangeBoundaryType.Inclusive, 6, RangeBoundaryType.Inclusive)]
 		public System.Nullable<int> ColorSaturation
@@ -80,6 +82,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 		/// No validator, as a bool has no range; null still means mixed values.
 		/// </summary>
 		private System.Nullable<bool> _HorizontalFlip;
+		[Notify]
 		public System.Nullable<bool> HorizontalFlip
 		{
 			get
@@ -100,6 +103,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 		}
 
 		private System.Nullable<bool> _AutoFramerate;
+		[Notify]
 		public System.Nullable<bool> AutoFramerate
 		{
 			get
@@ -120,6 +124,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 		}
 
 		private System.Nullable<int> _FlickerControl;
+		[Notify]
 		[RangeValidator(0, RangeBoundaryType.Inclusive, 2, RangeBoundaryType.Inclusive)]
 		[Microsoft.Practices.EnterpriseLibrary.Validation.Validators.IgnoreNulls()]
 		public System.Nullable<int> FlickerControl

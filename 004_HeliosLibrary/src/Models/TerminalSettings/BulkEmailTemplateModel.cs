@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using HeliosLibrary.Attributes;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 
@@ -37,6 +38,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         private string _Subject;
         private bool _SubjectChanged { get; set; }
 
+        [Notify]
         [IgnoreNulls]
         [StringLengthValidator(0, 256)]
         public string Subject
@@ -58,6 +60,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         private string _Text;
         private bool _TextChanged { get; set; }
 
+        [Notify(ForceResolveProperty = "TextBase64")]
         [IgnoreNulls]
         [StringLengthValidator(0, 2048)]
         public string Text

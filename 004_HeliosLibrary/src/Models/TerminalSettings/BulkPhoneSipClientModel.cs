@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +18,7 @@ namespace HeliosLibrary.Models.TerminalSettings
     {
         private String _Domain;
 
+        [Notify]
         [StringLengthValidator(0, 255), IgnoreNulls, _db_validator_domain_name(Cardinality.AllowNull)]
         public String Domain
         {
@@ -39,6 +41,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 
         private int? _Port;
 
+        [Notify]
         [RangeValidator(1, RangeBoundaryType.Inclusive, 65535, RangeBoundaryType.Inclusive), IgnoreNulls]
         public int? Port
         {

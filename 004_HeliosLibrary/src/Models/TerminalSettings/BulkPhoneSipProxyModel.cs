@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using System;
 using System.Collections.Generic;
 
@@ -18,6 +19,7 @@ namespace HeliosLibrary.Models.TerminalSettings
     { 
         private String _Address;
 
+        [Notify]
         [StringLengthValidator(0, 255), IgnoreNulls, _db_validator_domain_name(Cardinality.AllowNull)]
         public String Address
         {
@@ -40,6 +42,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 
         private int? _Port;
 
+        [Notify]
         [RangeValidator(1, RangeBoundaryType.Inclusive, 65535, RangeBoundaryType.Inclusive), IgnoreNulls]
         public int? Port
         {

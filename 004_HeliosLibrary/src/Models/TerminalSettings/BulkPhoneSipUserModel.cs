@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
 using System;
 using System.Collections.Generic;
@@ -18,6 +19,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// to overwrite the target.
         /// </summary>
         private bool _DisplayNameChanged = false;
+        [Notify]
         [StringLengthValidator(0, 256)]
         [IgnoreNulls]
         public String DisplayName
@@ -40,6 +42,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         }
         private String _Id;
         private bool _IdChanged = false;
+        [Notify]
         [IgnoreNulls]
         [StringLengthValidator(0, 256)]
         public String Id
@@ -60,6 +63,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         }
         private String _AuthId;
         private bool _AuthIdChanged = false;
+        [Notify]
         [IgnoreNulls]
         [StringLengthValidator(0, 256)]
         public String AuthId
@@ -80,6 +84,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         }
         private String _Password;
         private bool _PasswordChanged = false;
+        [Notify]
         [IgnoreNulls]
         [StringLengthValidator(0, 256)]
         public String Password
@@ -103,6 +108,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// since there is no separate flag for it.
         /// </summary>
         private bool? _UseAuthId;
+        [Notify]
         public bool? UseAuthId
         {
             get

@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         private List<PhoneVideoCodecModel> _Targets = new List<PhoneVideoCodecModel>();
         private int? _Type;
         
+        [Notify]
         [RangeValidator(0, RangeBoundaryType.Inclusive, 4, RangeBoundaryType.Inclusive)]
         [IgnoreNulls]
         public int? Type

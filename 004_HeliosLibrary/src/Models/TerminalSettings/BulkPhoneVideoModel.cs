@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,6 +108,7 @@ namespace HeliosLibrary.Models.TerminalSettings
             }
         }
         
+        [Notify]
         [IgnoreNulls]
         [RangeValidator(0, RangeBoundaryType.Inclusive, 255, RangeBoundaryType.Inclusive)]
         public int? Dscp
@@ -131,6 +133,7 @@ namespace HeliosLibrary.Models.TerminalSettings
             }
         }
         
+        [Notify]
         [IgnoreNulls]
         [RangeValidator(256, RangeBoundaryType.Inclusive, 1460, RangeBoundaryType.Inclusive)]
         public int? MaxPacketSize

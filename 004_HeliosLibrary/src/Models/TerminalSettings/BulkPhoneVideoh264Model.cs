@@ -49,6 +49,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// <summary>
         /// The frame rate that should be used for H.264
         /// </summary>
+        [Notify]
         [IgnoreNulls, RangeValidator(0, RangeBoundaryType.Inclusive, 2, RangeBoundaryType.Inclusive)]
         public int? Framerate {
             get { return _Framerate; }
@@ -74,6 +75,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// <summary>
         /// The resolution that should be used for H.264
         /// </summary>
+        [Notify]
         [IgnoreNulls, RangeValidator(0, RangeBoundaryType.Inclusive, 3, RangeBoundaryType.Inclusive)]
         public int? Resolution {
             get { return _Resolution; }
@@ -94,6 +96,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// <summary>
         /// The bit rate that should be used for H.264
         /// </summary>
+        [Notify]
         [IgnoreNulls, RangeValidator(0, RangeBoundaryType.Inclusive, 8, RangeBoundaryType.Inclusive)]
         public int? Bitrate
         {
@@ -115,6 +118,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// <summary>
         /// The value of the first H.264 payload type
         /// </summary>
+        [Notify]
         [_db_validator_PAYLOADTYPE(96, RangeBoundaryType.Inclusive, 127, RangeBoundaryType.Inclusive), IgnoreNulls]
         public int? PayloadType1 {
             get { return _PayloadType1; }
@@ -136,6 +140,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// <summary>
         /// The value of the second H.264 payload type
         /// </summary>
+        [Notify]
         [IgnoreNulls, _db_validator_PAYLOADTYPE(96, RangeBoundaryType.Inclusive, 127, RangeBoundaryType.Inclusive)]
         public int? PayloadType2 {
             get { return _PayloadType2; }
@@ -156,6 +161,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// <summary>
         ///  The value of PolycomSdp of the H.264 settings
         /// </summary>
+        [Notify]
         public bool? PolycomSdp {
             get { return _PolycomSdp; }
             set

@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using System.Collections.Generic;
 using HeliosLibrary.Models.Validation;
 using HeliosLibrary.Models.Validation.Validators;
@@ -52,6 +53,7 @@ namespace HeliosLibrary.Models.TerminalSettings
             }
     	}
 
+        [Notify]
         [_db_validator_numcode(Cardinality.AllowNull)]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.StringLengthValidator(0, 15)]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.IgnoreNulls]
@@ -73,6 +75,7 @@ namespace HeliosLibrary.Models.TerminalSettings
             }
     	}
 
+        [Notify]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.RangeValidator(0, Microsoft.Practices.EnterpriseLibrary.Validation.Validators.RangeBoundaryType.Inclusive, 2, Microsoft.Practices.EnterpriseLibrary.Validation.Validators.RangeBoundaryType.Inclusive)]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.IgnoreNulls]
         public int? AccessMode

@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using System.Collections.Generic;
 using HeliosLibrary.Models.Validation;
 using HeliosLibrary.Models.Validation.Validators;
@@ -32,6 +33,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 
         #region Properties
 
+        [Notify]
         [_db_validator_httpcmd(Cardinality.AllowNull)]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.StringLengthValidator(0, 255)]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.IgnoreNulls]
@@ -55,6 +57,7 @@ namespace HeliosLibrary.Models.TerminalSettings
             }
     	}
 
+        [Notify]
         [_db_validator_httpcmd(Cardinality.AllowNull)]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.StringLengthValidator(0, 255)]
         [Microsoft.Practices.EnterpriseLibrary.Validation.Validators.IgnoreNulls]

@@ -1,3 +1,4 @@
+using BridaRex.Notification;
 using HeliosLibrary.Attributes;
 using HeliosLibrary.Models.Validation.Validators;
 using Microsoft.Practices.EnterpriseLibrary.Validation.Validators;
@@ -15,6 +16,7 @@ namespace HeliosLibrary.Models.TerminalSettings
     List<NtpClientModel> _Targets = new List<NtpClientModel>();
 
     bool? _Enabled;
+    [Notify]
     public bool? Enabled
     {
       get { return _Enabled; }
@@ -33,6 +35,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 
     bool _ServerAddressChanged = false;
     string _ServerAddress;
+    [Notify]
     [_db_validator_domain_name(HeliosLibrary.Models.Validation.Cardinality.AllowNull)]
     [StringLengthValidator(0, 255)]
     [IgnoreNulls()]
@@ -60,6 +63,7 @@ namespace HeliosLibrary.Models.TerminalSettings
     /// Same 0 to 43 range as NtpClientModel.TimeZone; null skips validation and means the time
     /// zones differ.
     /// </summary>
+    [Notify]
     [RangeValidator(0, RangeBoundaryType.Inclusive, 43, RangeBoundaryType.Inclusive)]
     [IgnoreNulls()]
     public int? TimeZone
@@ -80,6 +84,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 
     bool _TimeZoneStringChanged = false;
     string _TimeZoneString;
+    [Notify]
     [StringLengthValidator(0, 128)]
     [_db_validator_tzone(HeliosLibrary.Models.Validation.Cardinality.AllowNull)]
     [IgnoreNulls()]

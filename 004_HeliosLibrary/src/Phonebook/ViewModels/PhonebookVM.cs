@@ -300,8 +300,8 @@ namespace HeliosLibrary.Phonebook.ViewModels
             {
                 if (_DeletePhonebookGroupCommand == null)
                 {
-                    // Unlike the user delete, this command has no CanExecute, so it runs for
-                    // whatever SelectedObject is.
+                    // Unlike the user delete, this command has no CanExecute; the view enables it
+                    // only for a picked group below the root.
                     _DeletePhonebookGroupCommand = new RelayCommand((_) => { SelectedObject.Delete(); });
                 }
                 return _DeletePhonebookGroupCommand;

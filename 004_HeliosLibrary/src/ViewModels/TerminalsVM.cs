@@ -399,7 +399,7 @@ namespace HeliosLibrary.ViewModels
                     this._SetSelectedElectronicTagCommand = new RelayCommand<ElectronicTagProperties>(delegate (ElectronicTagProperties param)
                     {
                         // All four tags are cleared before the chosen one is marked, so exactly
-                        // one tag stays selected. This throws if no terminal is selected.
+                        // one tag stays selected; the view enables it only with a terminal.
                         this.SelectedObject.ElectronicTags.LeftTop.IsSelected = false;
                         this.SelectedObject.ElectronicTags.LeftBottom.IsSelected = false;
                         this.SelectedObject.ElectronicTags.RightBottom.IsSelected = false;
@@ -453,8 +453,7 @@ namespace HeliosLibrary.ViewModels
 
         /// <summary>
         /// The zone picked in a terminal's zone tree becomes the selected terminal's zone, which
-        /// puts the terminal in that zone's Terminals; the edit copy takes the zone's name too, so
-        /// a later Save does not copy the old name back.
+        /// puts the terminal in that zone's Terminals.
         /// </summary>
         public RelayCommand SetZoneCommand
         {
@@ -464,7 +463,6 @@ namespace HeliosLibrary.ViewModels
                     this._SetZoneCommand = new RelayCommand(delegate (object param)
                     {
                         this.SelectedObject.Zone = (ZoneModel)param;
-                        this.EditObject.ZoneName = this.SelectedObject.ZoneName;
                     }, _ => this.SelectedObject != null);
                 return this._SetZoneCommand;
             }
@@ -682,6 +680,24 @@ namespace HeliosLibrary.ViewModels
             else
             {
                 State = "Terminal,ViewTerminal";
+            }
+        }
+
+        /// <summary>
+        /// Copies only what the edit form edits, so a saved edit leaves the terminal's tick and
+        /// status as they are. A null source does nothing.
+        /// </summary>
+        public override void CopyProperties<TCopy>(TCopy source, TCopy desc)
+        {
+            TerminalModel from = source as TerminalModel;
+            TerminalModel to = desc as TerminalModel;
+            if (from != null)
+            {
+                to.Name = from.Name;
+                to.IPAdress = from.IPAdress;
+                to.Port = from.Port;
+                to.Password = from.Password;
+                to.DeviceType = from.DeviceType;
             }
         }
 

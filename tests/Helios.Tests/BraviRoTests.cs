@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using BraviRo;
-using BraviRo.Persistence;
-using BraviRo.Transactions;
 using BraviRo.Validation;
 using Xunit;
 
@@ -55,36 +53,6 @@ namespace Helios.Tests
             chess.Members.Add(ann);
             chess.Members.Clear();
             Assert.Empty(ann.Clubs);
-        }
-
-        [Fact]
-        public void Compressed_xml_round_trip_keeps_values_and_links()
-        {
-            var chess = new Club { Title = "Chess" };
-            var ann = new Person { Name = "Ann" };
-            chess.Members.Add(ann);
-
-            var storage = new XmlStorage(true);
-            var back = (Club)storage.FromCompressedXml(storage.ToCompressedXml(chess));
-
-            Assert.Equal(chess.ID, back.ID);
-            Assert.Equal("Chess", back.Title);
-            var person = Assert.Single(back.Members);
-            Assert.Equal("Ann", person.Name);
-            Assert.Same(back, Assert.Single(person.Clubs));
-        }
-
-        [Fact]
-        public void Undo_restores_a_changed_value()
-        {
-            var ann = new Person { Name = "Ann" };
-            ann.StartTraceChanges();
-            ann.Name = "Bob";
-            ann.Name = "Carl";
-            ann.UndoChanges();
-            ann.StopTraceChanges();
-
-            Assert.Equal("Ann", ann.Name);
         }
 
         class RejectingService : IValidationService

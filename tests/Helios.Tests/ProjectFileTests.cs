@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows;
 using System.Xml.Linq;
@@ -25,15 +24,26 @@ namespace Helios.Tests
     public class ProjectFileTests : IDisposable
     {
         readonly Func<string> _SaveFile = FileDialogService.SaveFile;
+        readonly Func<string> _OpenFile = FileDialogService.OpenFile;
+        readonly Action<UserNotificationArgs> _ShowError = UserNotification.ShowErrorAction;
         readonly Action<Action<int>> _ShowSaveConfirm = UserNotification.ShowSaveConfirmAction;
         readonly Action<UserNotificationArgs> _ShowMessage = UserNotification.ShowMessageAction;
         readonly Action<LogModel> _LogAction = LogUtils.LogAction;
         readonly List<string> _Files = new List<string>();
         readonly List<string> _Prompts = new List<string>();
+        readonly List<string> _Messages = new List<string>();
+
+        public ProjectFileTests()
+        {
+            UserNotification.ShowMessageAction = x => { _Messages.Add(x.MessageText); x.InvokeResult(MessageBoxResult.OK); };
+            UserNotification.ShowErrorAction = x => _Messages.Add(x.MessageText);
+        }
 
         public void Dispose()
         {
             FileDialogService.SaveFile = _SaveFile;
+            FileDialogService.OpenFile = _OpenFile;
+            UserNotification.ShowErrorAction = _ShowError;
             UserNotification.ShowSaveConfirmAction = _ShowSaveConfirm;
             UserNotification.ShowMessageAction = _ShowMessage;
             LogUtils.LogAction = _LogAction;
@@ -61,8 +71,9 @@ namespace Helios.Tests
         }
 
         /// <summary>
-        /// Users, groups, zones (one under another), terminals and time profiles, linked in an
-        /// order that differs from the order of the lists; terminals as TerminalsVM makes them.
+        /// Users, groups, zones (one under another), a terminal (one is what no licence allows)
+        /// and time profiles, linked in an order that differs from the order of the lists; the
+        /// terminal as TerminalsVM makes it.
         /// </summary>
         static void Fill(HeliosModel model)
         {
@@ -92,32 +103,21 @@ namespace Helios.Tests
             yard.Users.Add(bob);
             hall.TimeProfiles.Add(night);
 
-            var door = new TerminalModel { Name = "Door", IPAdress = "127.0.0.1", Port = 1 };
             var gate = new TerminalModel { Name = "Gate", IPAdress = "127.0.0.1", Port = 1 };
-            foreach (var terminal in new[] { gate, door })
-            {
-                // As TerminalsVM.CreatedOk gives each new terminal.
-                terminal.AddExtender(terminal.DeviceType);
-                terminal.PhonebookRoot.Childs.Add(new PhonebookRootModel { Title = "Your company" });
-                model.Terminals.Add(terminal);
-            }
-            door.Zone = main;
+            // As TerminalsVM.CreatedOk gives each new terminal.
+            gate.AddExtender(gate.DeviceType);
+            gate.PhonebookRoot.Childs.Add(new PhonebookRootModel { Title = "Your company" });
+            model.Terminals.Add(gate);
             gate.Zone = hall;
         }
 
         /// <summary>
-        /// What LoadDataCommand does with the file the open dialog gives, but for RulesManager,
-        /// which reads the licence client (WMI, absent under Mono).
+        /// Open in the quick launch, the open dialog answering with the path.
         /// </summary>
         static void Open(HeliosVM vm, string path)
         {
-            ThemeManager.Instance.Reset();
-            HeliosVM.IsLoadingModel = true;
-            vm.Model = (HeliosModel)new XmlStorage(true).FromFile(path);
-            HeliosVM.IsLoadingModel = false;
-            vm.LastFilePath = path;
-            ThemeManager.Instance.SetHeliosModel(vm.Model);
-            typeof(HeliosVM).GetMethod("InitializeViewModels", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(vm, null);
+            FileDialogService.OpenFile = () => path;
+            vm.LoadDataCommand.Execute(null);
         }
 
         HeliosVM SavedProject(out string path)
@@ -160,10 +160,10 @@ namespace Helios.Tests
                 Assert.Equal(new[] { hall }, main.ChildZones);
                 Assert.Equal(new[] { "Cid Moore", "Bob Jones" }, model.Zones[2].Users.Select(x => x.FullName));
                 Assert.Same(model.TimeProfiles[1], hall.TimeProfiles.Single());
-                var gate = model.Terminals[0];
+                var gate = model.Terminals.Single();
                 Assert.Same(hall, gate.Zone);
                 Assert.Equal("Hall", gate.ZoneName);
-                Assert.Equal(new[] { model.Terminals[1] }, main.Terminals);
+                Assert.Equal(new[] { gate }, hall.Terminals);
                 Assert.Equal("127.0.0.1", gate.IPAdress);
                 // Written again, the opened project gives the file it came from: every object,
                 // value and link came back.
@@ -184,7 +184,7 @@ namespace Helios.Tests
             Assert.Empty(_Prompts);
 
             vm.Model.Users[0].FullName = "Ann Smythe";
-            vm.CloseCommand.Execute(null);
+            vm.DoChangeConfirmationDialog();
             Assert.Single(_Prompts);
             Assert.Equal(0, vm.DoChangeConfirmationDialog());
         }
@@ -232,30 +232,30 @@ namespace Helios.Tests
             Assert.Equal(savedElsewhere ? otherPath : path, vm.LastFilePath);
         }
 
+        /// <summary>
+        /// A file that is no project: the error is shown and the project that was open goes on
+        /// as it was, its change watch and licence rules included.
+        /// </summary>
         [Fact]
-        public void A_project_with_fatal_errors_is_not_saved_and_the_errors_are_shown()
+        public void A_failed_open_leaves_the_open_project_as_it_was()
         {
-            string path;
-            var vm = SavedProject(out path);
-            var before = File.ReadAllBytes(path);
-            var messages = new List<string>();
-            UserNotification.ShowMessageAction = x =>
-            {
-                messages.Add(x.MessageText);
-                x.InvokeResult(MessageBoxResult.OK);
-            };
-            var asked = 0;
-            FileDialogService.SaveFile = () => { asked++; return TempFile(".hproj"); };
-            vm.Model.Users[0].FullName = "Ann Smythe";
-            vm.Model.FatalErrors.Add("Too many devices");
+            var vm = TheProgram.Start();
+            AnswerSavePrompt(UserNotification.SaveConfirmEnum.No);
+            var text = TempFile(".xml");
+            File.WriteAllText(text, "not a project");
 
-            vm.SaveDataCommand.Execute(null);
-            vm.SaveAsDataCommand.Execute(null);
+            Open(vm, text);
+            Assert.Equal("Invalid or corrupted file", _Messages.Last());
+            Assert.Equal(-1, vm.DoChangeConfirmationDialog());
+            vm.Model.Users.Add(new UserModel { FullName = "Ann Smith", ShortName = "Ann" });
+            Assert.Equal((int)UserNotification.SaveConfirmEnum.No, vm.DoChangeConfirmationDialog());
 
-            Assert.Equal(0, asked);
-            Assert.Equal(before, File.ReadAllBytes(path));
-            Assert.Equal(2, messages.Count);
-            Assert.Contains("Too many devices", messages[0]);
+            TerminalsTests.CreateTerminal(vm, "Door");
+            Open(vm, text);
+            vm.RevalidateTerminalsCommand.Execute(null);
+            Assert.True(vm.Model.MaxDevicesReached);
+            Assert.Equal(2, vm.Model.Users.Count + vm.Model.Terminals.Count);
+            Assert.Equal((int)UserNotification.SaveConfirmEnum.No, vm.DoChangeConfirmationDialog());
         }
 
         [Fact]

@@ -331,25 +331,12 @@ namespace Helios.Tests
             }
         }
 
-        [Fact]
-        public void Copy_configuration_needs_a_selected_terminal()
-        {
-            var vm = TheProgram.Start();
-            CreateTerminal(vm, "Door A");
-            var copy = vm.CopySettingsVM.CopyDataCommand;
-            Assert.True(copy.CanExecute(null));
-
-            vm.TerminalsVM.SelectedObject = null;
-            Assert.False(copy.CanExecute(null));
-        }
-
         /// <summary>
-        /// CopySettingsVM first turns the licence rules off (RulesManager), whose licence client
-        /// reads the computer ID through WMI, which Mono lacks; so its copy of a section is taken
-        /// here as it makes it, from the source section onto the other selected terminals'.
+        /// The copy window: the sections left ticked there go from the selected terminal to the
+        /// other ticked terminals.
         /// </summary>
         [Fact]
-        public void Copying_a_section_copies_exactly_that_section()
+        public void Copy_configuration_copies_only_the_ticked_sections_and_needs_a_selected_terminal()
         {
             var vm = TheProgram.Start();
             var target = CreateTerminal(vm, "Door T");
@@ -359,14 +346,20 @@ namespace Helios.Tests
             source.Settings.Phone.Calls.Outgoing.MaxCallDuration = 600;
             source.Settings.Syslog.ServerAddress = "10.0.0.77";
             var targetSyslog = target.Settings.Syslog.ServerAddress;
+            target.IsSelected = true;
 
-            source.Settings.Phone.CopyData(new List<PhoneModel> { target.Settings.Phone });
+            // Every section starts ticked; Syslog is unticked.
+            vm.CopySettingsVM.Model.SysLog = false;
+            vm.CopySettingsVM.CopyDataCommand.Execute(null);
 
             Assert.Equal("4711", target.Settings.Phone.Sip.User.Id);
             Assert.Equal("0815", target.Settings.Phone.Calls.Incoming.ActivationCode);
             Assert.Equal(600, target.Settings.Phone.Calls.Outgoing.MaxCallDuration);
             Assert.NotSame(source.Settings.Phone.Sip.User, target.Settings.Phone.Sip.User);
             Assert.Equal(targetSyslog, target.Settings.Syslog.ServerAddress);
+
+            vm.TerminalsVM.SelectedObject = null;
+            Assert.False(vm.CopySettingsVM.CopyDataCommand.CanExecute(null));
         }
 
         /// <summary>

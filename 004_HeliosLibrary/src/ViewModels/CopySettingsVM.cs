@@ -38,7 +38,7 @@ namespace HeliosLibrary.ViewModels
                 return _CopyDataCommand ?? (_CopyDataCommand = new RelayCommand((_) =>
                     {
                         // The model is replaced after the copy so the dialog's checkboxes start
-                        // unchecked for the next run.
+                        // afresh, all ticked, for the next run.
                         CopySettings(this.Model);
                         this.Model = new CopySettingsModel();
                     }, (_) => root.TerminalsVM.SelectedObject != null));

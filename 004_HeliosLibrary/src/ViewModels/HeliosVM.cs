@@ -145,7 +145,8 @@ namespace HeliosLibrary.ViewModels
             {
                 return _CloseCommand ?? (_CloseCommand = new RelayCommand(param =>
                     {   
-                        DoChangeConfirmationDialog();
+                        // Closing the main window runs its Closing handler, which asks to save.
+                        Application.Current.MainWindow.Close();
                     }));
             }
         }
@@ -225,6 +226,12 @@ namespace HeliosLibrary.ViewModels
                                                                                             catch (Exception)
                                                                                             {
                                                                                                 IsLoadingModel = false;
+                                                                                                // The current project goes on as it was: its
+                                                                                                // themes, its rules and, while it is new and
+                                                                                                // unchanged, its change watch.
+                                                                                                ThemeManager.Instance.SetHeliosModel(Model);
+                                                                                                RulesManager.Instance.EnableValidation();
+                                                                                                if (String.IsNullOrEmpty(LastFilePath) && !_NewFileChanged) StartWatchingNewFileChanges();
                                                                                                 UserNotification.ShowErrorAction.Invoke(
                                                                                                     new UserNotificationArgs()
                                                                                                         {

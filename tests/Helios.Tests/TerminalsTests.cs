@@ -332,6 +332,57 @@ namespace Helios.Tests
         }
 
         [Fact]
+        public void Electronic_tag_picked_gets_the_user_chosen_and_the_default_tag_is_left_top()
+        {
+            var vm = TheProgram.Start();
+            var tags = CreateTerminal(vm, "Main door").ElectronicTags;
+            var all = new[] { tags.LeftTop, tags.RightTop, tags.LeftBottom, tags.RightBottom };
+            Assert.Same(tags.LeftTop, vm.TerminalsVM.SelectedElectronicTag);
+            var ann = new UserModel { FullName = "Ann Zeta" };
+            vm.Model.Users.Add(ann);
+            var old = HeliosVM.ShowSelectNewUserWindow;
+            try
+            {
+                vm.TerminalsVM.SetSelectedElectronicTagCommand.Execute(tags.RightBottom);
+                HeliosVM.ShowSelectNewUserWindow = title => new SelectUserWindowArgs { DialogResult = true, IsNewUserSelected = true, NewUser = ann };
+                vm.TerminalsVM.SetUserOnElectronicTagCommand.Execute(tags.RightBottom);
+                // Closing the window sets no one.
+                HeliosVM.ShowSelectNewUserWindow = title => new SelectUserWindowArgs { NewUser = new UserModel() };
+                vm.TerminalsVM.SetUserOnElectronicTagCommand.Execute(tags.RightBottom);
+            }
+            finally
+            {
+                HeliosVM.ShowSelectNewUserWindow = old;
+            }
+            Assert.Same(ann, tags.RightBottom.User);
+            Assert.Same(tags.RightBottom, vm.TerminalsVM.SelectedElectronicTag);
+            Assert.Equal(new[] { false, false, false, true }, all.Select(t => t.IsSelected));
+
+            vm.TerminalsVM.SetSelectedDefaultElectronicTagCommand.Execute(null);
+            Assert.Same(tags.LeftTop, vm.TerminalsVM.SelectedElectronicTag);
+            Assert.Equal(new[] { true, false, false, false }, all.Select(t => t.IsSelected));
+        }
+
+        /// <summary>
+        /// The Skin tab binds the terminal's master theme; the display draws each phonebook node
+        /// from its DesignProperties, which hold no value of their own and ask ThemeManager.
+        /// </summary>
+        [Fact]
+        public void Master_theme_value_reaches_the_phonebook_root()
+        {
+            var vm = TheProgram.Start();
+            var terminal = CreateTerminal(vm, "Main door");
+            var root = terminal.PhonebookRoot.Childs[0];
+            var changed = new List<string>();
+            root.DesignProperties.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            ((dynamic)vm.TerminalsVM.SelectedObject.Theme.ThemeProperties).Background = "#FF0000FF";
+
+            Assert.Equal(new[] { "Background" }, changed);
+            Assert.Equal("#FF0000FF", ((dynamic)root.DesignProperties).Background);
+        }
+
+        [Fact]
         public void Copy_configuration_needs_a_selected_terminal()
         {
             var vm = TheProgram.Start();

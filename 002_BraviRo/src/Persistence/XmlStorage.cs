@@ -174,98 +174,100 @@ namespace BraviRo.Persistence
             // values loaded, and a collection filled by the other side of a Ref is put back in
             // the file's order.
             foreach (var pass in new[] { 0, 1, 2 })
-            foreach (var el in dataElement.Elements())
             {
-                var assemblyName = el.Attribute("assembly").Value;
-                var key = new Guid(el.Attribute("id").Value);
-
-                ModelBase model = null;
-                try
+                foreach (var el in dataElement.Elements())
                 {
-                    model = items[key];
-                }
-                catch (KeyNotFoundException)
-                {
-                    continue;
-                }
+                    var assemblyName = el.Attribute("assembly").Value;
+                    var key = new Guid(el.Attribute("id").Value);
 
-                var properties = model.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.GetProperty | BindingFlags.SetProperty).ToList();
-
-                foreach (var po in el.Elements())
-                {
-                    string propertyName = po.Name.LocalName;
-                    var propInfo = properties.FirstOrDefault(x => x.Name == propertyName);
-                    if (pass != (po.Attribute("ref") == null ? 0 : po.Attribute("iscollection").Value == "True" ? 1 : 2))
-                        continue;
-
-                    if (po.Attribute("ref") == null)
+                    ModelBase model = null;
+                    try
                     {
-                        string typeName = po.Attribute("type").Value;
-                        var xmlNode = XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-16""?><" + typeName + "></" + typeName + ">").Root;
-                        if (po.Elements().Any())
+                        model = items[key];
+                    }
+                    catch (KeyNotFoundException)
+                    {
+                        continue;
+                    }
+
+                    var properties = model.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.GetProperty | BindingFlags.SetProperty).ToList();
+
+                    foreach (var po in el.Elements())
+                    {
+                        string propertyName = po.Name.LocalName;
+                        var propInfo = properties.FirstOrDefault(x => x.Name == propertyName);
+                        if (pass != (po.Attribute("ref") == null ? 0 : po.Attribute("iscollection").Value == "True" ? 1 : 2))
+                            continue;
+
+                        if (po.Attribute("ref") == null)
                         {
-                            foreach (var xnode in po.Nodes())
+                            string typeName = po.Attribute("type").Value;
+                            var xmlNode = XDocument.Parse(@"<?xml version=""1.0"" encoding=""utf-16""?><" + typeName + "></" + typeName + ">").Root;
+                            if (po.Elements().Any())
                             {
-                                xmlNode.Add(xnode);
+                                foreach (var xnode in po.Nodes())
+                                {
+                                    xmlNode.Add(xnode);
+                                }
+                            }
+                            else
+                            {
+                                xmlNode.Value = po.Value;
+                            }
+
+                            try
+                            {
+                                string xml2 = xmlNode.ToString();
+                                if (po.Value == "ABC-123")
+                                    xml2 = @"<?xml version=""1.0"" encoding=""utf-16""?>" + xml2;
+                                Type type = propInfo.PropertyType;
+                                if (po.Attribute("iscollection").Value == "True")
+                                {
+                                    var list = propInfo.GetValue(model, null) as IList;
+                                    type = Type.GetType(po.Attribute("assembly").Value);
+                                    if (type == null || !IsListItemType(list, type))
+                                        continue;
+                                    var newItem = XmlToValue(xml2, type);
+                                    list.Add(newItem);
+                                }
+                                else
+                                {
+                                    var newValue = XmlToValue(xml2, type);
+                                    propInfo.SetValue(model, newValue, null);
+                                }
+                            }
+                            catch (Exception)
+                            {
                             }
                         }
                         else
                         {
-                            xmlNode.Value = po.Value;
-                        }
+                            var refKey = new Guid(po.Attribute("ref").Value);
 
-                        try
-                        {
-                            string xml2 = xmlNode.ToString();
-                            if (po.Value == "ABC-123")
-                                xml2 = @"<?xml version=""1.0"" encoding=""utf-16""?>" + xml2;
-                            Type type = propInfo.PropertyType;
-                            if (po.Attribute("iscollection").Value == "True")
+                            if (items.ContainsKey(refKey))
                             {
-                                var list = propInfo.GetValue(model, null) as IList;
-                                type = Type.GetType(po.Attribute("assembly").Value);
-                                if (type == null || !IsListItemType(list, type))
-                                    continue;
-                                var newItem = XmlToValue(xml2, type);
-                                list.Add(newItem);
-                            }
-                            else
-                            {
-                                var newValue = XmlToValue(xml2, type);
-                                propInfo.SetValue(model, newValue, null);
-                            }
-                        }
-                        catch (Exception)
-                        {
-                        }
-                    }
-                    else
-                    {
-                        var refKey = new Guid(po.Attribute("ref").Value);
+                                var refreciedModel = items[refKey];
 
-                        if (items.ContainsKey(refKey))
-                        {
-                            var refreciedModel = items[refKey];
-
-                            if (po.Attribute("iscollection").Value == "True")
-                            {
-                                var list = propInfo.GetValue(model, null) as IList;
-                                try
+                                if (po.Attribute("iscollection").Value == "True")
                                 {
-                                    if (!list.Contains(refreciedModel))
-                                        list.Add(refreciedModel);
-                                    var index = po.ElementsBeforeSelf(po.Name).Count();
-                                    if (list.IndexOf(refreciedModel) != index)
-                                        list.GetType().GetMethod("Move").Invoke(list, new object[] { list.IndexOf(refreciedModel), index });
+                                    var list = propInfo.GetValue(model, null) as IList;
+                                    try
+                                    {
+                                        if (!list.Contains(refreciedModel))
+                                            list.Add(refreciedModel);
+                                        var index = po.ElementsBeforeSelf(po.Name).Count();
+                                        if (list.IndexOf(refreciedModel) != index)
+                                            list.GetType().GetMethod("Move").Invoke(list, new object[] { list.IndexOf(refreciedModel), index });
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        LogUtils.Warning("XmlStorage.FromXml encountered exception: " + ex.Message + Environment.NewLine + ex.StackTrace);
+                                    }
                                 }
-                                catch (Exception ex)
+                                else
                                 {
-                                    LogUtils.Warning("XmlStorage.FromXml encountered exception: " + ex.Message + Environment.NewLine + ex.StackTrace);
+                                    propInfo.SetValue(model, refreciedModel, null);
                                 }
-                            }
-                            else
-                            {
-                                propInfo.SetValue(model, refreciedModel, null);
                             }
                         }
                     }

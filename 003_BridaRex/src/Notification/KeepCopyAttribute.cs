@@ -1,6 +1,5 @@
-// [KeepCopy]: it marks the tree
-// node properties (PhotoBytes, Title) that TreeNodeBase.CreateCopy copies. Nothing reads the mark,
-// so it is a plain attribute.
+// [KeepCopy] marks the tree-node properties (PhotoBytes, Title) that TreeNodeBase.CreateCopy
+// copies. Nothing reads the mark, so it is a plain attribute.
 using System;
 
 namespace BridaRex.Notification

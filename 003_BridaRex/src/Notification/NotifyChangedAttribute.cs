@@ -1,6 +1,5 @@
-// [NotifyChanged(name)]: it names
-// the property of the child view model (FilterExpression) whose changes concern the owner. Nothing
-// in the code reads the mark, so it is a plain attribute.
+// [NotifyChanged(name)] names the property of a child view model (FilterExpression) whose changes
+// concern the owner. Nothing reads the mark, so it is a plain attribute.
 using System;
 
 namespace BridaRex.Notification

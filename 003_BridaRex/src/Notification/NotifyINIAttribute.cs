@@ -1,7 +1,6 @@
-// [NotifyINI]: a property setting
-// of an INI section that notifies like [Notify]. The section and the flag were read by a code
-// generator that is not in this repository and are kept as written. The Modifier and Backer
-// templates of the bulk models say what their setters do, and OnSetValue does it.
+// [NotifyINI(section, notify)] marks a property of an INI section's settings model; its setter
+// notifies as [Notify] does, whatever the section and the flag, which nothing reads. The Modifier
+// and Backer templates of the bulk models say what their setters do, and OnSetValue does it.
 using System;
 using System.Collections;
 using System.Reflection;

@@ -1,5 +1,5 @@
-// [NotifyMyViewModel]: the view
-// model whose property it marks raises PropertyChanging and PropertyChanged when it is set.
+// [NotifyMyViewModel]: setting the view model property it marks notifies as [Notify] does: it
+// raises PropertyChanged (view models have no PropertyChanging).
 using System;
 
 namespace BridaRex.Notification

@@ -1,5 +1,5 @@
-// [NotifyPropertyChanged]: on a
-// class it makes every property setter of that class notify, on a property that property's.
+// [NotifyPropertyChanged]: on a class it makes every property setter of that class notify, as
+// [Notify] does; on a property, that property's setter.
 using System;
 
 namespace BridaRex.Notification

@@ -2,7 +2,7 @@ namespace HeliosLibrary.Models
 {
     /// <summary>
     /// The state description that IGoToView.GoToView takes. Nothing implements IGoToView or
-    /// builds one yet, so it holds nothing.
+    /// builds one, so it holds nothing.
     /// </summary>
     public class HeliosStateInfo
     {

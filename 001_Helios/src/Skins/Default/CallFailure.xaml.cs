@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace Helios.Skins.Default
 {
     /// <summary>
-    /// Skin control for a failed call; everything it shows is defined in the XAML.
+    /// Skin control for a failed call; its XAML is an empty Grid, so its picture is blank.
     /// </summary>
     public partial class CallFailure : UserControl
     {

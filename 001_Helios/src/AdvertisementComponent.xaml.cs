@@ -13,10 +13,5 @@ namespace Helios
 			// Runs after the design-mode resources have been added.
 			InitializeComponent();
 		}
-
-        private void ContextMenu_Loaded(object sender, RoutedEventArgs e)
-        {
-        }
-
 	}
 }

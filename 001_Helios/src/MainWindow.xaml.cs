@@ -340,6 +340,9 @@ namespace Helios
 
         private static void initHeliosImageFileDialog(FileDialog dialog)
         {
+            dialog.DefaultExt = ".jpg";
+            // The pictures System.Drawing's Image.FromStream reads, which every image loader uses.
+            dialog.Filter = "Image files (.jpg, .jpeg, .png, .bmp, .gif)|*.jpg;*.jpeg;*.png;*.bmp;*.gif";
         }
 
         private void QuickLaunchComponent_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

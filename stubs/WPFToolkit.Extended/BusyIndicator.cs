@@ -1,5 +1,5 @@
 // Stand-in for WPFToolkit.Extended's BusyIndicator: a content control that lays its busy content
-// over its content while IsBusy is true (template in Themes/Generic.xaml).
+// template over its content while IsBusy is true (template in Themes/Generic.xaml).
 using System.Windows;
 using System.Windows.Controls;
 
@@ -19,15 +19,6 @@ namespace Microsoft.Windows.Controls
         {
             get { return (bool)GetValue(IsBusyProperty); }
             set { SetValue(IsBusyProperty, value); }
-        }
-
-        public static readonly DependencyProperty BusyContentProperty =
-            DependencyProperty.Register("BusyContent", typeof(object), typeof(BusyIndicator), new PropertyMetadata(null));
-
-        public object BusyContent
-        {
-            get { return GetValue(BusyContentProperty); }
-            set { SetValue(BusyContentProperty, value); }
         }
 
         public static readonly DependencyProperty BusyContentTemplateProperty =

@@ -5,11 +5,8 @@ namespace PostSharp.Reflection
 {
     public sealed class LocationInfo
     {
-        private readonly PropertyInfo property;
-
         public LocationInfo(PropertyInfo property)
         {
-            this.property = property;
         }
     }
 }

@@ -10,6 +10,7 @@ using BraviRo;
 using HeliosLibrary.Models;
 using HeliosLibrary.NetServices;
 using HeliosLibrary.Services;
+using HeliosLibrary.TemplateResources;
 using HeliosLibrary.ViewModels;
 using Terminal;
 using Xunit;
@@ -34,6 +35,9 @@ namespace Helios.Tests
             // Mono holds on to the connection of a GET whose response is never closed (the program
             // closes none), so the third request to a terminal would wait out its timeout.
             ServicePointManager.DefaultConnectionLimit = 100;
+            // Every progress message holds a pool thread asleep for 5 s, and the stand-in answers on
+            // pool threads: transfers started together would wait for the pool to grow.
+            ThreadPool.SetMinThreads(100, 100);
             // NetDebug.log and the command line's INI files go to the working directory.
             Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "helios-" + Guid.NewGuid().ToString("N"))).FullName;
             UserNotification.ShowErrorAction = x => { lock (errors) errors.Add(x.Caption + ": " + x.MessageText); };
@@ -92,6 +96,16 @@ namespace Helios.Tests
         }
 
         [Fact]
+        public void Display_template_begins_with_the_start_and_dtmf_scripts()
+        {
+            // Parsed as the display file parses it; a script without an id would throw there.
+            var scripts = XElement.Parse(DdaTemplateResource.DdaScriptsTemplate).Elements().ToList();
+            Assert.Equal(new[] { "start", "dtmf", "advert", "shortcuts" }, scripts.Select(x => x.Attribute("id").Value).Take(4));
+            Assert.Equal(new[] { "background_loc", "background_dial", "background_dial", "background_dial", "background_flatdial" }, scripts[0].Elements("fillrect").Select(x => x.Attribute("color").Value));
+            Assert.Equal(3, scripts[1].Elements("copypart").Count());
+        }
+
+        [Fact]
         public void Refresh_reads_the_terminal_state_and_licence()
         {
             device.SerialNumber = "54-1234-5678";
@@ -106,6 +120,31 @@ namespace Helios.Tests
             Assert.Equal(20, term.Licence.NumberOfProfiles);
             Assert.True(term.IsOnline);
             Assert.Empty(errors);
+        }
+
+        [Fact]
+        public void Two_refreshes_of_two_terminals_at_once_both_succeed()
+        {
+            using (var side = new DoorTerminal("secret"))
+            {
+                var other = new TerminalModel { Name = "Side Door", IPAdress = side.Address, Port = side.Port, Password = "secret", SkinTitle = "none" };
+                vm.Model.Terminals.Add(other);
+                // Both sessions write NetDebug.log on every request; one round may miss the clash.
+                for (var round = 0; round < 5; round++)
+                {
+                    term.DownloadStatus = other.DownloadStatus = 0;
+                    foreach (var t in new[] { term, other })
+                    {
+                        vm.TerminalsVM.SelectedObject = t;
+                        vm.TerminalsVM.RefreshCommand.Execute(null);
+                    }
+
+                    WaitFor(() => term.DownloadStatus == 101 && other.DownloadStatus == 101);
+                    Assert.Equal("", term.UploadErrorMessage + other.UploadErrorMessage + term.DownloadErrorMessage + other.DownloadErrorMessage);
+                    Assert.True(term.IsOnline && other.IsOnline);
+                    Assert.Equal(0, device.OpenSessions + side.OpenSessions);
+                }
+            }
         }
 
         [Fact]

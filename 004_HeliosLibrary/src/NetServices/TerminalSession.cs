@@ -9,6 +9,7 @@ namespace HeliosLibrary.NetServices
 {
     public class TerminalSession
     {
+        static readonly object NetDebugLog = new object();
         public string HeliosSessionID { get; set; }
         public StringBuilder NetDebug { get; set; }
         public NetData Data { get; set; }
@@ -89,7 +90,9 @@ namespace HeliosLibrary.NetServices
 
             NetDebug.AppendLine(xml);
             NetDebug.AppendLine(response.StatusCode.ToString());
-            File.WriteAllText("NetDebug.log", NetDebug.ToString());
+            // Sessions running at the same time take turns at the shared file.
+            lock (NetDebugLog)
+                File.WriteAllText("NetDebug.log", NetDebug.ToString());
 
             return xml;
         }

@@ -232,6 +232,33 @@ namespace Helios.Tests
             Assert.Equal(savedElsewhere ? otherPath : path, vm.LastFilePath);
         }
 
+        [Fact]
+        public void A_zone_picked_in_the_terminals_tree_lists_the_terminal_and_survives_save_and_open()
+        {
+            var vm = TheProgram.Start();
+            vm.ZonesVM.NewObject.Name = "Garage";
+            vm.ZonesVM.CreateCommand.Execute("Zone,ViewZone");
+            var garage = vm.ZonesVM.SelectedObject;
+            var door = TerminalsTests.CreateTerminal(vm, "Door");
+
+            // Edit, the zone picked in the form's zone tree, Save.
+            vm.TerminalsVM.SetStateCommand.Execute("Terminal,EditTerminal");
+            Assert.True(vm.TerminalsVM.SetZoneCommand.CanExecute(garage));
+            vm.TerminalsVM.SetZoneCommand.Execute(garage);
+            vm.TerminalsVM.EditCommand.Execute("Terminal,ViewTerminal");
+            Assert.Equal(new[] { door }, garage.Terminals);
+            Assert.Equal("Garage", door.ZoneName);
+
+            var path = TempFile(".hproj");
+            FileDialogService.SaveFile = () => path;
+            vm.SaveDataCommand.Execute(null);
+            var opened = TheProgram.Start();
+            Open(opened, path);
+            var terminal = opened.Model.Zones.Single().Terminals.Single();
+            Assert.Equal("Door", terminal.Name);
+            Assert.Equal("Garage", terminal.ZoneName);
+        }
+
         /// <summary>
         /// A file that is no project: the error is shown and the project that was open goes on
         /// as it was, its change watch and licence rules included.

@@ -62,44 +62,6 @@ namespace Helios.Tests
         }
 
         [Fact]
-        public void A_zone_picked_in_the_terminals_tree_lists_the_terminal_and_survives_save_and_open()
-        {
-            var vm = TheProgram.Start();
-            vm.ZonesVM.NewObject.Name = "Garage";
-            vm.ZonesVM.CreateCommand.Execute("Zone,ViewZone");
-            var garage = vm.ZonesVM.SelectedObject;
-            var door = CreateTerminal(vm, "Door");
-
-            // Edit, the zone picked in the form's zone tree, Save.
-            vm.TerminalsVM.SetStateCommand.Execute("Terminal,EditTerminal");
-            Assert.True(vm.TerminalsVM.SetZoneCommand.CanExecute(garage));
-            vm.TerminalsVM.SetZoneCommand.Execute(garage);
-            vm.TerminalsVM.EditCommand.Execute("Terminal,ViewTerminal");
-            Assert.Equal(new[] { door }, garage.Terminals);
-            Assert.Equal("Garage", door.ZoneName);
-
-            var path = Path.Combine(Path.GetTempPath(), "helios-" + Guid.NewGuid().ToString("N") + ".hproj");
-            var oldSave = FileDialogService.SaveFile;
-            var oldOpen = FileDialogService.OpenFile;
-            try
-            {
-                FileDialogService.SaveFile = FileDialogService.OpenFile = () => path;
-                vm.SaveDataCommand.Execute(null);
-                var opened = TheProgram.Start();
-                opened.LoadDataCommand.Execute(null);
-                var terminal = opened.Model.Zones.Single().Terminals.Single();
-                Assert.Equal("Door", terminal.Name);
-                Assert.Equal("Garage", terminal.ZoneName);
-            }
-            finally
-            {
-                FileDialogService.SaveFile = oldSave;
-                FileDialogService.OpenFile = oldOpen;
-                File.Delete(path);
-            }
-        }
-
-        [Fact]
         public void Ticked_terminal_edited_and_saved_stays_ticked()
         {
             var vm = TheProgram.Start();

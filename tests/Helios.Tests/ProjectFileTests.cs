@@ -245,6 +245,7 @@ namespace Helios.Tests
             vm.TerminalsVM.SetStateCommand.Execute("Terminal,EditTerminal");
             Assert.True(vm.TerminalsVM.SetZoneCommand.CanExecute(garage));
             vm.TerminalsVM.SetZoneCommand.Execute(garage);
+            Assert.True(vm.TerminalsVM.EditCommand.CanExecute("Terminal,ViewTerminal"));
             vm.TerminalsVM.EditCommand.Execute("Terminal,ViewTerminal");
             Assert.Equal(new[] { door }, garage.Terminals);
             Assert.Equal("Garage", door.ZoneName);
@@ -281,7 +282,8 @@ namespace Helios.Tests
             Open(vm, text);
             vm.RevalidateTerminalsCommand.Execute(null);
             Assert.True(vm.Model.MaxDevicesReached);
-            Assert.Equal(2, vm.Model.Users.Count + vm.Model.Terminals.Count);
+            Assert.Single(vm.Model.Users);
+            Assert.Single(vm.Model.Terminals);
             Assert.Equal((int)UserNotification.SaveConfirmEnum.No, vm.DoChangeConfirmationDialog());
         }
 

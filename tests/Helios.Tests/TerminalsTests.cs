@@ -62,16 +62,23 @@ namespace Helios.Tests
         }
 
         [Fact]
-        public void Ticked_terminal_edited_and_saved_stays_ticked()
+        public void Ticked_terminal_edited_without_a_new_name_is_saved_and_stays_ticked()
         {
             var vm = TheProgram.Start();
             var a = CreateTerminal(vm, "Door A");
             a.IsSelected = true;
+            CreateTerminal(vm, "Door B");
 
-            vm.TerminalsVM.EditObject.Name = "Door A1";
+            vm.TerminalsVM.SelectedObject = a;
+            vm.TerminalsVM.SetStateCommand.Execute("Terminal,EditTerminal");
+            vm.TerminalsVM.EditObject.Password = "4321";
+            vm.TerminalsVM.EditObject.DeviceType = "Device9137161_C_KE";
+            Assert.True(vm.TerminalsVM.EditCommand.CanExecute("Terminal,ViewTerminal"));
             vm.TerminalsVM.EditCommand.Execute("Terminal,ViewTerminal");
 
-            Assert.Equal("Door A1", a.Name);
+            Assert.Equal("Door A", a.Name);
+            Assert.Equal("4321", a.Password);
+            Assert.Equal("Device9137161_C_KE", a.DeviceType);
             Assert.True(a.IsSelected);
             Assert.Same(a, Assert.Single(vm.BulkTerminalVM.Model.SelectedTerminals));
         }

@@ -364,7 +364,7 @@ namespace Helios.Tests
         }
 
         [Fact]
-        public void User_searched_out_of_the_list_leaves_the_details_for_the_list()
+        public void User_or_group_searched_out_of_the_list_leaves_the_details_for_the_list()
         {
             CreateUser("Alice Smith");
             var dora = CreateUser("Dora");
@@ -375,6 +375,12 @@ namespace Helios.Tests
             // The list's two-way SelectedItem drops the row it no longer shows.
             vm.UsersVM.SelectedObject = null;
             Assert.Equal("User,UserList", vm.UsersVM.State);
+
+            CreateGroup("Team");
+            vm.FilteredUserGroupsVM.FilterExpression = "zzz";
+            Assert.Empty(vm.FilteredUserGroupsVM.FilteredCollection);
+            vm.UserGroupsVM.SelectedObject = null;
+            Assert.Equal("UserGroup,UserGroupList", vm.UserGroupsVM.State);
         }
 
         [Fact]

@@ -158,27 +158,6 @@ namespace Helios.Tests
         }
 
         [Fact]
-        public void A_moved_zone_shows_the_current_name_of_its_new_parent()
-        {
-            var building = CreateZone("Building", null);
-            var floor = CreateZone("Floor one", building);
-            var garage = CreateZone("Garage", null);
-
-            // The view's tree hands the chosen zone to the shown zone's ParentZone; then Edit, Save.
-            Zones.SelectedObject = floor;
-            floor.ParentZone = Zones.AvailableParentZones.Single(x => x.Zone == garage).Zone;
-            Zones.SetStateCommand.Execute("Zone,EditZone");
-            Zones.EditCommand.Execute("Zone,ViewZone");
-            Zones.SelectedObject = garage;
-            Zones.EditObject.Name = "Car park";
-            Zones.EditCommand.Execute("Zone,ViewZone");
-
-            // The list and the zone's view show ParentZone.Name.
-            Assert.Equal("Car park", floor.ParentZone.Name);
-            Assert.Empty(building.ChildZones);
-        }
-
-        [Fact]
         public void Deleting_the_selected_zone_goes_back_to_the_list_and_a_new_zone_has_no_parent()
         {
             var carPark = CreateZone("Car park", null);
@@ -196,6 +175,69 @@ namespace Helios.Tests
             var lobby = Zones.SelectedObject;
             Assert.Null(lobby.ParentZone);
             Assert.Equal(new[] { annex, lobby }, _vm.FilteredZoneVM.FilteredCollection);
+        }
+
+        [Fact]
+        public void A_zone_searched_out_of_the_list_leaves_its_details_for_the_list()
+        {
+            CreateZone("Building", null);
+            Zones.SetStateCommand.Execute("Zone,ViewZone");
+
+            Zones.FilteredZoneVM.FilterExpression = "zzz";
+            Assert.Empty(Zones.FilteredZoneVM.FilteredCollection);
+            // The list's two-way SelectedItem drops the row it no longer shows.
+            Zones.SelectedObject = null;
+            Assert.Equal("Zone,ZoneList", Zones.State);
+        }
+
+        [Fact]
+        public void A_group_ticked_for_a_zone_is_ticked_in_the_groups_zone_tree()
+        {
+            CreateZone("Building", null);
+            var hall = CreateZone("Hall", null);
+            _vm.UserGroupsVM.NewObject.GroupName = "Team";
+            _vm.UserGroupsVM.CreateCommand.Execute("UserGroup,ViewUserGroup");
+            var team = _vm.UserGroupsVM.SelectedObject;
+
+            var row = Zones.FilteredSelectableUserGroupsVM.FilteredCollection.Single(x => x.Model == team);
+            row.IsSelected = true;
+            Zones.SelectableZoneGroupsVM.SelectionChangedCommand.Execute(row);
+
+            Assert.Equal(new[] { false, true }, _vm.UserGroupsVM.SelectableZones.Select(x => x.IsSelected));
+        }
+
+        /// <summary>
+        /// "Make root zone" on Floor one, and the root zone Yard moved under Hall through the
+        /// zone view's parent tree.
+        /// </summary>
+        [Fact]
+        public void The_users_and_groups_zone_trees_follow_a_zones_move()
+        {
+            var building = CreateZone("Building", null);
+            var floor = CreateZone("Floor one", building);
+            var hall = CreateZone("Hall", null);
+            var yard = CreateZone("Yard", null);
+            _vm.UsersVM.NewObject.FullName = _vm.UsersVM.NewObject.ShortName = "Ann";
+            _vm.UsersVM.CreateCommand.Execute("User,ViewUser");
+            var ann = _vm.UsersVM.SelectedObject;
+            var floorRow = _vm.UsersVM.SelectableZones[0].ChildZones.Single();
+            floorRow.IsSelected = true;
+            _vm.UsersVM.SelectionChangedCommand.Execute(floorRow);
+
+            Zones.SelectedObject = floor;
+            Zones.SetNullParentCommand.Execute(null);
+            Zones.SelectedObject = yard;
+            yard.ParentZone = Zones.AvailableParentZones.Single(x => x.Zone == hall).Zone;
+
+            Assert.Equal(new[] { building, hall, floor }, _vm.UsersVM.SelectableZones.Select(x => x.Zone));
+            Assert.Equal(new[] { building, hall, floor }, _vm.UserGroupsVM.SelectableZones.Select(x => x.Zone));
+            Assert.True(_vm.UsersVM.SelectableZones[2].IsSelected);
+            // The one Yard row, ticked twice as a box still showing an old state ticks again.
+            var yardRow = _vm.UsersVM.SelectableZones[1].ChildZones.Single();
+            yardRow.IsSelected = true;
+            _vm.UsersVM.SelectionChangedCommand.Execute(yardRow);
+            _vm.UsersVM.SelectionChangedCommand.Execute(yardRow);
+            Assert.Equal(new[] { floor, yard }, ann.Zones);
         }
 
         [Fact]

@@ -465,9 +465,9 @@ namespace HeliosLibrary.Models
                         ZoneName = value.Name;
                     }
 
-                    // ZoneName is an auto-property that raises nothing itself, so the change is
-                    // announced here. ZoneChanged fires last, after membership, subscription and
-                    // name all agree.
+                    // Zone and ZoneName raise nothing themselves, so the change is announced here.
+                    // ZoneChanged fires last, after membership, subscription and name all agree.
+                    RaisePropertyChanged(() => Zone);
                     RaisePropertyChanged(() => ZoneName);
 
                     if (ZoneChanged != null)

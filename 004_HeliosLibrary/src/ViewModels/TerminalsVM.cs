@@ -685,7 +685,8 @@ namespace HeliosLibrary.ViewModels
 
         /// <summary>
         /// Copies only what the edit form edits, so a saved edit leaves the terminal's tick and
-        /// status as they are. A null source does nothing.
+        /// status as they are, and the ID, so the edit copy is not a duplicate of its own terminal.
+        /// A null source does nothing.
         /// </summary>
         public override void CopyProperties<TCopy>(TCopy source, TCopy desc)
         {
@@ -693,6 +694,7 @@ namespace HeliosLibrary.ViewModels
             TerminalModel to = desc as TerminalModel;
             if (from != null)
             {
+                to.ID = from.ID;
                 to.Name = from.Name;
                 to.IPAdress = from.IPAdress;
                 to.Port = from.Port;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
 using BraviRo;
 using HeliosLibrary.Models;
@@ -32,6 +33,7 @@ namespace HeliosLibrary.ViewModels
 				if (zone.ParentZone == null)
 					SelectableZones.Add(new WrapperSelectableParentedZoneModel { Zone = zone });
 			root.Model.Zones.CollectionChanged += Zones_CollectionChanged;
+			root.Model.Zones.OnItemPropertyChanged += Zones_OnItemPropertyChanged;
 			OnSelectedObjectChanged += UsersVM_OnSelectedObjectChanged;
 		}
 
@@ -175,6 +177,8 @@ namespace HeliosLibrary.ViewModels
 			{
 				RootVM.LeftNavigationVM.GotoGroupStateParam = "UserGroup,UserGroupList";
 				DefaultState = "UserGroup,UserGroupList";
+				// A group searched out of the list leaves its details for the list.
+				SetDefaultState();
 			}
 			else
 			{
@@ -189,7 +193,17 @@ namespace HeliosLibrary.ViewModels
 				return;
 
 			DiffUsersVM.Refresh();
-			SelectTreeZones(SelectableZones);
+			SelectGroupZones();
+		}
+
+		/// <summary>
+		/// Sets the zone tree's ticks from the selected group's current grants, also those made on
+		/// the Zones screen.
+		/// </summary>
+		public void SelectGroupZones()
+		{
+			if (SelectedObject != null)
+				SelectTreeZones(SelectableZones);
 		}
 
 
@@ -224,6 +238,18 @@ namespace HeliosLibrary.ViewModels
 
 
 
+
+		/// <summary>
+		/// The tree follows a zone's move to or from the top level, as the users' tree does.
+		/// </summary>
+		void Zones_OnItemPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == "IsRootZone")
+			{
+				UsersVM.MoveRootZone(SelectableZones, (ZoneModel)sender);
+				SelectGroupZones();
+			}
+		}
 
 		#endregion Private Functions
 	}

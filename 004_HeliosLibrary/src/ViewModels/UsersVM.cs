@@ -9,6 +9,7 @@ namespace HeliosLibrary.ViewModels
 	using System;
 	using System.Collections.Generic;
 	using System.Collections.Specialized;
+	using System.ComponentModel;
 	using System.Drawing;
 	using System.Drawing.Drawing2D;
 	using System.Drawing.Imaging;
@@ -52,6 +53,7 @@ namespace HeliosLibrary.ViewModels
 			this.SelectableZones = new ObservableCollectionEx<WrapperSelectableParentedZoneModel>();
 			this.SelectableZones.AddRange(root.Model.Zones.Where(IsRootZone).Select(CreateZoneWrapper));
 			root.Model.Zones.CollectionChanged += this.Zones_CollectionChanged;
+			root.Model.Zones.OnItemPropertyChanged += this.Zones_OnItemPropertyChanged;
 			this.UsersNotInGroups = new ObservableCollectionEx<UserModel>();
 			dataCollection.CollectionChanged += this.Users_CollectionChanged;
 			this.RecomputeUsersNotInGroups();
@@ -234,7 +236,8 @@ namespace HeliosLibrary.ViewModels
 						WrapperSelectableParentedZoneModel wrappedZone = param as WrapperSelectableParentedZoneModel;
 						if (wrappedZone.IsSelected)
 						{
-							base.SelectedObject.Zones.Add(wrappedZone.Zone);
+							if (!base.SelectedObject.Zones.Contains(wrappedZone.Zone))
+								base.SelectedObject.Zones.Add(wrappedZone.Zone);
 						}
 						else
 						{
@@ -561,6 +564,35 @@ namespace HeliosLibrary.ViewModels
 						this.SelectableZones.Remove(model);
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// A zone that becomes a root zone gets its top-level node, and one that gets a parent
+		/// loses it (its parent's node lists it); the ticks are set again for the moved nodes.
+		/// </summary>
+		private void Zones_OnItemPropertyChanged(object sender, PropertyChangedEventArgs e)
+		{
+			if (e.PropertyName == "IsRootZone")
+			{
+				MoveRootZone(this.SelectableZones, (ZoneModel)sender);
+				this.SelectUserGroupsAndZones();
+			}
+		}
+
+		/// <summary>
+		/// Adds or drops the zone's top-level node as the zone is or is not a root zone.
+		/// </summary>
+		internal static void MoveRootZone(ObservableCollectionEx<WrapperSelectableParentedZoneModel> tree, ZoneModel zone)
+		{
+			WrapperSelectableParentedZoneModel node = tree.SingleOrDefault(x => x.Zone == zone);
+			if (zone.ParentZone == null && node == null)
+			{
+				tree.Add(CreateZoneWrapper(zone));
+			}
+			else if (zone.ParentZone != null && node != null)
+			{
+				tree.Remove(node);
 			}
 		}
 

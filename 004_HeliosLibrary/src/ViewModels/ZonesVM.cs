@@ -46,6 +46,8 @@ namespace HeliosLibrary.ViewModels
             DiffUsersVM = new DiffViewModel<UserModel, HeliosVM>(() => SelectedObject.Users, () => FilteredUsersVM.FilteredCollection);
             DiffGroupsVM = new DiffViewModel<GroupModel, HeliosVM>(() => SelectedObject.Groups, () => FilteredUserGroupsVM.FilteredCollection);
             SelectableZoneGroupsVM = new SelectableViewModel<GroupModel, HeliosVM>(root, root.Model.UserGroups, () => SelectedObject.Groups);
+            // A group ticked here is a grant the Groups screen's zone tree shows.
+            SelectableZoneGroupsVM.OnSelectionChanged += (sender, e) => root.UserGroupsVM.SelectGroupZones();
             FilteredSelectableUserGroupsVM = new FilterCollectionVM<SelectableModel<GroupModel>>(SelectableZoneGroupsVM.SelectableDataCollection, null, x => x.Model);
             UniversalCodesVM = new StringCollectionVM(() => SelectedObject.UniversalCodes);
             OnSelectedObjectChanged += ZonesVM_OnSelectedObjectChanged;
@@ -400,10 +402,12 @@ namespace HeliosLibrary.ViewModels
         {
             if (SelectedObject == null)
             {
-                // With no selection, navigation and the default state go to the zone list; with a
-                // selection, to the zone view.
+                // With no selection, navigation and the default state go to the zone list, and so
+                // does the screen, also for a zone searched out of the list; with a selection,
+                // navigation goes to the zone view.
                 RootVM.LeftNavigationVM.GotoZoneStateParam = "Zone,ZoneList";
                 DefaultState = "Zone,ZoneList";
+                SetDefaultState();
             }
             else
             {

@@ -190,20 +190,35 @@ namespace Helios.Tests
             Assert.Equal("Zone,ZoneList", Zones.State);
         }
 
+        /// <summary>
+        /// Hall granted to Team on the Zones screen, then Building on the Groups screen, while
+        /// Team's member Ann is shown on the Users screen.
+        /// </summary>
         [Fact]
-        public void A_group_ticked_for_a_zone_is_ticked_in_the_groups_zone_tree()
+        public void A_group_ticked_for_a_zone_is_ticked_in_the_groups_and_members_zone_trees()
         {
             CreateZone("Building", null);
             var hall = CreateZone("Hall", null);
             _vm.UserGroupsVM.NewObject.GroupName = "Team";
             _vm.UserGroupsVM.CreateCommand.Execute("UserGroup,ViewUserGroup");
             var team = _vm.UserGroupsVM.SelectedObject;
+            _vm.UsersVM.NewObject.FullName = _vm.UsersVM.NewObject.ShortName = "Ann";
+            _vm.UsersVM.CreateCommand.Execute("User,ViewUser");
+            var teamBox = _vm.UsersVM.SelectableUserGroupsVM.SelectableDataCollection.Single();
+            teamBox.IsSelected = true;
+            _vm.UsersVM.SelectableUserGroupsVM.SelectionChangedCommand.Execute(teamBox);
 
             var row = Zones.FilteredSelectableUserGroupsVM.FilteredCollection.Single(x => x.Model == team);
             row.IsSelected = true;
             Zones.SelectableZoneGroupsVM.SelectionChangedCommand.Execute(row);
 
             Assert.Equal(new[] { false, true }, _vm.UserGroupsVM.SelectableZones.Select(x => x.IsSelected));
+            Assert.Equal(new[] { false, true }, _vm.UsersVM.SelectableZones.Select(x => x.IsSelectedByGroup));
+
+            var buildingRow = _vm.UserGroupsVM.SelectableZones[0];
+            buildingRow.IsSelected = true;
+            _vm.UserGroupsVM.SelectionChangedCommand.Execute(buildingRow);
+            Assert.Equal(new[] { true, true }, _vm.UsersVM.SelectableZones.Select(x => x.IsSelectedByGroup));
         }
 
         /// <summary>

@@ -65,6 +65,8 @@ namespace HeliosLibrary.ViewModels
 								var z = SelectedObject.ZonesAccessibleViaParentZones.FirstOrDefault(x => x == wrappedZone.Zone);
 								SelectedObject.ZonesAccessibleViaParentZones.Remove(z);
 							}
+							// The members' zone trees show the group's grants.
+							RootVM.UsersVM.RecomputeUsersNotInGroups();
 						});
 
 				return _ParentSelectionChangedCommand;
@@ -88,6 +90,8 @@ namespace HeliosLibrary.ViewModels
 							var z = SelectedObject.Zones.FirstOrDefault(x => x == wrappedZone.Zone);
 							SelectedObject.Zones.Remove(z);
 						}
+						// The members' zone trees show the group's grants.
+						RootVM.UsersVM.RecomputeUsersNotInGroups();
 					});
 
 				return _SelectionChangedCommand;

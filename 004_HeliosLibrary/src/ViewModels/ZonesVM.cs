@@ -46,8 +46,8 @@ namespace HeliosLibrary.ViewModels
             DiffUsersVM = new DiffViewModel<UserModel, HeliosVM>(() => SelectedObject.Users, () => FilteredUsersVM.FilteredCollection);
             DiffGroupsVM = new DiffViewModel<GroupModel, HeliosVM>(() => SelectedObject.Groups, () => FilteredUserGroupsVM.FilteredCollection);
             SelectableZoneGroupsVM = new SelectableViewModel<GroupModel, HeliosVM>(root, root.Model.UserGroups, () => SelectedObject.Groups);
-            // A group ticked here is a grant the Groups screen's zone tree shows.
-            SelectableZoneGroupsVM.OnSelectionChanged += (sender, e) => root.UserGroupsVM.SelectGroupZones();
+            // A group ticked here is a grant the Groups and Users screens' zone trees show.
+            SelectableZoneGroupsVM.OnSelectionChanged += (sender, e) => { root.UserGroupsVM.SelectGroupZones(); root.UsersVM.RecomputeUsersNotInGroups(); };
             FilteredSelectableUserGroupsVM = new FilterCollectionVM<SelectableModel<GroupModel>>(SelectableZoneGroupsVM.SelectableDataCollection, null, x => x.Model);
             UniversalCodesVM = new StringCollectionVM(() => SelectedObject.UniversalCodes);
             OnSelectedObjectChanged += ZonesVM_OnSelectedObjectChanged;

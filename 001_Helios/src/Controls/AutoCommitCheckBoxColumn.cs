@@ -75,10 +75,11 @@ namespace Helios.Controls
             }
 
             checkBox.IsThreeState = IsThreeState;
+            ApplyBinding(checkBox, CheckBox.IsCheckedProperty);
             // Handling the cell's mouse-down stops the grid from running its own click handling,
             // so only the checkbox handler reacts.
             cell.PreviewMouseLeftButtonDown += cell_PreviewMouseLeftButtonDown;
-            checkBox.PreviewMouseLeftButtonDown += checkBox_PreviewMouseLeftButtonDown;                        
+            checkBox.AddHandler(UIElement.PreviewMouseLeftButtonDownEvent, new MouseButtonEventHandler(checkBox_PreviewMouseLeftButtonDown), true);
             return checkBox;
         }
 
@@ -132,8 +133,8 @@ namespace Helios.Controls
         private void checkBox_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var checkBox = (CheckBox)sender;
-            checkBox.IsChecked = !checkBox.IsChecked;
-            IsSelected = checkBox.IsChecked.Value;
+            checkBox.IsChecked = checkBox.IsChecked != true;
+            IsSelected = checkBox.IsChecked == true;
             e.Handled = true;
         }        
     }

@@ -30,9 +30,10 @@ namespace Helios.Controls
             var dt = DateTime.Now;
             dt = dt.AddHours(-dt.Hour);
             dt = dt.AddMinutes(-dt.Minute);
-            // TryParse overwrites dt even when it fails, setting it to DateTime.MinValue, so the
-            // midnight value computed above is always discarded.
-            DateTime.TryParse(currentValue, out dt);
+            // TryParse overwrites dt even when it fails, so the midnight value computed above is
+            // always discarded; a text that is not a date keeps the value held before.
+            if (!DateTime.TryParse(currentValue, out dt))
+                dt = valueNow;
             SyncTextAndValueProperties(TextProperty, dt.ToString());
         }
     }

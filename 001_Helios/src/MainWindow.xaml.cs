@@ -391,9 +391,14 @@ namespace Helios
                     HideIndicator();
                 }
                 KeyConverter kc = new KeyConverter();
-                // KeyConverter gives the key's name, not the typed character, so a digit key adds
-                // its key name (for example "D1"), not "1".
-                ActualIndicatorCode = ActualIndicatorCode + kc.ConvertToString(e.Key);
+                // KeyConverter gives the key's name, not the typed character, so digit keys are
+                // mapped to their digit (for example "1", not "D1").
+                String keyText = kc.ConvertToString(e.Key);
+                if (e.Key >= Key.D0 && e.Key <= Key.D9)
+                    keyText = (e.Key - Key.D0).ToString();
+                else if (e.Key >= Key.NumPad0 && e.Key <= Key.NumPad9)
+                    keyText = (e.Key - Key.NumPad0).ToString();
+                ActualIndicatorCode = ActualIndicatorCode + keyText;
             }
         }
 

@@ -50,7 +50,8 @@ namespace BraviRo.Persistence
 
             foreach (var item in itemsDictionary.Values)
             {
-                var propsElement = XDocument.Parse("<" + item.TypeName + " id='" + item.Model.ID.ToString() + "' assembly='" + item.AssemblyTypeName + "'></" + item.TypeName + ">").Root;
+                var elementName = item.TypeName.Replace('+', '.');
+                var propsElement = XDocument.Parse("<" + elementName + " id='" + item.Model.ID.ToString() + "' assembly='" + item.AssemblyTypeName + "'></" + elementName + ">").Root;
 
                 foreach (var prop in item.Properties)
                 {
@@ -143,7 +144,7 @@ namespace BraviRo.Persistence
                 if (_CompatibilityMode)
                 {
                     var tks = typeName.Split(new Char[] { ',' });
-                    var compatType = Assembly.Load(tks[1].Trim()).GetType(tks[0], true);
+                    var compatType = Assembly.Load(tks[1].Trim()).GetType(tks[0], false);
                     if (compatType == null || !typeof(ModelBase).IsAssignableFrom(compatType))
                         continue;
                     model = Activator.CreateInstance(compatType) as ModelBase;

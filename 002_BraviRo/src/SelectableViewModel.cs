@@ -84,10 +84,41 @@ namespace BraviRo
                     break;
 
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
-                case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
+
+                    foreach (TModel oldItem in e.OldItems)
+                    {
+                        var oldWrapper = SelectableDataCollection.FirstOrDefault(x => x.Model == oldItem);
+                        if (oldWrapper != null)
+                        {
+                            SelectableDataCollection.Remove(oldWrapper);
+                        }
+                    }
+
+                    foreach (TModel newItem in e.NewItems)
+                    {
+                        SelectableDataCollection.Add(new SelectableModel<TModel> {Model = newItem});
+                    }
+
+                    break;
+
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Reset:
-                // Replace, move and reset are not mirrored, so after a reset the wrapper
-                // collection may hold rows that no longer exist.
+
+                    var current = ((System.Collections.IEnumerable)sender).Cast<TModel>().ToList();
+
+                    foreach (var stale in SelectableDataCollection.Where(x => !current.Any(m => m == x.Model)).ToList())
+                    {
+                        SelectableDataCollection.Remove(stale);
+                    }
+
+                    foreach (var model in current.Where(m => SelectableDataCollection.All(x => x.Model != m)).ToList())
+                    {
+                        SelectableDataCollection.Add(new SelectableModel<TModel> {Model = model});
+                    }
+
+                    break;
+
+                case System.Collections.Specialized.NotifyCollectionChangedAction.Move:
+                // Moves are not mirrored, so the wrapper collection's order may differ.
                 default:
                     break;
             }

@@ -47,7 +47,14 @@ namespace BraviRo.Tasks
                 // A null item (default of T for reference types) stops the consumer for good;
                 // later items are never processed.
                 if (item == null) return;
-                _Action(item);
+                try
+                {
+                    _Action(item);
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                }
             }
         }
     }

@@ -33,7 +33,10 @@ namespace BraviRo
             // CompleteAdding lets workers drain what is queued and then leave their loops; later
             // EnqueueTask calls throw.
             _taskQ.CompleteAdding();
-            newTaskQueue.Dispose();
+            if (newTaskQueue != null && newTaskQueue.IsCompleted)
+            {
+                newTaskQueue.Dispose();
+            }
         }
 
         public void EnqueueTask(Action action)
@@ -45,9 +48,16 @@ namespace BraviRo
         {
             while (!_taskQ.IsCompleted)
             {
-                // An exception thrown by an action ends that worker's loop.
+                // An exception thrown by an action is traced and the worker goes on.
                 Action action = _taskQ.Take();
-                action();
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                }
             }
         }
     }

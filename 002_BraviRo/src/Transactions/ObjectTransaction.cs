@@ -39,6 +39,8 @@ namespace BraviRo.Transactions
             {
                 change.UndoChange();
             }
+            changes.Clear();
+            IsDirty = false;
         }
 
         private bool _IsDirty;

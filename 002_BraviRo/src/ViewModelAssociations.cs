@@ -156,8 +156,8 @@ namespace BraviRo
         }
 
         /// <summary>
-        /// This removes items straight from the collection without asking the service, so links
-        /// held by the service stay in place.
+        /// Removes each item of an ICollection parameter through the service; an item leaves the
+        /// collection only when the service reports success.
         /// </summary>
         RelayCommand _RemoveListCommand;
         public RelayCommand RemoveListCommand
@@ -170,7 +170,7 @@ namespace BraviRo
                     {
                         LogUtils.Trace("ViewModelAssociations RemoveListCommand on type:" + this.GetType().Name);
 
-                        var currentCollection = this.FuncDataCollection();
+                        var currentSource = this.SourceObject();
                         // Copying first matters when the parameter is the bound collection or a
                         // live selection that shrinks as items are removed.
                         List<TModel> models = new List<TModel>();
@@ -182,7 +182,7 @@ namespace BraviRo
 
                         foreach (var model in models)
                         {
-                            currentCollection.Remove(model);
+                            this.Remove((TModel)model, currentSource);
                         }
 
                     },

@@ -37,13 +37,16 @@ namespace BraviRo
 
         /// <summary>
         /// Both working objects are built here so the bound fields have a model before any
-        /// selection is made. RootModel is read at once, so rootVM must not be null on this path.
+        /// selection is made. RootModel is read at once, so with a null rootVM both stay unset.
         /// </summary>
         public ViewModelCRUDBase(TRoot rootVM)
         {
             RootVM = rootVM;
-            _NewObject = CreateNewObject();
-            _EditObject = ModelFactory.Create<TModel>(rootVM.RootModel);
+            if (rootVM != null)
+            {
+                _NewObject = CreateNewObject();
+                _EditObject = ModelFactory.Create<TModel>(rootVM.RootModel);
+            }
         }
 
         /// <summary>
@@ -297,8 +300,7 @@ namespace BraviRo
         }
 
         /// <summary>
-        /// Chains with a null root, so the constructor it calls reads RootModel from null before
-        /// any body here runs.
+        /// Chains with a null root, so the constructor it calls builds no working objects.
         /// </summary>
         public ViewModelCRUDBase()
             : this(null)

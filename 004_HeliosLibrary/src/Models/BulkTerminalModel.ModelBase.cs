@@ -229,12 +229,12 @@ namespace HeliosLibrary.Models
 
             // The backing fields are set directly so the setters do not push anything back to
             // SelectedTerminals. Loading only shows what the terminals already hold.
-            _BusyTone = import[0].BusyTone;
-            _HangupByRemoteParty = import[0].HangupByRemoteParty;
-            _InvalidInput = import[0].InvalidInput;
-            _InvalidPosition = import[0].InvalidPosition;
-            _LocalRinging = import[0].LocalRinging;
-            _SwitchActivation = import[0].SwitchActivation;
+            _BusyTone = import[0].BusyTone == null ? null : import[0].BusyTone.CreateCopy();
+            _HangupByRemoteParty = import[0].HangupByRemoteParty == null ? null : import[0].HangupByRemoteParty.CreateCopy();
+            _InvalidInput = import[0].InvalidInput == null ? null : import[0].InvalidInput.CreateCopy();
+            _InvalidPosition = import[0].InvalidPosition == null ? null : import[0].InvalidPosition.CreateCopy();
+            _LocalRinging = import[0].LocalRinging == null ? null : import[0].LocalRinging.CreateCopy();
+            _SwitchActivation = import[0].SwitchActivation == null ? null : import[0].SwitchActivation.CreateCopy();
             // A sound stays shown only if every terminal after the first equals it. Once one
             // terminal differs, the sound is cleared. Later comparisons then run against the
             // cleared sound. A null from the first terminal skips the comparisons for that sound.

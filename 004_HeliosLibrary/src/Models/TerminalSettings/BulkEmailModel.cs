@@ -180,6 +180,15 @@ namespace HeliosLibrary.Models.TerminalSettings
 		public void Remove( EmailModel instance )
 		{
 			_Targets.Remove( instance );
+			if( _Targets.Count == 0 )
+			{
+				SmtpServer = new BulkEmailSmtpServerModel() { Terminal = this.Terminal, };
+				Template = new BulkEmailTemplateModel() { Terminal = this.Terminal, };
+			}
+			else
+			{
+				MergeValues( _Targets );
+			}
 		}
 
 	}

@@ -183,6 +183,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         public void Remove(EmailTemplateModel instance)
         {
             _Targets.Remove(instance);
+            MergeValues(_Targets);
         }
     }
 }

@@ -15,9 +15,9 @@ namespace HeliosLibrary.Models.TerminalSettings {
     /// A null value stands for "selected terminals disagree". It is left out when values are passed
     /// on, so the terminals keep their own settings.
     /// </summary>
-    [NotifyINI("opt",true, Backer = "_AutoPickupEnabled", Modifier = @"foreach(var t in @_Targets) t.AutoPickupEnabled = #value.Value;")]
+    [NotifyINI("opt",true, Backer = "_AutoPickupEnabled", Modifier = @"if (#value.HasValue) { foreach(var t in @_Targets) t.AutoPickupEnabled = #value.Value; }")]
     public bool? AutoPickupEnabled { get; set; }
-    [NotifyINI("opt",true, Backer = "_AutoFocusEnabled", Modifier = @"foreach(var t in @_Targets) t.AutoFocusEnabled=#value.Value;")]
+    [NotifyINI("opt",true, Backer = "_AutoFocusEnabled", Modifier = @"if (#value.HasValue) { foreach(var t in @_Targets) t.AutoFocusEnabled=#value.Value; }")]
     public bool? AutoFocusEnabled { get; set; }
 
     /// <summary>
@@ -31,7 +31,7 @@ namespace HeliosLibrary.Models.TerminalSettings {
     [NotifyINI("opt", true, Backer = "_ActivationCode", Modifier = @"if (#value != null) { foreach(var t in @_Targets) t.ActivationCode = #value; }")]
     public string ActivationCode { get; set; }
 
-    [NotifyINI("opt", true, Backer = "_BeepOnConnect", Modifier = @"foreach(var t in @_Targets) t.BeepOnConnect= #value.Value;")]
+    [NotifyINI("opt", true, Backer = "_BeepOnConnect", Modifier = @"if (#value.HasValue) { foreach(var t in @_Targets) t.BeepOnConnect= #value.Value; }")]
     public bool? BeepOnConnect { get; set; }
     public void CopyData(IEnumerable<PhoneCallsIncomingModel> targets) {
       foreach (PhoneCallsIncomingModel target in targets) {

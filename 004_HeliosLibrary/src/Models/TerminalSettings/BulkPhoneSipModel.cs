@@ -200,12 +200,12 @@ namespace HeliosLibrary.Models.TerminalSettings
             this.Misc.MergeValues(miscCollection);
         }
         /// <summary>
-        /// Only drops the terminal from the targets; merged values are not recomputed until the
-        /// next merge.
+        /// Drops the terminal from the targets and remerges the remaining targets.
         /// </summary>
         public void Remove(PhoneSipModel instance)
         {
             this._Targets.Remove(instance);
+            this.MergeValues(this._Targets);
         }
     }
 }

@@ -139,6 +139,7 @@ namespace HeliosLibrary.Models.TerminalSettings {
         }
         public void Remove(RtspServerModel instance) {
             this._Targets.Remove(instance);
+            this.MergeValues(this._Targets);
         }
         private System.Collections.Generic.List<RtspServerModel> _Targets = new System.Collections.Generic.List<RtspServerModel>();
         public BulkRtspServerModel() {

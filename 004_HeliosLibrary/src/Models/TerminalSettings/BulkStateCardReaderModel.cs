@@ -496,9 +496,10 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 		public void Remove(StateCardReaderModel instance)
 		{
-			// Removes only the first matching terminal. The shared values are not re-merged, so
-			// they still reflect the removed terminal until the next merge.
+			// Removes only the first matching terminal. The remaining targets are re-merged so the
+			// shared values and entry editors reflect the current set.
 			_Targets.Remove(instance);
+			MergeValues(_Targets);
 		}
 
 		/// <summary>

@@ -38,10 +38,10 @@ namespace HeliosLibrary.Models.TerminalSettings
 
         private string _Time;
         /// <summary>
-        /// This range attribute sits on a string property. Its effect on validation depends on how
-        /// the validation block treats strings.
+        /// This attribute sits on a string property and checks that the text converts to a uint,
+        /// which covers the range 0 to uint.MaxValue.
         /// </summary>
-        [RangeValidator((uint)0, RangeBoundaryType.Inclusive, uint.MaxValue, RangeBoundaryType.Inclusive)]
+        [TypeConversionValidator(typeof(uint))]
         [IgnoreNulls()]
         public string Time
         {

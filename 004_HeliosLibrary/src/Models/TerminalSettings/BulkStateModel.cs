@@ -295,11 +295,12 @@ namespace HeliosLibrary.Models.TerminalSettings
     }
 
     /// <summary>
-    /// Removes only the first matching entry and does not merge again. The merged values still
-    /// include the removed terminal until the next MergeValues.
+    /// Removes only the first matching entry and merges the remaining terminals again. When none
+    /// remain, the merged values stay as they were.
     /// </summary>
     public void Remove(StateModel instance) {
       this._Targets.Remove(instance);
+      this.MergeValues(_Targets);
     }
 
   }

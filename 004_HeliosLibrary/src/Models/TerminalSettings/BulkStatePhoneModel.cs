@@ -145,9 +145,21 @@ namespace HeliosLibrary.Models.TerminalSettings
 
         public void Remove(StatePhoneModel instance)
         {
-            // Only this model's list changes. The child models keep their own target lists, so
-            // edits there still reach the removed terminal.
+            // The child models are rebuilt from the remaining targets, so edits there no longer
+            // reach the removed terminal.
             _Targets.Remove(instance);
+            var remaining = _Targets;
+            _Targets = new List<StatePhoneModel>();
+            Registration = new BulkStatePhoneRegistrationModel
+            {
+                Terminal = this.Terminal
+            };
+            CurrentCall = new BulkStatePhoneCurrentCallModel
+            {
+                Terminal = this.Terminal
+            };
+            _Targets = remaining;
+            MergeValues(_Targets);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 		private string _LocalTime;
 		[Notify]
 		[IgnoreNulls]
-		[RangeValidator(0, RangeBoundaryType.Inclusive, UInt32.MaxValue, RangeBoundaryType.Inclusive)]
+		[TypeConversionValidator(typeof(UInt32))]
 		public string LocalTime
 		{
 			get { return _LocalTime; }
@@ -65,7 +65,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 		private string _UpTime;
 		[Notify]
-		[RangeValidator(0, RangeBoundaryType.Inclusive, UInt32.MaxValue, RangeBoundaryType.Inclusive)]
+		[TypeConversionValidator(typeof(UInt32))]
 		[IgnoreNulls]
 		public string UpTime
 		{

@@ -13,7 +13,7 @@ namespace HeliosLibrary.Models.TerminalSettings
     public class StateTimeModel : BaseTerminalSettingsModel
     {
         [INIDescriptor("", "", 0)]
-        [RangeValidator(0, RangeBoundaryType.Inclusive, 0xffffffff, RangeBoundaryType.Inclusive)]
+        [TypeConversionValidator(typeof(uint))]
         [Default(0)]
         public string LocalTime { get; set; }
 
@@ -23,7 +23,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         public uint UtcTime { get; set; }
 
         [INIDescriptor("", "", 0)]
-        [RangeValidator(0, RangeBoundaryType.Inclusive, 0xffffffff, RangeBoundaryType.Inclusive)]
+        [TypeConversionValidator(typeof(uint))]
         [Default(0)]
         public string UpTime { get; set; }
 

@@ -63,7 +63,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         [StringLengthValidator(0, 256)]
         public string Subject { get; set; }
 
-        [Default("<h1> Hello, $User$ </h1> <br>\\n<h2> You had a call at: $DateTime$ </h2>\\n<p>\\n<h2> The dialed number is $DialNumber$</h2>\\n<p>\\n<b> This mail is generated automatically by the $HeliosId$ device. Do not reply to this please.\\n</b>\\n")] 
+        [Default("PGgxPiBIZWxsbywgJFVzZXIkIDwvaDE+IDxicj5cbjxoMj4gWW91IGhhZCBhIGNhbGwgYXQ6ICREYXRlVGltZSQgPC9oMj5cbjxwPlxuPGgyPiBUaGUgZGlhbGVkIG51bWJlciBpcyAkRGlhbE51bWJlciQ8L2gyPlxuPHA+XG48Yj4gVGhpcyBtYWlsIGlzIGdlbmVyYXRlZCBhdXRvbWF0aWNhbGx5IGJ5IHRoZSAkSGVsaW9zSWQkIGRldmljZS4gRG8gbm90IHJlcGx5IHRvIHRoaXMgcGxlYXNlLlxuPC9iPlxu")] 
         [INIDescriptor("smtp", "mail_text", 8)]
         [StringLengthValidator(0, 2048)]
         public string Text { get; set; }

@@ -20,8 +20,8 @@ namespace HeliosLibrary.Models.TerminalSettings
         [Notify]
         public uint Id { get; set; }
 
-        [Default(0)]
-        [RangeValidator(0u, RangeBoundaryType.Inclusive, uint.MaxValue, RangeBoundaryType.Inclusive)]
+        [Default("")]
+        [TypeConversionValidator(typeof(uint))]
         [INIDescriptor("", "", 0)]
         [Notify]
         public string Time { get; set; }

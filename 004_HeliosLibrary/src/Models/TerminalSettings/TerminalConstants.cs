@@ -191,7 +191,7 @@ namespace HeliosLibrary.Models.TerminalSettings
             VIDEO_BITRATE_512KBPS = 4,     /* video bitrate: 512kbps */
             VIDEO_BITRATE_768KBPS = 5,     /* video bitrate: 768kbps */
             VIDEO_BITRATE_1024KBPS = 6,    /* video bitrate: 1024kbps */
-            VIDEO_BITRATE_1536KBPS = 8,    /* video bitrate: 1536kbps */
+            VIDEO_BITRATE_1536KBPS = 7,    /* video bitrate: 1536kbps */
             VIDEO_BITRATE_2048KBPS = 8,    /* video bitrate: 2048kbps */
             _VIDEO_BITRATE_MAX = VIDEO_BITRATE_2048KBPS
         };

@@ -168,6 +168,7 @@ namespace HeliosLibrary.Models
                         if (existing != null)
                             ChildZones.Remove(existing);
                     }
+                    EvalIsAllowedFromChildren();
                     break;
                 case NotifyCollectionChangedAction.Replace:
                 case NotifyCollectionChangedAction.Move:

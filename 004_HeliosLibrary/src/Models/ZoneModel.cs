@@ -109,8 +109,9 @@ namespace HeliosLibrary.Models
                 // listed in two parents' ChildZones at once.
                 if (_ParentZone != null)
                 {
-                    _ParentZone.RemoveChild(this);
+                    var oldParent = _ParentZone;
                     _ParentZone = null;
+                    oldParent.RemoveChild(this);
                 }
 
                 _ParentZone = value;

@@ -104,7 +104,17 @@ namespace HeliosLibrary.NetServices
             EndPoint epRecv = new IPEndPoint(IPAddress.Any, 0);
             // epRecv is filled with the sender's address here. The endpoint passed to
             // BeginReceiveFrom is not used.
-            var recv = _socket.EndReceiveFrom(ar, ref epRecv);
+            int recv;
+            try
+            {
+                recv = _socket.EndReceiveFrom(ar, ref epRecv);
+            }
+            catch (SocketException)
+            {
+                // A failed receive is skipped; keep waiting for the next datagram.
+                BeginReceiveNextMessage();
+                return;
+            }
 
             // Get data
             var buf = (byte[])ar.AsyncState;

@@ -110,7 +110,7 @@ namespace HeliosLibrary.Phonebook.Models
 
 		internal override string GetDisplayName()
 		{
-			return base.Title;
+			return Title;
 		}
 
 		[Notify]

@@ -174,12 +174,11 @@ namespace HeliosLibrary.Services
             // Scrittura del valore del nodo
             foreach (XNode node in element.Nodes())
             {
-                if (node.NodeType == System.Xml.XmlNodeType.Text)
+                if (node.NodeType == System.Xml.XmlNodeType.Text || node.NodeType == System.Xml.XmlNodeType.CDATA)
                 {
                     // Only the first text node is written; later text between child elements is
-                    // dropped. node.ToString() returns escaped text, such as &amp;, not the
-                    // decoded value.
-                    buffer = CreateBinaryContentsNode(node.ToString());
+                    // dropped. The decoded value is written, so &amp; becomes &.
+                    buffer = CreateBinaryContentsNode(((XText)node).Value);
                     memoryStream.Write(buffer, 0, buffer.Length);
                     break;
                 }

@@ -32,8 +32,11 @@ namespace HeliosLibrary.Services
                 // free range throws.
                 if (pb_user.BookPosition - 1 > FreePosition)
                     throw new Exception("Selected Phone Book position " + pb_user.BookPosition + " for user: " + pb_user.User + " is out of limit " + (FreePosition + 1).ToString() + "!");
-                InsertUser(pb_user.BookPosition - 1, pb_user.User);
+                // Reserve the configured position so a deputy placed earlier does not take it.
+                PbookInDevice.Add(pb_user.BookPosition - 1, null);
             }
+            foreach (PhoneBookUserModel pb_user in term.PhoneBookUsers)
+                InsertUser(pb_user.BookPosition - 1, pb_user.User);
             HandleDdaTree(term);
             HandleZoneAccess(term);
             HandleUniversalCodes(term);
@@ -58,12 +61,16 @@ namespace HeliosLibrary.Services
 
         private void InsertUser(int position, UserModel user)
         {
-            // Resolving the deputy first may insert the deputy at a free position before this user
-            // is added. A position already taken throws from Dictionary.Add.
-            PbookInDevice.Add(position, new PbookEntry(user, Profiles, GetDeputyIndex(user.Deputy)));
+            // The position is reserved and the user indexed before the deputy is resolved, so the
+            // deputy takes another free position. A position already holding an entry throws from
+            // Dictionary.Add.
+            if (GetPbookEntry(position) == null)
+                PbookInDevice.Remove(position);
+            PbookInDevice.Add(position, null);
             // A user placed twice keeps the first position for lookups.
             if (!UserIndex.ContainsKey(user))
                 UserIndex.Add(user, position);
+            PbookInDevice[position] = new PbookEntry(user, Profiles, GetDeputyIndex(user.Deputy));
         }
 
         public PbookEntry GetPbookEntry(int index)

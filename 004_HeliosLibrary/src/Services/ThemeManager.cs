@@ -129,12 +129,12 @@ namespace HeliosLibrary.Services {
 
         private void RemoveRootReference(TerminalModel terminal) {
             // A terminal whose root was never filled may still have its empty-collection reference
-            // registered, and that entry is not removed here.
-            if (terminal.PhonebookRoot == null || terminal.PhonebookRoot.Childs.Count == 0)
+            // registered, and that entry is removed below.
+            if (terminal.PhonebookRoot == null)
                 return;
 
-            PhonebookRootModel phonebookRootModel = (PhonebookRootModel)(object)terminal.PhonebookRoot.Childs[0];
-            if (this._References.ContainsKey((object)phonebookRootModel)) {
+            PhonebookRootModel phonebookRootModel = terminal.PhonebookRoot.Childs.Count == 0 ? null : (PhonebookRootModel)(object)terminal.PhonebookRoot.Childs[0];
+            if (phonebookRootModel != null && this._References.ContainsKey((object)phonebookRootModel)) {
                 this._References.Remove((object)phonebookRootModel);
                 phonebookRootModel.TreeChanged -= new EventHandler(this.Terminal_TreeChanged);
             }
@@ -206,7 +206,7 @@ namespace HeliosLibrary.Services {
         }
 
         private void Terminals_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
-            // Only Add and Remove are handled; Replace, Move and Reset change nothing here.
+            // Add, Remove and Reset are handled; Replace and Move change nothing here.
             switch (e.Action) {
                 case NotifyCollectionChangedAction.Add:
                 foreach (TerminalModel terminal in (IEnumerable)e.NewItems)
@@ -216,6 +216,13 @@ namespace HeliosLibrary.Services {
                 case NotifyCollectionChangedAction.Remove:
                 foreach (TerminalModel terminal in (IEnumerable)e.OldItems)
                     this.RemoveTerminal(terminal);
+
+                    break;
+                case NotifyCollectionChangedAction.Reset:
+                foreach (TerminalModel terminal in new List<TerminalModel>(this._MasterThemes.Keys))
+                    this.RemoveTerminal(terminal);
+                foreach (TerminalModel terminal in (IEnumerable)this._HeliosModel.Terminals)
+                    this.AddTerminal(terminal);
 
                     break;
             }

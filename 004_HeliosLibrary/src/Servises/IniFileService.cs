@@ -148,7 +148,10 @@ namespace HeliosLibrary.Servises
 			// current working directory.
 			string fileName = term.Name + "Config.ini";
 			fileName = fileName.Replace(" ", "");
-			File.WriteAllText(fileName, GenerateIni(term));
+			string iniText = GenerateIni(term);
+			if (iniText == "")
+				return;
+			File.WriteAllText(fileName, iniText);
 		}
 
 		private void Reset()

@@ -215,7 +215,7 @@ namespace HeliosLibrary.ViewModels
                         var collection = HeliosVM.TerminalsVM.SelectedObject.Extenders;
                         var idx = collection.IndexOf(extender);
 
-                        if (idx < collection.Count - 1)
+                        if (idx > 0 && idx < collection.Count - 1)
                         {
                             collection.Move(idx, idx + 1);
 
@@ -234,7 +234,7 @@ namespace HeliosLibrary.ViewModels
                         var collection = HeliosVM.TerminalsVM.SelectedObject.Extenders;
                         var idx = collection.IndexOf(extender);
 
-                        return idx < collection.Count - 1;
+                        return idx > 0 && idx < collection.Count - 1;
                     }
                     ));
             }

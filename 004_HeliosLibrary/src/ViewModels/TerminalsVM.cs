@@ -520,11 +520,10 @@ namespace HeliosLibrary.ViewModels
                                 SelectedObject.UploadStatus = 1;
                                 Task _upload = new Task(() =>
                                 {
-                                    TerminalModel _CurTeminal = this.SelectedObject;
+                                    TerminalModel _CurTeminal = curTeminal;
                                     curTeminal.StartProgressBar();
                                     // Runs until UploadStatus reaches 100, one progress step per
-                                    // second. The loop reads the terminal that is selected when
-                                    // the task starts, not necessarily the one being uploaded. It
+                                    // second. The loop reads the terminal being uploaded. It
                                     // never ends if the status never reaches 100.
                                     while (_CurTeminal.UploadStatus < 100)
                                     {
@@ -540,12 +539,13 @@ namespace HeliosLibrary.ViewModels
                                     {
                                         NetAccess netAccess = new NetAccess();
                                         netAccess.Upload(data);
+                                        ProgressVM.ShowProgress("Upload finished", 5000);
                                     }
                                     catch (Exception ex)
                                     {
                                         LogUtils.Error("Upload Device background Error Message ", ex);
+                                        ProgressVM.ShowProgress("Upload failed", 5000);
                                     }
-                                    ProgressVM.ShowProgress("Upload finished", 5000);
                                     curTeminal.StopProgressBar();
                                 });
                                 progressbarTask.Start();
@@ -844,6 +844,10 @@ namespace HeliosLibrary.ViewModels
                     this.AdvertisementVM.SelectedObject = SelectedObject.Advertisements[0];
                     this.AdvertisementVM.SelectedObject.IsSelected = true;
                 }
+                else
+                {
+                    this.AdvertisementVM.SelectedObject = null;
+                }
             }
             // These run for both a null and a non-null selection, so phone book and extender
             // positions follow every change of selection.
@@ -856,8 +860,15 @@ namespace HeliosLibrary.ViewModels
             if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add)
             {
                 // Terminals that are already selected when added to the collection join the
-                // bulk-edit list. The other change actions leave that list untouched.
+                // bulk-edit list. Removed terminals leave that list.
                 AddNewSelectedTerminals(e.NewItems.Cast<TerminalModel>().ToList());
+            }
+            else if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove && e.OldItems != null)
+            {
+                foreach (TerminalModel item in e.OldItems.Cast<TerminalModel>().ToList())
+                {
+                    RootVM.BulkTerminalVM.Model.SelectedTerminals.Remove(item);
+                }
             }
         }
 

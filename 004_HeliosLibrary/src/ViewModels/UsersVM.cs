@@ -422,7 +422,7 @@ namespace HeliosLibrary.ViewModels
 			foreach (UserModel model in RootVM.Model.Users)
 			{
 				// Users with no groups are added once; users who gained a group are dropped.
-				// Deleted users are not removed here.
+				// Deleted users are removed after this loop.
 				if ((model.Groups.Count == 0) && !UsersNotInGroups.Contains(model))
 				{
 					UsersNotInGroups.Add(model);
@@ -431,6 +431,10 @@ namespace HeliosLibrary.ViewModels
 				{
 					UsersNotInGroups.Remove(model);
 				}
+			}
+			foreach (UserModel stale in UsersNotInGroups.Where(u => !RootVM.Model.Users.Contains(u)).ToList())
+			{
+				UsersNotInGroups.Remove(stale);
 			}
 		}
 

@@ -277,9 +277,10 @@ namespace HeliosLibrary.ViewModels
         public override void DeletedOk(CRUDStatus<ZoneModel> modelstatus)
         {
             base.DeletedOk(modelstatus);
-            // The base handler runs first, then every sub-zone is removed together with the zone
-            // itself.
-            DeleteZone(modelstatus.Model);
+            // The base handler runs first, then every sub-zone is removed; the zone itself is
+            // already deleted.
+            foreach (var child in new List<ZoneModel>(modelstatus.Model.ChildZones))
+                DeleteZone(child);
         }
 
         public override void EditedOk(CRUDStatus<ZoneModel> modelstatus)

@@ -152,14 +152,20 @@ namespace Helios.Tests
         {
             var hours = new TimeProfileModel { Name = "Office hours" };
             var ann = new UserModel { FullName = "Ann Smith", ShortName = "Ann", Phone1 = "1001", Phone1TimeProfile = hours };
+            // Ann and Bob stand in for each other.
+            var bob = new UserModel { FullName = "Bob Jones", ShortName = "Bob", Phone1 = "1002", Deputy = ann };
+            ann.Deputy = bob;
             vm.Model.TimeProfiles.Add(hours);
             vm.Model.Users.Add(ann);
+            vm.Model.Users.Add(bob);
             term.PhoneBookUsers.Add(new PhoneBookUserModel { BookPosition = 3, User = ann });
+            term.PhoneBookUsers.Add(new PhoneBookUserModel { BookPosition = 4, User = bob });
 
             vm.UploadDataCommand.Execute(null);
 
             WaitFor(() => term.UploadStatus == 101);
             Assert.Contains("[pbook_2]\nen=1\nname=Ann\n", device.Ini);
+            Assert.Contains("[pbook_3]\nen=1\nname=Bob\n", device.Ini);
             Assert.Contains("\nn1=1001\nc1=0\n", device.Ini);
             Assert.Contains("[cal_0]\nname=Office hours\n", device.Ini);
             Assert.Equal(20, device.Ini.Split('\n').Count(l => l.StartsWith("[cal_")));

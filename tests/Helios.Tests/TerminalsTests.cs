@@ -195,7 +195,8 @@ namespace Helios.Tests
             Assert.Equal(ExtenderTypes.Extender9135182E, ext182.ModelType);
             Assert.Equal(new[] { 0, 6, 14 }, terminal.Extenders.Select(x => x.StartPosition));
 
-            // The device itself stays first: the first extender can't move left.
+            // The device itself stays first: it can't move right, nor the first extender left.
+            Assert.False(extenders.MoveExtenderRightCommand.CanExecute(device));
             Assert.False(extenders.MoveExtenderLeftCommand.CanExecute(ext181));
             Assert.False(extenders.MoveExtenderRightCommand.CanExecute(ext182));
             extenders.MoveExtenderRightCommand.Execute(ext181);
@@ -448,6 +449,16 @@ namespace Helios.Tests
 
                 a.ClearBusyTone();
                 Assert.Null(a.BusyTone.Data);
+                Assert.Equal(bytes, b.BusyTone.Data);
+
+                // Ticked again after b, a differs: the ticked terminals, merged anew when a third
+                // is unticked, show no sound, and b keeps its own.
+                a.IsSelected = false;
+                a.IsSelected = true;
+                var c = CreateTerminal(vm, "Door C");
+                c.IsSelected = true;
+                c.IsSelected = false;
+                Assert.Null(vm.BulkTerminalVM.Model.BusyTone.Data);
                 Assert.Equal(bytes, b.BusyTone.Data);
             }
             finally

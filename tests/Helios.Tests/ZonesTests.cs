@@ -54,6 +54,7 @@ namespace Helios.Tests
             Assert.Equal(new[] { roomA, roomB }, building.ChildZones);
             Assert.Same(building, roomA.ParentZone);
             Assert.Same(building, roomB.ParentZone);
+            Assert.Equal("Building", roomA.ParentZoneName);
         }
 
         [Fact]

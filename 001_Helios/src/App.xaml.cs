@@ -21,9 +21,8 @@ namespace Helios
 
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            Exception exception = (Exception)e.ExceptionObject;
+            Exception ex = (Exception)e.ExceptionObject;
             StringBuilder sb = new StringBuilder();
-            Exception ex = exception;
             DateTime now = DateTime.Now;
 
             sb.AppendLine("The error time: " + now.ToShortDateString() + " " + now.ToShortTimeString());

@@ -179,7 +179,7 @@ namespace Helios
                     dialog.Owner = this;
                 }
                 catch (Exception) { }
-                dialog.Title = title.ToString();
+                dialog.Title = title;
                 dialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 dialog.ShowInTaskbar = false;
 
@@ -218,10 +218,9 @@ namespace Helios
                 saveSaveAsCancelDialog.WindowStartupLocation = WindowStartupLocation.CenterOwner;
                 saveSaveAsCancelDialog.ShowInTaskbar = false;
                 saveSaveAsCancelDialog.ShowDialog();
-                var dlgResult = saveSaveAsCancelDialog.Result;
                 // The callback receives whatever Result the dialog holds after it closes,
                 // including when it is closed without a choice.
-                x(dlgResult);
+                x(saveSaveAsCancelDialog.Result);
             };
             UserNotification.ShowConfirmAction = x =>
             {
@@ -271,7 +270,7 @@ namespace Helios
             // lets it close. The data context is cast without a null check, so closing before
             // LoadData has set it would throw.
             int result = heliosVM.DoChangeConfirmationDialog();
-            if (result == 0)
+            if (result == (int)UserNotification.SaveConfirmEnum.Cancel)
             {
                 e.Cancel = true;
             }
@@ -297,12 +296,12 @@ namespace Helios
             };
             FileDialogService.SaveFile = () =>
             {
-                var openFileDialog = new SaveFileDialog();
-                initHeliosFileDialog(openFileDialog, false);
+                var saveFileDialog = new SaveFileDialog();
+                initHeliosFileDialog(saveFileDialog, false);
                 // CheckPathExists rejects a folder that does not exist; an existing file is not
                 // blocked here.
-                openFileDialog.CheckPathExists = true;
-                return showHeliosFileDialog(openFileDialog);
+                saveFileDialog.CheckPathExists = true;
+                return showHeliosFileDialog(saveFileDialog);
             };
             FileDialogService.OpenAudioFile = () => 
             {

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using CNInteractionLibrary;
+using BraviRo;
 
 namespace Helios
 {
@@ -22,25 +23,25 @@ namespace Helios
 
         private void ButtonDontSave_Click(object sender, RoutedEventArgs e)
         {
-            Result = -1;
+            Result = (int)UserNotification.SaveConfirmEnum.No;
             this.Close();
         }
 
         private void ButtonSave_Click(object sender, RoutedEventArgs e)
         {
-            Result = 1;
+            Result = (int)UserNotification.SaveConfirmEnum.Yes;
             this.Close();
         }
 
         private void ButtonSaveAs_Click(object sender, RoutedEventArgs e)
         {
-            Result = 2;
+            Result = (int)UserNotification.SaveConfirmEnum.SaveAs;
             this.Close();
         }
         
         private void ButtonCancel_Click(object sender, RoutedEventArgs e)
         {
-            Result = 0;
+            Result = (int)UserNotification.SaveConfirmEnum.Cancel;
             this.Close();
         }
 

@@ -28,10 +28,10 @@ namespace Helios {
 			if (e.AddedItems.Count > 0) {
 				if (e.AddedItems[0] is ComboBoxItem) {
 					e.Handled = true;
-					var comboHearingDevices = e.Source as ComboBox;
+					var comboBox = e.Source as ComboBox;
 					// Clearing raises SelectionChanged again with nothing added, so the Count
 					// check ends the chain. The event source must be a ComboBox here.
-					comboHearingDevices.SelectedValue = null;
+					comboBox.SelectedValue = null;
 				}
 			}
 		}

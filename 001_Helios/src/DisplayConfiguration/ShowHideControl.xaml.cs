@@ -29,14 +29,14 @@ namespace Helios.DisplayConfiguration
         /// </summary>
         private static void OnValueChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
-            ShowHideControl Dissapearingbutton = (ShowHideControl)obj;
-            Visibility CurrentValue = (Visibility)args.NewValue;
+            ShowHideControl control = (ShowHideControl)obj;
+            Visibility newValue = (Visibility)args.NewValue;
             // Setting IsChecked fires Checked or Unchecked, which writes CurrentVisibility back;
             // the value is then equal, so no further change event follows and the loop stops.
-            if (CurrentValue == Visibility.Visible)
-                Dissapearingbutton.VisibilityCheckbox.IsChecked = true;
-            if (CurrentValue == Visibility.Collapsed)
-                Dissapearingbutton.VisibilityCheckbox.IsChecked = false;
+            if (newValue == Visibility.Visible)
+                control.VisibilityCheckbox.IsChecked = true;
+            if (newValue == Visibility.Collapsed)
+                control.VisibilityCheckbox.IsChecked = false;
         }
 
         public Visibility CurrentVisibility

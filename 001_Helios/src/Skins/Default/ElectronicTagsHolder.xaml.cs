@@ -31,16 +31,16 @@ namespace Helios.Skins.Default
 
         private static void OnValueChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
-            ElectronicTagsHolder sfer = (ElectronicTagsHolder)obj;
+            ElectronicTagsHolder holder = (ElectronicTagsHolder)obj;
 
             // The old screen is removed first, so a null value leaves the holder empty.
-            sfer.LayoutRoot.Children.Clear();
+            holder.LayoutRoot.Children.Clear();
             if (args.NewValue == null)
                 return;
             
-            Control control = sfer.CreateControlInstance(args.NewValue.ToString());
+            Control control = holder.CreateControlInstance(args.NewValue.ToString());
             
-            sfer.LayoutRoot.Children.Add(control);
+            holder.LayoutRoot.Children.Add(control);
 
         }
 
@@ -51,9 +51,7 @@ namespace Helios.Skins.Default
             // Control. For an unknown name GetType returns null and Activator throws.
             typeName = "Helios.Skins.Default.Screens." + typeName;
 
-            var instance = Activator.CreateInstance(Type.GetType(typeName));
-
-            return (Control)instance;
+            return (Control)Activator.CreateInstance(Type.GetType(typeName));
         }
 
         public string CurrentScreen

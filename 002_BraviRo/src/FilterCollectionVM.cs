@@ -107,9 +107,9 @@ namespace BraviRo
         public void Filter() {
             LogUtils.Trace("Filter");
             List<TModel> filteredItms = new List<TModel>();
-            foreach (TModel asr in DataCollection) {
-                if (FilterItem(asr))
-                    filteredItms.Add(asr);
+            foreach (TModel item in DataCollection) {
+                if (FilterItem(item))
+                    filteredItms.Add(item);
             }
             FilteredCollection.RemoveRange(FilteredCollection.Except(filteredItms));
             //add to filtered list those that are missing
@@ -136,8 +136,8 @@ namespace BraviRo
                     var val = prop.GetValue(source, null);
                     if (val != null)
                     {
-                        var xx = val.ToString().ToLower();
-                        if (xx == text || xx.Contains(text))
+                        var valueText = val.ToString().ToLower();
+                        if (valueText == text || valueText.Contains(text))
                         {
                             return true;
                         }

@@ -191,9 +191,7 @@ namespace BraviRo
 
         public virtual bool IsValid(ValidationResultArgs args)
         {
-            var isValid = ModelValidator.IsValid(this, args);
-
-            return isValid;
+            return ModelValidator.IsValid(this, args);
         }
 
         public bool IsValid()
@@ -227,9 +225,7 @@ namespace BraviRo
 
                 ModelValidator.IsPropertyValid(this, columnName, valArg);
 
-                var resultString = processValidationResults(valArg); 
-                    
-                return resultString;
+                return processValidationResults(valArg);
             }
         }
 
@@ -266,9 +262,9 @@ namespace BraviRo
                 if (!hasIndexParameter)
                 {
                     var attributes = prop.GetCustomAttributes(typeof(ModelKeyAttribute), true);
-                    var isCustomized = attributes != null && attributes.Length > 0;
-                    foundKey |= isCustomized;
-                    if (isCustomized)
+                    var isKeyProperty = attributes != null && attributes.Length > 0;
+                    foundKey |= isKeyProperty;
+                    if (isKeyProperty)
                     {
                         var thisValue = prop.GetValue(this, null);
                         var otherValue = prop.GetValue(other, null);

@@ -23,8 +23,7 @@ namespace BraviRo
 
         [DebuggerStepThrough]
         public bool CanExecute(object parameter) {
-            bool result = _canExecute == null || _canExecute(parameter);
-            return result;
+            return _canExecute == null || _canExecute(parameter);
         }
 
         public event EventHandler CanExecuteChanged {

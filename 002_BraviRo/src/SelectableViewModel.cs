@@ -68,12 +68,12 @@ namespace BraviRo
 
                     while (iter.MoveNext())
                     {
-                        var newItem = (TModel)iter.Current;
+                        var removedItem = (TModel)iter.Current;
 
                         // Matches by reference; SingleOrDefault throws if one model was wrapped
                         // twice.
                         var selectableModel = SelectableDataCollection
-                            .SingleOrDefault(x=>x.Model == newItem);
+                            .SingleOrDefault(x=>x.Model == removedItem);
 
                         if (selectableModel != null)
                         {

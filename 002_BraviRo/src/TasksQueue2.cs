@@ -10,7 +10,7 @@ namespace BraviRo
     /// </summary>
     public class TasksQueue2 : IDisposable
     {
-        private Task newTaskQueue = null;
+        private Task lastWorker = null;
         readonly BlockingCollection<Action> _taskQ = new BlockingCollection<Action>();
 
         public TasksQueue2(int workerCount)
@@ -18,7 +18,7 @@ namespace BraviRo
             for (int i = 0; i < workerCount; i++)
             {
                 // Only the last task started is kept, so Dispose reaches just that one.
-                newTaskQueue = Task.Factory.StartNew(Consume);
+                lastWorker = Task.Factory.StartNew(Consume);
             }
         }
 
@@ -33,9 +33,9 @@ namespace BraviRo
             // CompleteAdding lets workers drain what is queued and then leave their loops; later
             // EnqueueTask calls throw.
             _taskQ.CompleteAdding();
-            if (newTaskQueue != null && newTaskQueue.IsCompleted)
+            if (lastWorker != null && lastWorker.IsCompleted)
             {
-                newTaskQueue.Dispose();
+                lastWorker.Dispose();
             }
         }
 

@@ -98,8 +98,7 @@ namespace BraviRo
                 return null;
             }
 
-            List<TItem> items = pEnum.Cast<TItem>().ToList();
-            return items;
+            return pEnum.Cast<TItem>().ToList();
         }
     }
 }

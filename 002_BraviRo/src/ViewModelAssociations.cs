@@ -141,7 +141,7 @@ namespace BraviRo
 
                         foreach (var model in models)
                         {
-                            this.Add((TModel)model, currentSource);
+                            this.Add(model, currentSource);
                         }
 
                     },
@@ -182,7 +182,7 @@ namespace BraviRo
 
                         foreach (var model in models)
                         {
-                            this.Remove((TModel)model, currentSource);
+                            this.Remove(model, currentSource);
                         }
 
                     },

@@ -128,8 +128,7 @@ namespace BraviRo
                     // read an ID from.
                     if (value != null)
                     {
-                        TModel newObj = CloneObject(value);
-                        EditObject = newObj;
+                        EditObject = CloneObject(value);
                     }
                     else
                     {
@@ -265,8 +264,7 @@ namespace BraviRo
         {
             NewObject = CreateNewObject();
 
-            TModel newObj = CloneObject(SelectedObject);
-            EditObject = newObj;
+            EditObject = CloneObject(SelectedObject);
 
         }
 
@@ -501,7 +499,7 @@ namespace BraviRo
 
             if (result != null)
             {
-                result = ModelFactory.Register<ModelBase>(RootVM.RootModel, (ModelBase)result) as TCloned;
+                result = ModelFactory.Register<ModelBase>(RootVM.RootModel, result) as TCloned;
 
             }
 
@@ -563,11 +561,7 @@ namespace BraviRo
                                                     ApplyStates(null, param);
                                                     Create(NewObject);
                                                 },
-                                                param =>
-                                                {
-                                                    bool result = AllowCreate();
-                                                    return result;
-                                                }));
+                                                param => AllowCreate()));
             }
 
 
@@ -670,12 +664,12 @@ namespace BraviRo
                                                             // DeletedOk may change the collection while the
                                                             // items are being deleted. Items that do not
                                                             // implement ISelectable are never deleted.
-                                                            List<TModel> itemsQuery = DataCollection.Where(y =>
+                                                            List<TModel> selectedItems = DataCollection.Where(y =>
                                                                                                y is ISelectable &&
                                                                                                ((ISelectable)y).
                                                                                                    IsSelected).
                                                                 ToList();
-                                                            foreach (TModel item in itemsQuery)
+                                                            foreach (TModel item in selectedItems)
                                                             {
 
                                                                 Delete(item);
@@ -740,8 +734,7 @@ namespace BraviRo
 
             bool itemAllreadyExist = modelRepo.Contains(m => m.EqualsByKeys(model));
 
-            bool result = isValid && !itemAllreadyExist;
-            return result;
+            return isValid && !itemAllreadyExist;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace BraviRo.Localization
         public static ResourceManager ResourceManager;
         public static readonly DependencyProperty LIDProperty =
             DependencyProperty.RegisterAttached("LID", typeof(string), typeof(Localization),
-            new UIPropertyMetadata("false", IsEnabledChanged));
+            new UIPropertyMetadata("false", OnLIDChanged));
 
         public static string GetLID(DependencyObject element) {
             return (string)element.GetValue(LIDProperty);
@@ -26,11 +26,11 @@ namespace BraviRo.Localization
 
         public static List<DependencyObject> Elements = new List<DependencyObject>();
 
-        private static void ue_Unloaded(object sender, RoutedEventArgs e) {
-            FrameworkElement ue = sender as FrameworkElement;
-            if (ue != null) {
-                Elements.Remove(ue);
-                ue.Unloaded -= new RoutedEventHandler(ue_Unloaded);
+        private static void Element_Unloaded(object sender, RoutedEventArgs e) {
+            FrameworkElement element = sender as FrameworkElement;
+            if (element != null) {
+                Elements.Remove(element);
+                element.Unloaded -= new RoutedEventHandler(Element_Unloaded);
             }
         }
 
@@ -45,7 +45,7 @@ namespace BraviRo.Localization
             SetLanguage();
         }
 
-        private static void IsEnabledChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+        private static void OnLIDChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
             string resName = (string)e.NewValue;
             SetResource(d, resName);
 
@@ -55,7 +55,7 @@ namespace BraviRo.Localization
 
             if (!Elements.Contains(d)) {
                 Elements.Add(d);
-                element.Unloaded += new RoutedEventHandler(ue_Unloaded);
+                element.Unloaded += new RoutedEventHandler(Element_Unloaded);
             }
         }
 
@@ -95,8 +95,8 @@ namespace BraviRo.Localization
 
             //Then we check for a CheckBox
             if (d is CheckBox) {
-                CheckBox button = d as CheckBox;
-                button.Content = resValue;
+                CheckBox checkBox = d as CheckBox;
+                checkBox.Content = resValue;
                 return;
             }
 

@@ -83,8 +83,7 @@ namespace BraviRo.Persistence
             }
 
             doc.Add(dataElement);
-            string xml = doc.ToString();
-            return xml;
+            return doc.ToString();
         }
 
         private static string Decompress(byte[] data)
@@ -115,8 +114,7 @@ namespace BraviRo.Persistence
         public ModelBase FromCompressedXml(byte[] data)
         {
             var xml = Decompress(data);
-            var vm = FromXml(xml);
-            return vm;
+            return FromXml(xml);
         }
 
         public ModelBase FromFile(string filePath)
@@ -143,8 +141,8 @@ namespace BraviRo.Persistence
 
                 if (_CompatibilityMode)
                 {
-                    var tks = typeName.Split(new Char[] { ',' });
-                    var compatType = Assembly.Load(tks[1].Trim()).GetType(tks[0], false);
+                    var typeNameParts = typeName.Split(new Char[] { ',' });
+                    var compatType = Assembly.Load(typeNameParts[1].Trim()).GetType(typeNameParts[0], false);
                     if (compatType == null || !typeof(ModelBase).IsAssignableFrom(compatType))
                         continue;
                     model = Activator.CreateInstance(compatType) as ModelBase;
@@ -164,10 +162,10 @@ namespace BraviRo.Persistence
 
             var root = items[rootId];
 
-            foreach (var vm in items.Values)
+            foreach (var model in items.Values)
             {
-                if (vm != root)
-                    ((IRootModelProvider)vm).RootModel = root;
+                if (model != root)
+                    ((IRootModelProvider)model).RootModel = root;
             }
 
             // Three passes: values, then collection references, then single references. A setter
@@ -178,7 +176,6 @@ namespace BraviRo.Persistence
             {
                 foreach (var el in dataElement.Elements())
                 {
-                    var assemblyName = el.Attribute("assembly").Value;
                     var key = new Guid(el.Attribute("id").Value);
 
                     ModelBase model = null;
@@ -247,18 +244,18 @@ namespace BraviRo.Persistence
 
                             if (items.ContainsKey(refKey))
                             {
-                                var refreciedModel = items[refKey];
+                                var referencedModel = items[refKey];
 
                                 if (po.Attribute("iscollection").Value == "True")
                                 {
                                     var list = propInfo.GetValue(model, null) as IList;
                                     try
                                     {
-                                        if (!list.Contains(refreciedModel))
-                                            list.Add(refreciedModel);
+                                        if (!list.Contains(referencedModel))
+                                            list.Add(referencedModel);
                                         var index = po.ElementsBeforeSelf(po.Name).Count();
-                                        if (list.IndexOf(refreciedModel) != index)
-                                            list.GetType().GetMethod("Move").Invoke(list, new object[] { list.IndexOf(refreciedModel), index });
+                                        if (list.IndexOf(referencedModel) != index)
+                                            list.GetType().GetMethod("Move").Invoke(list, new object[] { list.IndexOf(referencedModel), index });
                                     }
                                     catch (Exception ex)
                                     {
@@ -267,7 +264,7 @@ namespace BraviRo.Persistence
                                 }
                                 else
                                 {
-                                    propInfo.SetValue(model, refreciedModel, null);
+                                    propInfo.SetValue(model, referencedModel, null);
                                 }
                             }
                         }
@@ -304,8 +301,7 @@ namespace BraviRo.Persistence
             XmlSerializer serializer = new XmlSerializer(type);
             var sr = new StringReader(xml);
             var reader = System.Xml.XmlReader.Create(sr);
-            object obj = serializer.Deserialize(reader);
-            return obj;
+            return serializer.Deserialize(reader);
         }
 
         private ModelItem modelToXml(ModelBase model, Dictionary<Guid, ModelItem> modelItems)
@@ -385,8 +381,7 @@ namespace BraviRo.Persistence
             serializer.Serialize(writer, value);
             string data = sb.ToString();
 
-            ModelProperty property = new ModelProperty { PropertyName = propertyInfo.Name, PropertyValue = data };
-            return property;
+            return new ModelProperty { PropertyName = propertyInfo.Name, PropertyValue = data };
         }
     }
 }

@@ -19,7 +19,7 @@ namespace BraviRo.Transactions
 
         void model_PropertyChanging(object sender, PropertyChangingEventArgs e)
         {
-            if (!changes.Exists(x => x is PropertyTransactionChange && ((PropertyTransactionChange)x).PropertyName == e.PropertyName))
+            if (!changes.Exists(x => x is PropertyTransactionChange && x.PropertyName == e.PropertyName))
             {
                 PropertyTransactionChange change = new PropertyTransactionChange(sender as INotifyPropertyChanging, e.PropertyName);
                 changes.Add(change);

@@ -32,19 +32,19 @@ namespace BridaRex.Notification
             if (objChanging != null)
             {
                 // get the propertychanging delegate
-                var eventInfoa = ReflectionHelper.GetFieldInfoFromTypeHirerarchy(objChanging.GetType(), "PropertyChanging");
-                if (eventInfoa != null)
+                var changingField = ReflectionHelper.GetFieldInfoFromTypeHirerarchy(objChanging.GetType(), "PropertyChanging");
+                if (changingField != null)
                 {
                     // Reads the compiler-generated backing field of a field-like event; stays null
                     // while no handler is subscribed.
-                    MulticastDelegate multiDelegatea = (MulticastDelegate)eventInfoa.GetValue(objChanging);
-                    if (multiDelegatea != null)
+                    MulticastDelegate changingHandlers = (MulticastDelegate)changingField.GetValue(objChanging);
+                    if (changingHandlers != null)
                     {
                         string locationName = args.LocationName;
                         var parameters = new object[] { objChanging, new PropertyChangingEventArgs(locationName) };
                         // Each handler is called by reflection in subscription order; an exception
                         // thrown by one stops the rest.
-                        foreach (var handler in multiDelegatea.GetInvocationList())
+                        foreach (var handler in changingHandlers.GetInvocationList())
                             handler.Method.Invoke(handler.Target, parameters);
                     }
                 }

@@ -48,7 +48,7 @@ namespace HeliosLibrary.Models {
             set {
                 // Compared by reference, so an equal but distinct profile instance still raises
                 // the change.
-                if ((object)this._TimeProfile == (object)value)
+                if (this._TimeProfile == value)
                     return;
 
                 this._TimeProfile = value;

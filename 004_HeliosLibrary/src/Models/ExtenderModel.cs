@@ -246,16 +246,15 @@ namespace HeliosLibrary.Models
 					QuickDialPositions[i].IsUsedOnDevice = false;
 				else
 				{
-					var wpo = QuickDialPositions[i];
+					var slot = QuickDialPositions[i];
 
-					if (wpo.IsUsedOnDevice)
+					if (slot.IsUsedOnDevice)
 					{
-						var user = Terminal.PhoneBookUsers.FirstOrDefault(x => x.BookPosition != -1 && x.BookPosition == wpo.Position);
-						wpo.PhoneBookUser = user;
+						slot.PhoneBookUser = Terminal.PhoneBookUsers.FirstOrDefault(x => x.BookPosition != -1 && x.BookPosition == slot.Position);
 					}
 					else
 					{
-						wpo.PhoneBookUser = null;
+						slot.PhoneBookUser = null;
 					}
 				}
 			}

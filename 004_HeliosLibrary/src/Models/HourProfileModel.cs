@@ -61,8 +61,7 @@ namespace HeliosLibrary.Models
         public override string ToString()
         {
             // Pads both fields to two digits, so Hour 8 and Minutes 5 give "08:05".
-            string result = string.Format("{0:00}:{1:00}", this.Hour, this.Minutes);
-            return result;
+            return string.Format("{0:00}:{1:00}", this.Hour, this.Minutes);
         }
 
 

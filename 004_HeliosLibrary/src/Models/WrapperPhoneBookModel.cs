@@ -1,5 +1,6 @@
 using BraviRo;
 using BridaRex.Notification;
+using HeliosLibrary.Models.TerminalSettings;
 
 namespace HeliosLibrary.Models
 {
@@ -14,7 +15,7 @@ namespace HeliosLibrary.Models
         /// </summary>
         public bool IsAvailable
         {
-            get { return Position <= 999 && Position > 0; }
+            get { return Position <= TerminalConstants.MAX_PHONEBOOK_ENTRIES && Position > 0; }
         }
 
         [Notify]
@@ -22,7 +23,7 @@ namespace HeliosLibrary.Models
 
         public bool IsUserAssociated
         {
-            get { return (object)PhoneBookUser != null; }
+            get { return PhoneBookUser != null; }
         }
 
         public PhoneBookUserModel PhoneBookUser
@@ -30,9 +31,9 @@ namespace HeliosLibrary.Models
             get { return _PhoneBookUser; }
             set
             {
-                // Comparing as object checks that it is the same instance, so any overloaded
-                // equality operator is skipped.
-                if ((object)_PhoneBookUser != (object)value)
+                // A reference comparison (PhoneBookUserModel overloads no equality operator), so
+                // only a different instance counts as a change.
+                if (_PhoneBookUser != value)
                 {
                     _PhoneBookUser = value;
                     RaisePropertyChanged(() => PhoneBookUser);

@@ -161,10 +161,10 @@ namespace HeliosLibrary.Models
                         ChildZones.Add(new WrapperSelectableParentedZoneModel() { Zone = newItem, ParentZone = this });
                     break;
                 case NotifyCollectionChangedAction.Remove:
-                    foreach (ZoneModel newItem in e.OldItems)
+                    foreach (ZoneModel removedZone in e.OldItems)
                     {
                         // SingleOrDefault throws if two wrappers hold the same zone.
-                        var existing = ChildZones.SingleOrDefault(x => x.Zone == newItem);
+                        var existing = ChildZones.SingleOrDefault(x => x.Zone == removedZone);
                         if (existing != null)
                             ChildZones.Remove(existing);
                     }

@@ -339,55 +339,55 @@ namespace HeliosLibrary.Models.TerminalSettings
                 // The first reader seeds the shared value, and the first mismatch clears it to
                 // null and stops the scan. For example, true, true, false gives null and the box
                 // shows blank; true, true, true gives true.
-                bool? x = (bool?)collection[0].Enabled;
+                bool? enabled = collection[0].Enabled;
                 for ( int i = 1; i < collection.Count; i++ )
                 {
-                    if ( x != collection[i].Enabled )
+                    if ( enabled != collection[i].Enabled )
                     {
-                        x = null; break;
+                        enabled = null; break;
                     }
                 }
-                Enabled = x;
+                Enabled = enabled;
             }
             // Numeric fields
             {
                 // For example, switches 2, 2, 2 merge to 2, while 2, 3, 2 give null. Null passes
                 // validation because of IgnoreNulls.
-                int? x = (int?)collection[0].AssociatedSwitch;
+                int? associatedSwitch = collection[0].AssociatedSwitch;
                 for ( int i = 1; i < collection.Count; i++ )
                 {
-                    if ( x != collection[i].AssociatedSwitch )
+                    if ( associatedSwitch != collection[i].AssociatedSwitch )
                     {
-                        x = null; break;
+                        associatedSwitch = null; break;
                     }
                 }
-                AssociatedSwitch = x;
+                AssociatedSwitch = associatedSwitch;
             }
             // String fields
             {
                 // String != compares contents, not references, so equal IDs held in different
                 // instances still merge. A null here also clears the changed flag in the setter,
                 // so CopyData will not write the ID.
-                string x = (string)collection[0].PlusCardId;
+                string plusCardId = collection[0].PlusCardId;
                 for ( int i = 1; i < collection.Count; i++ )
                 {
-                    if ( x != collection[i].PlusCardId )
+                    if ( plusCardId != collection[i].PlusCardId )
                     {
-                        x = null; break;
+                        plusCardId = null; break;
                     }
                 }
-                PlusCardId = x;
+                PlusCardId = plusCardId;
             }
             {
-                string x = (string)collection[0].MinusCardId;
+                string minusCardId = collection[0].MinusCardId;
                 for ( int i = 1; i < collection.Count; i++ )
                 {
-                    if ( x != collection[i].MinusCardId )
+                    if ( minusCardId != collection[i].MinusCardId )
                     {
-                        x = null; break;
+                        minusCardId = null; break;
                     }
                 }
-                MinusCardId = x;
+                MinusCardId = minusCardId;
             }
             // Composites
             {

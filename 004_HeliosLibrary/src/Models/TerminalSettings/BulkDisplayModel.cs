@@ -83,22 +83,22 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 				if (this.Enabled.HasValue)
 				{
-					target.Enabled = (Boolean)(this.Enabled.Value);
+					target.Enabled = this.Enabled.Value;
 				}
 
 				if (this.IdleTime1.HasValue)
 				{
-					target.IdleTime1 = (int)(this.IdleTime1.Value);
+					target.IdleTime1 = this.IdleTime1.Value;
 				}
 
 				if (this.IdleTime2.HasValue)
 				{
-					target.IdleTime2 = (int)(this.IdleTime2.Value);
+					target.IdleTime2 = this.IdleTime2.Value;
 				}
 
 				if (this.SearchMode.HasValue)
 				{
-					target.SearchMode = (int)(this.SearchMode.Value);
+					target.SearchMode = this.SearchMode.Value;
 				}
 		}
 

@@ -118,40 +118,40 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 			// A setting shows a value only if every target matches the first; one mismatch gives
 			// null.
-			int? s0 = collection[0].Sensitivity;
+			int? sensitivity = collection[0].Sensitivity;
 			for( int i = 1; i < collection.Count; i++ )
 			{
-				if( s0 != collection[i].Sensitivity )
+				if( sensitivity != collection[i].Sensitivity )
 				{
-					s0 = null;
+					sensitivity = null;
 					break;
 				}
 			}
 			// Assigning through the property also writes the agreed value back to every target;
 			// null leaves them untouched.
-			Sensitivity = s0;
+			Sensitivity = sensitivity;
 
-			int? nr0 = collection[0].NoiseReduction;
+			int? noiseReduction = collection[0].NoiseReduction;
 			for( int i = 1; i < collection.Count; i++ )
 			{
-				if( nr0 != collection[i].NoiseReduction )
+				if( noiseReduction != collection[i].NoiseReduction )
 				{
-					nr0 = null;
+					noiseReduction = null;
 					break;
 				}
 			}
-			NoiseReduction = nr0;
+			NoiseReduction = noiseReduction;
 
-			bool? agc0 = collection[0].Agc;
+			bool? agc = collection[0].Agc;
 			for( int i = 1; i < collection.Count; i++ )
 			{
-				if( agc0 != collection[i].Agc )
+				if( agc != collection[i].Agc )
 				{
-					agc0 = null;
+					agc = null;
 					break;
 				}
 			}
-			Agc = agc0;
+			Agc = agc;
 		}
 
 		/// <summary>

@@ -232,30 +232,30 @@ namespace HeliosLibrary.Models.TerminalSettings
 
             //convert this to a list of codecs
             List<PhoneAudioCodecModel> tempAudio = new List<PhoneAudioCodecModel>();
-            foreach (PhoneAudioModel ae in collection)
+            foreach (PhoneAudioModel audioModel in collection)
             {
-                tempAudio.Add(ae.Codec0);
+                tempAudio.Add(audioModel.Codec0);
             }
             Codec0.MergeValues(tempAudio);
 
             tempAudio = new List<PhoneAudioCodecModel>();
-            foreach (PhoneAudioModel ae in collection)
+            foreach (PhoneAudioModel audioModel in collection)
             {
-                tempAudio.Add(ae.Codec1);
+                tempAudio.Add(audioModel.Codec1);
             }
             Codec1.MergeValues(tempAudio);
 
             tempAudio = new List<PhoneAudioCodecModel>();
-            foreach (PhoneAudioModel ae in collection)
+            foreach (PhoneAudioModel audioModel in collection)
             {
-                tempAudio.Add(ae.Codec2);
+                tempAudio.Add(audioModel.Codec2);
             }
             Codec2.MergeValues(tempAudio);
 
             tempAudio = new List<PhoneAudioCodecModel>();
-            foreach (PhoneAudioModel ae in collection)
+            foreach (PhoneAudioModel audioModel in collection)
             {
-                tempAudio.Add(ae.Codec3);
+                tempAudio.Add(audioModel.Codec3);
             }
             Codec3.MergeValues(tempAudio);
 

@@ -210,53 +210,53 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 			// Each section merges only the matching section of every phone, in collection order;
 			// for example, three phones give each section a three-item list.
-			var enumerable = new List<PhoneSipModel>();
+			var sipModels = new List<PhoneSipModel>();
 
 			foreach (var phoneModel in collection)
 			{
-				enumerable.Add(phoneModel.Sip);
+				sipModels.Add(phoneModel.Sip);
 			}
-			Sip.MergeValues(enumerable);
+			Sip.MergeValues(sipModels);
 
-			var enumerable1 = new List<PhoneRtpModel>();
+			var rtpModels = new List<PhoneRtpModel>();
 
 			foreach (var phoneModel in collection)
 			{
-				enumerable1.Add(phoneModel.Rtp);
+				rtpModels.Add(phoneModel.Rtp);
 			}
-			Rtp.MergeValues(enumerable1);
+			Rtp.MergeValues(rtpModels);
 
-			var enumerable2 = new List<PhoneAudioModel>();
+			var audioModels = new List<PhoneAudioModel>();
 
 			foreach (var phoneModel in collection)
 			{
-				enumerable2.Add(phoneModel.Audio);
+				audioModels.Add(phoneModel.Audio);
 			}
-			Audio.MergeValues(enumerable2);
+			Audio.MergeValues(audioModels);
 
-			var enumerable3 = new List<PhoneDtmfModel>();
+			var dtmfModels = new List<PhoneDtmfModel>();
 
 			foreach (var phoneModel in collection)
 			{
-				enumerable3.Add(phoneModel.Dtmf);
+				dtmfModels.Add(phoneModel.Dtmf);
 			}
-			Dtmf.MergeValues(enumerable3);
+			Dtmf.MergeValues(dtmfModels);
 
-			var enumerable4 = new List<PhoneVideoModel>();
+			var videoModels = new List<PhoneVideoModel>();
 
 			foreach (var phoneModel in collection)
 			{
-				enumerable4.Add(phoneModel.Video);
+				videoModels.Add(phoneModel.Video);
 			}
-			Video.MergeValues(enumerable4);
+			Video.MergeValues(videoModels);
 
-			var enumerable5 = new List<PhoneCallsModel>();
+			var callsModels = new List<PhoneCallsModel>();
 
 			foreach (var phoneModel in collection)
 			{
-				enumerable5.Add(phoneModel.Calls);
+				callsModels.Add(phoneModel.Calls);
 			}
-			Calls.MergeValues(enumerable5);
+			Calls.MergeValues(callsModels);
 		}
 
 		/// <summary>

@@ -104,31 +104,31 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 
             // For example, domains "a", "a", "b" give null, while "a", "a", "a" give "a".
-            String a1 = collection[0].Domain;
+            String domain = collection[0].Domain;
             for (int i = 1; i < collection.Count; i++)
             {
-                if (a1 != collection[i].Domain)
+                if (domain != collection[i].Domain)
                 {
-                    a1 = null;
+                    domain = null;
                     break;
                 }
             }
             // Goes through the setter, so an agreed value is written back to every phone, which
             // already holds it.
-            Domain = a1;
+            Domain = domain;
 
-            Int32? a3 = collection[0].Port;
+            Int32? port = collection[0].Port;
             for (int i = 1; i < collection.Count; i++)
             {
-                // Phone ports are plain ints, so a3 always has a value when this line runs; it
+                // Phone ports are plain ints, so port always has a value when this line runs; it
                 // becomes null only right before the break.
-                if (a3.Value != collection[i].Port)
+                if (port.Value != collection[i].Port)
                 {
-                    a3 = null;
+                    port = null;
                     break;
                 }
             }
-            Port = a3;
+            Port = port;
         }
 
         private List<PhoneSipClientModel> _Targets = new List<PhoneSipClientModel>();

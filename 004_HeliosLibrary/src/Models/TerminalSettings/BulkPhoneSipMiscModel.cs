@@ -34,9 +34,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 // Null only blanks the bulk field and is never written to the targets.
                 if (value != null)
                     {
-                    foreach (var registrarModel in _Targets)
+                    foreach (var target in _Targets)
                         {
-                        registrarModel.KeepAlive = value.Value;
+                        target.KeepAlive = value.Value;
                         }
                     }
             }

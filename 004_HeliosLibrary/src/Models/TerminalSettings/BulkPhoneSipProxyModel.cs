@@ -104,31 +104,31 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 
             // For example, ports 5060, 5060, 5061 give null, while 5060 on every phone gives 5060.
-            String a1 = collection[0].Address;
+            String address = collection[0].Address;
             for (int i = 1; i < collection.Count; i++)
             {
-                if (a1 != collection[i].Address)
+                if (address != collection[i].Address)
                 {
-                    a1 = null;
+                    address = null;
                     break;
                 }
             }
             // Goes through the setter, so an agreed value is written back to every phone, which
             // already holds it.
-            Address = a1;
+            Address = address;
 
-            Int32? a3 = collection[0].Port;
+            Int32? port = collection[0].Port;
             for (int i = 1; i < collection.Count; i++)
             {
-                // Phone ports are plain ints, so a3 always has a value when this line runs; it
+                // Phone ports are plain ints, so port always has a value when this line runs; it
                 // becomes null only right before the break.
-                if (a3.Value != collection[i].Port)
+                if (port.Value != collection[i].Port)
                 {
-                    a3 = null;
+                    port = null;
                     break;
                 }
             }
-            Port = a3;
+            Port = port;
         }
 
         private List<PhoneSipProxyModel> _Targets = new List<PhoneSipProxyModel>();

@@ -159,54 +159,54 @@ namespace HeliosLibrary.Models.TerminalSettings
             // Determine if all values are the same!
             
             // FRAME RATE
-            int? initial = new int?(collection[0].Framerate);
+            int? framerate = new int?(collection[0].Framerate);
             for (int i = 1; i < collection.Count; i++)
             {
-                if (initial.Value != collection[i].Framerate)
+                if (framerate.Value != collection[i].Framerate)
                 {
-                    initial = null;
+                    framerate = null;
                     break;
                 }
             }
             // Setting through the property also writes the agreed value back to every target; null
             // leaves the targets unchanged.
-            Framerate = initial;
+            Framerate = framerate;
 
             // RESOLUTION
-            int? initial2 = new int?(collection[0].Resolution);
+            int? resolution = new int?(collection[0].Resolution);
             for (int i = 1; i < collection.Count; i++)
             {
-                if (initial2.Value != collection[i].Resolution)
+                if (resolution.Value != collection[i].Resolution)
                 {
-                    initial2 = null;
+                    resolution = null;
                     break;
                 }
             }
-            Resolution = initial2;
+            Resolution = resolution;
 
             // BITRATE
-            int? initial3 = new int?(collection[0].Bitrate);
+            int? bitrate = new int?(collection[0].Bitrate);
             for (int i = 1; i < collection.Count; i++)
             {
-                if (initial3.Value != collection[i].Bitrate)
+                if (bitrate.Value != collection[i].Bitrate)
                 {
-                    initial3 = null;
+                    bitrate = null;
                     break;
                 }
             }
-            Bitrate = initial3;
+            Bitrate = bitrate;
 
             // PAYLOADTYPE
-            int? initial4 = new int?(collection[0].PayloadType);
+            int? payloadType = new int?(collection[0].PayloadType);
             for (int i = 1; i < collection.Count; i++)
             {
-                if (initial4.Value != collection[i].PayloadType)
+                if (payloadType.Value != collection[i].PayloadType)
                 {
-                    initial4 = null;
+                    payloadType = null;
                     break;
                 }
             }
-            PayloadType = initial4;
+            PayloadType = payloadType;
         }
 
         /// <summary>

@@ -295,53 +295,53 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 
             //Merge the Bitrate property
-            int? v150_Bitrate = collection[0].Bitrate;
+            int? bitrate = collection[0].Bitrate;
             // The same agree-or-null rule is used for every field below.
             for (int x = 1; x < collection.Count; x++)
             {
-                if (v150_Bitrate != collection[x].Bitrate)
+                if (bitrate != collection[x].Bitrate)
                 {
-                    v150_Bitrate = null;
+                    bitrate = null;
                     break;
                 }
             }
-            this.Bitrate = v150_Bitrate;
+            this.Bitrate = bitrate;
 
             //Merge the PayloadType1 property
-            int? v150_Payload1 = collection[0].PayloadType1;
+            int? payloadType1 = collection[0].PayloadType1;
             for (int x = 1; x < collection.Count; x++)
             {
-                if (v150_Payload1 != collection[x].PayloadType1)
+                if (payloadType1 != collection[x].PayloadType1)
                 {
-                    v150_Payload1 = null;
+                    payloadType1 = null;
                     break;
                 }
             }
-            this.PayloadType1 = v150_Payload1;
+            this.PayloadType1 = payloadType1;
 
             //Merge the PayloadType2 property
-            int? v150_Payload2 = collection[0].PayloadType2;
+            int? payloadType2 = collection[0].PayloadType2;
             for (int x = 1; x < collection.Count; x++)
             {
-                if (v150_Payload2 != collection[x].PayloadType2)
+                if (payloadType2 != collection[x].PayloadType2)
                 {
-                    v150_Payload2 = null;
+                    payloadType2 = null;
                     break;
                 }
             }
-            this.PayloadType2 = v150_Payload2;
+            this.PayloadType2 = payloadType2;
 
             //Merge the PolycomSdp property
-            bool? v150PolycomSdp = collection[0].PolycomSdp;
+            bool? polycomSdp = collection[0].PolycomSdp;
             for (int x = 1; x < collection.Count; x++)
             {
-                if (v150PolycomSdp != collection[x].PolycomSdp)
+                if (polycomSdp != collection[x].PolycomSdp)
                 {
-                    v150PolycomSdp = null;
+                    polycomSdp = null;
                     break;
                 }
             }
-            this.PolycomSdp = v150PolycomSdp;
+            this.PolycomSdp = polycomSdp;
         }
 
         /// <summary>

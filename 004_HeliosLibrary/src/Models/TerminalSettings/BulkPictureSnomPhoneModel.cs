@@ -28,9 +28,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 // selection is mixed.
                 if (value != null)
                 {
-                    foreach (var i in _Targets)
+                    foreach (var target in _Targets)
                     {
-                        i.ActivatedByCall = (Boolean)value;
+                        target.ActivatedByCall = (Boolean)value;
                     }
                 }
             }
@@ -51,9 +51,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 _Framerate = value;
                 if (value != null)
                 {
-                    foreach (var i in _Targets)
+                    foreach (var target in _Targets)
                     {
-                        i.Framerate = (int)value;
+                        target.Framerate = (int)value;
                     }
                 }
             }

@@ -29,9 +29,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 // devices' own settings.
                 if (value != null)
                 {
-                    foreach (var i in _Targets)
+                    foreach (var target in _Targets)
                     {
-                        i.Enabled = (Boolean)value;
+                        target.Enabled = (Boolean)value;
                     }
                 }
             }
@@ -52,9 +52,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 _Codec = value;
                 if (value != null)
                 {
-                    foreach (var i in _Targets)
+                    foreach (var target in _Targets)
                     {
-                        i.Codec = (Int32)value;
+                        target.Codec = (Int32)value;
                     }
                 }
             }
@@ -75,9 +75,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 _Framerate = value;
                 if (value != null)
                 {
-                    foreach (var i in _Targets)
+                    foreach (var target in _Targets)
                     {
-                        i.Framerate = (Int32)value;
+                        target.Framerate = (Int32)value;
                     }
                 }
             }
@@ -98,9 +98,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 _Resolution = value;
                 if (value != null)
                 {
-                    foreach (var i in _Targets)
+                    foreach (var target in _Targets)
                     {
-                        i.Resolution = (Int32)value;
+                        target.Resolution = (Int32)value;
                     }
                 }
             }
@@ -121,9 +121,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 _Bitrate = value;
                 if (value != null)
                 {
-                    foreach (var i in _Targets)
+                    foreach (var target in _Targets)
                     {
-                        i.Bitrate = (Int32)value;
+                        target.Bitrate = (Int32)value;
                     }
                 }
             }

@@ -46,8 +46,8 @@ namespace HeliosLibrary.Models.TerminalSettings
           _MasterVolume = value;
           // Setting null only marks the value as mixed; targets keep their individual volumes.
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.MasterVolume = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.MasterVolume = value.Value;
         }
       }
 
@@ -64,8 +64,8 @@ namespace HeliosLibrary.Models.TerminalSettings
         {
           _VoiceVolume = value;
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.VoiceVolume = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.VoiceVolume = value.Value;
         }
       }
 
@@ -82,8 +82,8 @@ namespace HeliosLibrary.Models.TerminalSettings
         {
           _KeyBeepVolume = value;
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.KeyBeepVolume = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.KeyBeepVolume = value.Value;
         }
       }
 
@@ -100,8 +100,8 @@ namespace HeliosLibrary.Models.TerminalSettings
         {
           _WarnBeepVolume = value;
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.WarnBeepVolume = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.WarnBeepVolume = value.Value;
         }
       }
 
@@ -118,8 +118,8 @@ namespace HeliosLibrary.Models.TerminalSettings
         {
           _SwitchSignalVolume = value;
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.SwitchSignalVolume = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.SwitchSignalVolume = value.Value;
         }
       }
 
@@ -137,8 +137,8 @@ namespace HeliosLibrary.Models.TerminalSettings
         {
           _CallProgressToneVolume = value;
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.CallProgressToneVolume = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.CallProgressToneVolume = value.Value;
         }
       }
 
@@ -155,8 +155,8 @@ namespace HeliosLibrary.Models.TerminalSettings
         {
           _RingingVolume = value;
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.RingingVolume = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.RingingVolume = value.Value;
         }
       }
 
@@ -173,8 +173,8 @@ namespace HeliosLibrary.Models.TerminalSettings
           _VoiceAgc = value;
           // A null gain setting means the terminals disagree, so nothing is written to them.
           if (value.HasValue)
-            foreach (SpeakerModel req in _Targets)
-              req.VoiceAgc = value.Value;
+            foreach (SpeakerModel target in _Targets)
+              target.VoiceAgc = value.Value;
         }
       }
 
@@ -257,18 +257,18 @@ namespace HeliosLibrary.Models.TerminalSettings
         // Seeds the common value from the first item; each later item that differs clears it to
         // null, which the editor treats as "mixed". Example: MasterVolume 5, 5, 7 gives null; 5,
         // 5, 5 gives 5.
-        Nullable<int> masteVol = new Nullable<int>(collection[0].MasterVolume);
+        Nullable<int> masterVolume = new Nullable<int>(collection[0].MasterVolume);
         for (int i = 1; i < collection.Count; i++)
         {
-          if (masteVol.Value != collection[i].MasterVolume)
+          if (masterVolume.Value != collection[i].MasterVolume)
           {
-            masteVol = null;
+            masterVolume = null;
             break;
           }
         }
         // Assigning through the property, not the field, also pushes the common value back onto
         // every target; a null (mixed) value leaves each target's own value untouched.
-        MasterVolume = masteVol;
+        MasterVolume = masterVolume;
 
         Nullable<int> voiceVol = new Nullable<int>(collection[0].VoiceVolume);
         for (int i = 1; i < collection.Count; i++)

@@ -35,9 +35,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry0 = value;
 				if (_LogEntry0 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry0.CopyData(i.LogEntry0);
+						LogEntry0.CopyData(target.LogEntry0);
 					}
 				}
 			}
@@ -62,9 +62,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry1 = value;
 				if (_LogEntry1 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry1.CopyData(i.LogEntry1);
+						LogEntry1.CopyData(target.LogEntry1);
 					}
 				}
 			}
@@ -89,9 +89,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry2 = value;
 				if (_LogEntry2 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry2.CopyData(i.LogEntry2);
+						LogEntry2.CopyData(target.LogEntry2);
 					}
 				}
 			}
@@ -116,9 +116,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry3 = value;
 				if (_LogEntry3 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry3.CopyData(i.LogEntry3);
+						LogEntry3.CopyData(target.LogEntry3);
 					}
 				}
 			}
@@ -143,9 +143,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry4 = value;
 				if (_LogEntry4 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry4.CopyData(i.LogEntry4);
+						LogEntry4.CopyData(target.LogEntry4);
 					}
 				}
 			}
@@ -170,9 +170,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry5 = value;
 				if (_LogEntry5 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry5.CopyData(i.LogEntry5);
+						LogEntry5.CopyData(target.LogEntry5);
 					}
 				}
 			}
@@ -197,9 +197,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry6 = value;
 				if (_LogEntry6 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry6.CopyData(i.LogEntry6);
+						LogEntry6.CopyData(target.LogEntry6);
 					}
 				}
 			}
@@ -224,9 +224,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry7 = value;
 				if (_LogEntry7 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry7.CopyData(i.LogEntry7);
+						LogEntry7.CopyData(target.LogEntry7);
 					}
 				}
 			}
@@ -251,9 +251,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry8 = value;
 				if (_LogEntry8 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry8.CopyData(i.LogEntry8);
+						LogEntry8.CopyData(target.LogEntry8);
 					}
 				}
 			}
@@ -278,9 +278,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 				_LogEntry9 = value;
 				if (_LogEntry9 != null)
 				{
-					foreach (StateCardReaderModel i in _Targets)
+					foreach (StateCardReaderModel target in _Targets)
 					{
-						LogEntry9.CopyData(i.LogEntry9);
+						LogEntry9.CopyData(target.LogEntry9);
 					}
 				}
 			}

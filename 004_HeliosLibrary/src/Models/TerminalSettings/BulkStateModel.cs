@@ -211,9 +211,7 @@ namespace HeliosLibrary.Models.TerminalSettings
 
 
     public void Import(StateModel import) {
-      var tmp = new List<StateModel>();
-      tmp.Add(import);
-      Import(tmp);
+      Import(new List<StateModel> { import });
     }
 
     /// <summary>

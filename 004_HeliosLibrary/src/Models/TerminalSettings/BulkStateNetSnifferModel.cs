@@ -161,15 +161,15 @@ namespace HeliosLibrary.Models.TerminalSettings
                 // Each field starts from the first terminal's value and turns null at the first
                 // terminal that differs. For example, buffer sizes 512, 512, 1024 give null, while
                 // 512, 512 give 512. A single terminal always yields its own values.
-                Nullable<bool> nullable = new Nullable<bool>(collection[0].Running);
+                Nullable<bool> running = new Nullable<bool>(collection[0].Running);
                 int num = 1;
                 while (num < collection.Count)
                 {
                     // The value is never null inside this loop, because the loop breaks right
                     // after nulling it, so GetValueOrDefault returns the first terminal's value.
-                    if (nullable.GetValueOrDefault() != collection[num].Running)
+                    if (running.GetValueOrDefault() != collection[num].Running)
                     {
-                        nullable = null;
+                        running = null;
                         break;
                     }
                     num++;
@@ -177,43 +177,43 @@ namespace HeliosLibrary.Models.TerminalSettings
                 // This goes through the setter, so a shared value is written back to every
                 // terminal. That only rewrites values they already hold. A null leaves them
                 // untouched.
-                this.Running = nullable;
-                Nullable<int> nullable2 = new Nullable<int>(collection[0].BufferSize);
+                this.Running = running;
+                Nullable<int> bufferSize = new Nullable<int>(collection[0].BufferSize);
                 int num2 = 1;
                 while (num2 < collection.Count)
                 {
-                    if (nullable2.GetValueOrDefault() != collection[num2].BufferSize)
+                    if (bufferSize.GetValueOrDefault() != collection[num2].BufferSize)
                     {
-                        nullable2 = null;
+                        bufferSize = null;
                         break;
                     }
                     num2++;
                 }
-                this.BufferSize = nullable2;
-                Nullable<int> nullable3 = new Nullable<int>(collection[0].CapturedBytes);
+                this.BufferSize = bufferSize;
+                Nullable<int> capturedBytes = new Nullable<int>(collection[0].CapturedBytes);
                 int num3 = 1;
                 while (num3 < collection.Count)
                 {
-                    if (nullable3.GetValueOrDefault() != collection[num3].CapturedBytes)
+                    if (capturedBytes.GetValueOrDefault() != collection[num3].CapturedBytes)
                     {
-                        nullable3 = null;
+                        capturedBytes = null;
                         break;
                     }
                     num3++;
                 }
-                this.CapturedBytes = nullable3;
-                Nullable<int> nullable4 = new Nullable<int>(collection[0].CapturedPackets);
+                this.CapturedBytes = capturedBytes;
+                Nullable<int> capturedPackets = new Nullable<int>(collection[0].CapturedPackets);
                 int num4 = 1;
                 while (num4 < collection.Count)
                 {
-                    if (nullable4.GetValueOrDefault() != collection[num4].CapturedPackets)
+                    if (capturedPackets.GetValueOrDefault() != collection[num4].CapturedPackets)
                     {
-                        nullable4 = null;
+                        capturedPackets = null;
                         break;
                     }
                     num4++;
                 }
-                this.CapturedPackets = nullable4;
+                this.CapturedPackets = capturedPackets;
             }
         }
 

@@ -1048,89 +1048,89 @@ namespace HeliosLibrary.Models.TerminalSettings
 
             // HttpRequest
             List<SwitchesSwitchHttpRequestModel> HttpRequests = new List<SwitchesSwitchHttpRequestModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                HttpRequests.Add(Code.HttpRequest);
+                HttpRequests.Add(switchModel.HttpRequest);
             }
             HttpRequest.MergeValues(HttpRequests);
                 
             // Code0
             List<SwitchesSwitchCodeModel> Code0s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code0s.Add(Code.Code0);
+                Code0s.Add(switchModel.Code0);
             }
             Code0.MergeValues(Code0s);
 
             // Code1
             List<SwitchesSwitchCodeModel> Code1s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code1s.Add(Code.Code1);
+                Code1s.Add(switchModel.Code1);
             }
             Code1.MergeValues(Code1s);
 
             // Code2
             List<SwitchesSwitchCodeModel> Code2s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code2s.Add(Code.Code2);
+                Code2s.Add(switchModel.Code2);
             }
             Code2.MergeValues(Code2s);
 
             // Code3
             List<SwitchesSwitchCodeModel> Code3s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code3s.Add(Code.Code3);
+                Code3s.Add(switchModel.Code3);
             }
             Code3.MergeValues(Code3s);
 
             // Code4
             List<SwitchesSwitchCodeModel> Code4s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code4s.Add(Code.Code4);
+                Code4s.Add(switchModel.Code4);
             }
             Code4.MergeValues(Code4s);
 
             // Code5
             List<SwitchesSwitchCodeModel> Code5s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code5s.Add(Code.Code5);
+                Code5s.Add(switchModel.Code5);
             }
             Code5.MergeValues(Code5s);
 
             // Code6
             List<SwitchesSwitchCodeModel> Code6s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code6s.Add(Code.Code6);
+                Code6s.Add(switchModel.Code6);
             }
             Code6.MergeValues(Code6s);
 
             // Code7
             List<SwitchesSwitchCodeModel> Code7s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code7s.Add(Code.Code7);
+                Code7s.Add(switchModel.Code7);
             }
             Code7.MergeValues(Code7s);
 
             // Code8
             List<SwitchesSwitchCodeModel> Code8s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code8s.Add(Code.Code8);
+                Code8s.Add(switchModel.Code8);
             }
             Code8.MergeValues(Code8s);
 
             // Code9
             List<SwitchesSwitchCodeModel> Code9s = new List<SwitchesSwitchCodeModel>();
-            foreach (SwitchesSwitchModel Code in collection)
+            foreach (SwitchesSwitchModel switchModel in collection)
             {
-                Code9s.Add(Code.Code9);
+                Code9s.Add(switchModel.Code9);
             }
             Code9.MergeValues(Code9s);
 

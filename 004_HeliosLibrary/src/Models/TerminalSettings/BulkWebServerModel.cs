@@ -36,9 +36,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 if (value == null)  // null은 선택사항 아님.
                     return;
 
-                foreach (var count in _Targets)
+                foreach (var target in _Targets)
                 {
-                    count.Enabled = value.Value;
+                    target.Enabled = value.Value;
                 }
             }
         }
@@ -59,9 +59,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 if (value == null)  // 선택사항 아님.
                     return;
 
-                foreach (var count in _Targets)
+                foreach (var target in _Targets)
                 {
-                    count.Port = value.Value;
+                    target.Port = value.Value;
                 }
             }
         }
@@ -95,9 +95,9 @@ namespace HeliosLibrary.Models.TerminalSettings
 
                 _PasswordChanged = true;
 
-                foreach (var count in _Targets)
+                foreach (var target in _Targets)
                 {
-                    count.Password = value;
+                    target.Password = value;
                 }
             }
         }
@@ -118,9 +118,9 @@ namespace HeliosLibrary.Models.TerminalSettings
                 if (value == null)  // 선택사항 아님.
                     return;
 
-                foreach (var count in _Targets)
+                foreach (var target in _Targets)
                 {
-                    count.Language = value.Value;
+                    target.Language = value.Value;
                 }
             }
         }

@@ -94,10 +94,10 @@ namespace HeliosLibrary.Models.TerminalSettings
 		/// </summary>
 		public void CopyData( DisplayModel target)
 		{
-			target.Enabled = (Boolean)(this.Enabled);
-			target.IdleTime1 = (int)(this.IdleTime1);
-			target.IdleTime2 = (int)(this.IdleTime2);
-			target.SearchMode = (int)(this.SearchMode);
+			target.Enabled = this.Enabled;
+			target.IdleTime1 = this.IdleTime1;
+			target.IdleTime2 = this.IdleTime2;
+			target.SearchMode = this.SearchMode;
 		}
 
 		#endregion

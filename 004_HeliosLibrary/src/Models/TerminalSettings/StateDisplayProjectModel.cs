@@ -41,9 +41,9 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// </summary>
         public void CopyData(System.Collections.Generic.List<StateDisplayProjectModel> targets)
         {
-            foreach (StateDisplayProjectModel m_t in targets)
+            foreach (StateDisplayProjectModel target in targets)
             {
-                CopyData(m_t);
+                CopyData(target);
             }
 
         }

@@ -127,9 +127,7 @@ namespace HeliosLibrary.Models.TerminalSettings
         /// </summary>
         public void CopyData(SwitchesModel target)
         {
-            var httpLockEnabled = HttpControlEnabled;
-
-            if (httpLockEnabled.HasValue)
+            if (HttpControlEnabled.HasValue)
                 target.HttpControlEnabled = HttpControlEnabled.Value;
 
             if (Switch0 != null)

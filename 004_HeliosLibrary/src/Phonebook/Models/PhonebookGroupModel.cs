@@ -79,11 +79,11 @@ namespace HeliosLibrary.Phonebook.Models
 		private void PhonebookGroupModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			string propName = null;
-			Expression<System.Func<byte[]>> ppp1 = () => Group.PhotoBytes;
+			Expression<System.Func<byte[]>> photoBytesExpression = () => Group.PhotoBytes;
 
-			if (ppp1.Body.NodeType == ExpressionType.MemberAccess)
+			if (photoBytesExpression.Body.NodeType == ExpressionType.MemberAccess)
 			{
-				var expr = ppp1.Body as MemberExpression;
+				var expr = photoBytesExpression.Body as MemberExpression;
 				propName = expr.Member.Name;
 			}
 			if (e.PropertyName == propName)
@@ -91,11 +91,11 @@ namespace HeliosLibrary.Phonebook.Models
                 base.RaisePropertyChanged(() => PhotoBytes);
 			}
 
-			Expression<System.Func<string>> ppp = () => Group.GroupName;
+			Expression<System.Func<string>> groupNameExpression = () => Group.GroupName;
 
-			if (ppp.Body.NodeType == ExpressionType.MemberAccess)
+			if (groupNameExpression.Body.NodeType == ExpressionType.MemberAccess)
 			{
-				var expr = ppp.Body as MemberExpression;
+				var expr = groupNameExpression.Body as MemberExpression;
 				propName = expr.Member.Name;
 			}
 			if (e.PropertyName == propName)

@@ -235,7 +235,7 @@ namespace HeliosLibrary.Phonebook.ViewModels
                     {
                         // Each selected UserModel gets a new wrapper node, so the same user can
                         // show up twice if added twice.
-                        node.Childs.AddRange(SelectedUsers.Select((x) => { return new PhonebookUserModel() { User = x }; }).ToList() as IEnumerable<TreeNodeBase>);
+                        node.Childs.AddRange(SelectedUsers.Select((x) => { return new PhonebookUserModel() { User = x }; }).ToList());
                     }
 
                 }
@@ -281,7 +281,7 @@ namespace HeliosLibrary.Phonebook.ViewModels
 
                 if (group.Group != null)
                 {
-                    group.Childs.AddRange(group.Group.Users.Select((x) => { return new PhonebookUserModel() { User = x }; }).ToList() as IEnumerable<TreeNodeBase>);
+                    group.Childs.AddRange(group.Group.Users.Select((x) => { return new PhonebookUserModel() { User = x }; }).ToList());
                 }
                 node.Childs.Add(group);
             }

@@ -93,10 +93,10 @@ namespace HeliosLibrary.NetServices
                 {
                     // Removes every character that is not a digit or '.', leaving the index held
                     // in the name. For example, "Lock2" gives "2" and "Smtp" gives "".
-                    String string0 = String.Join(null, Regex.Split(propertyInfo.Name, "[^.\\d]"));
+                    String indexDigits = String.Join(null, Regex.Split(propertyInfo.Name, "[^.\\d]"));
 
                     // A name with no digits is matched to the child element of the same name.
-                    if (string0.Length == 0)
+                    if (indexDigits.Length == 0)
                     {
                         //Property match
                         XElement propertyElement = xml.Element(propertyInfo.Name);
@@ -109,7 +109,7 @@ namespace HeliosLibrary.NetServices
                     else
                     {
                         //Array
-                        int arrayElementIndex = Convert.ToInt32(string0);
+                        int arrayElementIndex = Convert.ToInt32(indexDigits);
 
                         IEnumerable<XElement> arrayElements = xml.Elements();
                         if (arrayElements != null && arrayElements.Count() > arrayElementIndex)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using HeliosLibrary.Models;
+using HeliosLibrary.Models.TerminalSettings;
 
 namespace HeliosLibrary.Services
 {
@@ -46,7 +47,7 @@ namespace HeliosLibrary.Services
         {
             PbookEntry NoEntry = new PbookEntry();
             // Always 999 sections pbook_0 to pbook_998; unused positions get an empty entry.
-            for (int i = 0; i < 999; i++)
+            for (int i = 0; i < TerminalConstants.MAX_PHONEBOOK_ENTRIES; i++)
             {
                 string sectionname = "pbook_" + i.ToString();
                 System.Collections.ArrayList settings = new System.Collections.ArrayList();

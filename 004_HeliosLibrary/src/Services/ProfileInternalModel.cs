@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using HeliosLibrary.Models;
+using HeliosLibrary.Models.TerminalSettings;
 
 namespace HeliosLibrary.Services
 {
@@ -33,7 +34,7 @@ namespace HeliosLibrary.Services
         public int GetTimeprofileIndex(TimeProfileModel model)
         {
             if (model == null)
-                return -1;
+                return TerminalConstants.PROFILE_ID_INVALID;
             foreach (TimeprofInfo oldProfile in TimeProfiles)
             {
                 if (oldProfile.Profile.Name == model.Name)
@@ -44,7 +45,7 @@ namespace HeliosLibrary.Services
                 string errtxt = "The terminal " + Terminal.Name + " needs upload of more than " + Terminal.Licence.NumberOfProfiles + " time profiles which is not possible for this licence.\n\n" +
                     "Please correct the configuration. The time profiles may come from users, cards and switches";
                 BraviRo.UserNotification.ShowErrorAction(new BraviRo.UserNotificationArgs() { Caption = "Time Profile Compilation Error", MessageText = errtxt });
-                return -1;
+                return TerminalConstants.PROFILE_ID_INVALID;
             }
             TimeprofInfo profileinfo;
             // Indexes are handed out 0, 1, 2 in first-use order and become the cal_N section
@@ -72,7 +73,7 @@ namespace HeliosLibrary.Services
 
             // Pads with empty sections up to cal_19, always 20 sections; beyond 20 profiles no
             // padding is added.
-            for (int i = ix; i < 20; i++)
+            for (int i = ix; i < TerminalConstants.MAX_PROFILE_ENTRIES; i++)
             {
                 string sectionname = "cal_" + i.ToString();
                 System.Collections.ArrayList settings = new System.Collections.ArrayList();

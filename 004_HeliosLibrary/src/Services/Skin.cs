@@ -155,8 +155,8 @@ namespace HeliosLibrary.Services
         public byte[] GenerateDdaFile(TerminalModel model)
         {
             //prepare service fields
-            Boolean ett = model.ElectronicTags.LeftTop.IsSelected, ert = model.ElectronicTags.RightTop.IsSelected,
-                etb = model.ElectronicTags.LeftBottom.IsSelected, erb = model.ElectronicTags.RightBottom.IsSelected;
+            Boolean leftTopWasSelected = model.ElectronicTags.LeftTop.IsSelected, rightTopWasSelected = model.ElectronicTags.RightTop.IsSelected,
+                leftBottomWasSelected = model.ElectronicTags.LeftBottom.IsSelected, rightBottomWasSelected = model.ElectronicTags.RightBottom.IsSelected;
             // Clears the shortcut selection so the shortcut screen renders with no tag
             // highlighted. The original flags are put back just before export, after all rendering
             // is done.
@@ -288,8 +288,8 @@ namespace HeliosLibrary.Services
             //Generate additional images
             foreach (var item in _ControlScriptNames)
             {
-                Control callConnectedInst = CreateControlInstance(item.Key, model.Theme, null);
-                SaveImage(true, callConnectedInst, item.Value, namedImages);
+                Control screenControl = CreateControlInstance(item.Key, model.Theme, null);
+                SaveImage(true, screenControl, item.Value, namedImages);
 
                 var drawInsertedImage = new XElement(XName.Get("drawbitmap"));
                 drawInsertedImage.SetAttributeValue("left", "0");
@@ -305,7 +305,7 @@ namespace HeliosLibrary.Services
                 bitmap.SetAttributeValue("id", item.Key);
                 // The marker prefix tells the later binary post-processing step which values to
                 // replace with the raw bytes.
-                bitmap.Value = "{BINARY_CONTENTS}" + Convert.ToBase64String(item.Value);//Post processing will take all base64 string from model and replace it with binary content.
+                bitmap.Value = BinaryXmlExportService.BinaryContentsConversionFlag + Convert.ToBase64String(item.Value);//Post processing will take all base64 string from model and replace it with binary content.
                 bitmaps.Add(bitmap);
             }
             bin.Add(bitmaps);
@@ -318,10 +318,10 @@ namespace HeliosLibrary.Services
             bin.Add(phonebook);
 
             //Restore the fields
-            model.ElectronicTags.LeftTop.IsSelected = ett;
-            model.ElectronicTags.RightTop.IsSelected = ert;
-            model.ElectronicTags.LeftBottom.IsSelected = etb;
-            model.ElectronicTags.RightBottom.IsSelected = erb;
+            model.ElectronicTags.LeftTop.IsSelected = leftTopWasSelected;
+            model.ElectronicTags.RightTop.IsSelected = rightTopWasSelected;
+            model.ElectronicTags.LeftBottom.IsSelected = leftBottomWasSelected;
+            model.ElectronicTags.RightBottom.IsSelected = rightBottomWasSelected;
 
             return BinaryXmlExportService.Export(bin, true);
         }

@@ -42,10 +42,10 @@ namespace HeliosLibrary.Services {
             if (terminal.PhonebookRoot.Childs.Count == 0) {
                 // A stale entry means a handler may still be attached from an earlier
                 // registration; detaching first keeps the handler from being attached twice.
-                if (this._References.ContainsKey((object)terminal.PhonebookRoot.Childs))
+                if (this._References.ContainsKey(terminal.PhonebookRoot.Childs))
                     this.DetachDeadPhonebook(terminal.PhonebookRoot.Childs);
 
-                this._References[(object)terminal.PhonebookRoot.Childs] = terminal;
+                this._References[terminal.PhonebookRoot.Childs] = terminal;
                 terminal.PhonebookRoot.Childs.CollectionChanged += new NotifyCollectionChangedEventHandler(this.PhonebookRoot_CollectionChanged);
             } else
                 this.AddTerminalsTree(terminal);
@@ -55,13 +55,13 @@ namespace HeliosLibrary.Services {
             this.SetSlaves(terminal);
             // Only the first child is treated as the phonebook root; the cast throws if that child
             // is not a PhonebookRootModel.
-            PhonebookRootModel phonebookRootModel = (PhonebookRootModel)(object)terminal.PhonebookRoot.Childs[0];
+            PhonebookRootModel phonebookRootModel = (PhonebookRootModel)terminal.PhonebookRoot.Childs[0];
             // Detaching before attaching again keeps TreeChanged subscribed only once for this
             // root.
-            if (this._References.ContainsKey((object)phonebookRootModel))
+            if (this._References.ContainsKey(phonebookRootModel))
                 this.DetachDeadTree(phonebookRootModel);
 
-            this._References[(object)phonebookRootModel] = terminal;
+            this._References[phonebookRootModel] = terminal;
             phonebookRootModel.TreeChanged += new EventHandler(this.Terminal_TreeChanged);
         }
 
@@ -93,9 +93,9 @@ namespace HeliosLibrary.Services {
         ///<summary>Get a master theme value for a given terminal</summary>
         public object GetMasterThemeValue(TerminalModel terminal, GetMemberBinder binder) {
             if (terminal == null || !this._MasterThemes.ContainsKey(terminal))
-                return (object)null;
+                return null;
 
-            object result = (object)null;
+            object result = null;
             // The boolean argument is passed through to the master's TryGetMember; a failed lookup
             // leaves result null.
             this._MasterThemes[terminal].TryGetMember(binder, out result, true);
@@ -133,15 +133,15 @@ namespace HeliosLibrary.Services {
             if (terminal.PhonebookRoot == null)
                 return;
 
-            PhonebookRootModel phonebookRootModel = terminal.PhonebookRoot.Childs.Count == 0 ? null : (PhonebookRootModel)(object)terminal.PhonebookRoot.Childs[0];
-            if (phonebookRootModel != null && this._References.ContainsKey((object)phonebookRootModel)) {
-                this._References.Remove((object)phonebookRootModel);
+            PhonebookRootModel phonebookRootModel = terminal.PhonebookRoot.Childs.Count == 0 ? null : (PhonebookRootModel)terminal.PhonebookRoot.Childs[0];
+            if (phonebookRootModel != null && this._References.ContainsKey(phonebookRootModel)) {
+                this._References.Remove(phonebookRootModel);
                 phonebookRootModel.TreeChanged -= new EventHandler(this.Terminal_TreeChanged);
             }
-            if (!this._References.ContainsKey((object)terminal.PhonebookRoot.Childs))
+            if (!this._References.ContainsKey(terminal.PhonebookRoot.Childs))
                 return;
 
-            this._References.Remove((object)terminal.PhonebookRoot.Childs);
+            this._References.Remove(terminal.PhonebookRoot.Childs);
             terminal.PhonebookRoot.Childs.CollectionChanged -= new NotifyCollectionChangedEventHandler(this.PhonebookRoot_CollectionChanged);
         }
 
@@ -167,7 +167,7 @@ namespace HeliosLibrary.Services {
             foreach (TerminalModel terminal in this._MasterThemes.Keys)
                 this.RemoveRootReference(terminal);
 
-            this._HeliosModel = (HeliosModel)null;
+            this._HeliosModel = null;
             this._MasterThemes.Clear();
             this._References.Clear();
             this._Slaves.Clear();
@@ -180,7 +180,7 @@ namespace HeliosLibrary.Services {
         /// </summary>
         public void SetHeliosModel(HeliosModel heliosModel) {
             this._HeliosModel = heliosModel;
-            foreach (TerminalModel terminal in (IEnumerable)this._HeliosModel.Terminals)
+            foreach (TerminalModel terminal in this._HeliosModel.Terminals)
                 this.AddTerminal(terminal);
 
             this._HeliosModel.Terminals.CollectionChanged += new NotifyCollectionChangedEventHandler(this.Terminals_CollectionChanged);
@@ -190,11 +190,11 @@ namespace HeliosLibrary.Services {
             // Rebuilt from scratch on every tree change, so deleted nodes stop receiving master
             // theme changes.
             this._Slaves[terminal].Clear();
-            foreach (TreeNodeBase allNode in terminal.PhonebookRoot.Childs[0].GetAllNodes()) {
+            foreach (TreeNodeBase node in terminal.PhonebookRoot.Childs[0].GetAllNodes()) {
                 // Each node is bound to its terminal so it can pull inherited values from the
                 // master.
-                allNode.DesignProperties.Terminal = terminal;
-                this._Slaves[terminal].Add(allNode.DesignProperties);
+                node.DesignProperties.Terminal = terminal;
+                this._Slaves[terminal].Add(node.DesignProperties);
             }
         }
 
@@ -209,19 +209,19 @@ namespace HeliosLibrary.Services {
             // Add, Remove and Reset are handled; Replace and Move change nothing here.
             switch (e.Action) {
                 case NotifyCollectionChangedAction.Add:
-                foreach (TerminalModel terminal in (IEnumerable)e.NewItems)
+                foreach (TerminalModel terminal in e.NewItems)
                     this.AddTerminal(terminal);
 
                     break;
                 case NotifyCollectionChangedAction.Remove:
-                foreach (TerminalModel terminal in (IEnumerable)e.OldItems)
+                foreach (TerminalModel terminal in e.OldItems)
                     this.RemoveTerminal(terminal);
 
                     break;
                 case NotifyCollectionChangedAction.Reset:
                 foreach (TerminalModel terminal in new List<TerminalModel>(this._MasterThemes.Keys))
                     this.RemoveTerminal(terminal);
-                foreach (TerminalModel terminal in (IEnumerable)this._HeliosModel.Terminals)
+                foreach (TerminalModel terminal in this._HeliosModel.Terminals)
                     this.AddTerminal(terminal);
 
                     break;

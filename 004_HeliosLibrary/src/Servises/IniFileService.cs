@@ -103,18 +103,18 @@ namespace HeliosLibrary.Servises
 		/// </summary>
 		private void IniSettingToModel(ModelBase model, PropertyInfo propertyInfo, string section, string setting_name)
 		{
-			Dictionary<string, string> xxx;
+			Dictionary<string, string> sectionData;
 			if (IniParsed.ContainsKey(section))
-				xxx = IniParsed[section];
+				sectionData = IniParsed[section];
 			else
 				return;
 
-			if (xxx.ContainsKey(setting_name))
+			if (sectionData.ContainsKey(setting_name))
 				;
 			else
 				return;
 
-			string setting_value = xxx[setting_name];
+			string setting_value = sectionData[setting_name];
 
 			if (propertyInfo.PropertyType == typeof(DateTime))
 				propertyInfo.SetValue(model, Convert.ToDateTime(setting_value), null);
@@ -134,8 +134,8 @@ namespace HeliosLibrary.Servises
 			// Only "1" maps to true; any other text, "true" included, gives false.
 			if (propertyInfo.PropertyType == typeof(bool))
 			{
-				string dd = setting_value == "1" ? "True" : "False";
-				propertyInfo.SetValue(model, Convert.ToBoolean(dd), null);
+				string boolText = setting_value == "1" ? "True" : "False";
+				propertyInfo.SetValue(model, Convert.ToBoolean(boolText), null);
 			}
 
 			if (propertyInfo.PropertyType == typeof(string))
@@ -231,7 +231,6 @@ namespace HeliosLibrary.Servises
 		/// </summary>
 		private void modelToIni(ModelBase model)
 		{
-			Type desiredType =  model.GetType();
 			var propertyInfoList = model.GetType().GetProperties(BindingFlags.SetProperty | BindingFlags.GetProperty | BindingFlags.Instance | BindingFlags.Public).ToList();
 
 			var list = propertyInfoList.Where(x => x.Name != "ID");

@@ -50,8 +50,7 @@ namespace HeliosLibrary.ViewModels
             // A new project is watched for changes, as NewDataCommand does, so closing it asks
             // to save; only from here, once the licence start-up has set the model's limits.
             if (!IsInDesignMode && String.IsNullOrEmpty(LastFilePath)) StartWatchingNewFileChanges();
-            var Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-            this.Version = Version.ToString();
+            this.Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
         }
 

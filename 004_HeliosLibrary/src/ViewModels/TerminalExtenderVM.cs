@@ -123,7 +123,7 @@ namespace HeliosLibrary.ViewModels
                 ?? (_InsertDevice9135181EAfterCommand = new RelayCommand<ExtenderModel>(
                     param =>
                     {
-                        InsertExtender("Extender9135181E.", param);
+                        InsertExtender(ExtenderTypes.Extender9135181E, param);
                     }
                     ));
             }
@@ -138,7 +138,7 @@ namespace HeliosLibrary.ViewModels
                 ?? (_InsertDevice9135182EAfterCommand = new RelayCommand<ExtenderModel>(
                     param =>
                     {
-                        InsertExtender("Extender9135182E", param);
+                        InsertExtender(ExtenderTypes.Extender9135182E, param);
                     }
                     ));
             }
@@ -153,7 +153,7 @@ namespace HeliosLibrary.ViewModels
                 ?? (_InsertDevice9135310EAfterCommand = new RelayCommand<ExtenderModel>(
                     param =>
                     {
-                        InsertExtender("Extender9135310E", param);
+                        InsertExtender(ExtenderTypes.Extender9135310E, param);
                     }
                     ));
             }

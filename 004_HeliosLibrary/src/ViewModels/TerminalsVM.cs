@@ -2,6 +2,7 @@ using BraviRo;
 using BridaRex.Notification;
 using HeliosLibrary.Models;
 using HeliosLibrary.Models.Popups;
+using HeliosLibrary.Models.TerminalSettings;
 using HeliosLibrary.NetServices;
 using HeliosLibrary.Phonebook.Models;
 using HeliosLibrary.Services;
@@ -49,7 +50,7 @@ namespace HeliosLibrary.ViewModels
             PhoneBookVM = new PhoneBookVM(root);
             // One slot for each phonebook position 1 to 999, at index position - 1.
             PhoneBookItems = new ObservableCollectionEx<WrapperPhoneBookModel>();
-            for (int position = 1; position <= 999; position++)
+            for (int position = 1; position <= TerminalConstants.MAX_PHONEBOOK_ENTRIES; position++)
                 PhoneBookItems.Add(new WrapperPhoneBookModel { Position = position });
             FilteredTerminalsVM = new FilterCollectionVM<TerminalModel>(dataCollection, null);
             AddNewSelectedTerminals(dataCollection);
@@ -74,7 +75,7 @@ namespace HeliosLibrary.ViewModels
                             // background task. Exceptions from the download are only logged.
                             ProgressVM.ShowProgress("Downloading ...", 5000);
                             var curTeminal = this.SelectedObject;
-                            Task progressbarTask = new Task(() =>
+                            Task downloadTask = new Task(() =>
                             {
                                 try
                                 {
@@ -86,7 +87,7 @@ namespace HeliosLibrary.ViewModels
                                     LogUtils.Error("Download Device Error Message ", ex);
                                 }
                             });
-                            progressbarTask.Start();
+                            downloadTask.Start();
                         }
                     }
                 );
@@ -366,7 +367,7 @@ namespace HeliosLibrary.ViewModels
                             // Captured before the task runs, so a later change of selection does
                             // not alter which terminal is refreshed.
                             var curTeminal = this.SelectedObject;
-                            Task progressbarTask = new Task(() =>
+                            Task refreshTask = new Task(() =>
                             {
                                 try
                                 {
@@ -380,7 +381,7 @@ namespace HeliosLibrary.ViewModels
                                 // exception is only logged.
                                 ProgressVM.ShowProgress("Refreshed " + curTeminal.Name, 5000);
                             });
-                            progressbarTask.Start();
+                            refreshTask.Start();
                         }
                     }
                 );
@@ -518,23 +519,21 @@ namespace HeliosLibrary.ViewModels
                                 // status is set. An exception while generating them is caught
                                 // below, so no upload or progress task is started.
                                 SelectedObject.UploadStatus = 1;
-                                Task _upload = new Task(() =>
+                                Task progressTask = new Task(() =>
                                 {
-                                    TerminalModel _CurTeminal = curTeminal;
                                     curTeminal.StartProgressBar();
                                     // Runs until UploadStatus reaches 100, one progress step per
                                     // second. The loop reads the terminal being uploaded. It
                                     // never ends if the status never reaches 100.
-                                    while (_CurTeminal.UploadStatus < 100)
+                                    while (curTeminal.UploadStatus < 100)
                                     {
                                         curTeminal.IncrementProgressBar();
                                         System.Threading.Thread.Sleep(1000);
                                     }
                                 });
-                                _upload.Start();
-                                Task progressbarTask = new Task(() =>
+                                progressTask.Start();
+                                Task uploadTask = new Task(() =>
                                 {
-                                    TerminalModel _CurTeminal = this.SelectedObject;
                                     try
                                     {
                                         NetAccess netAccess = new NetAccess();
@@ -548,7 +547,7 @@ namespace HeliosLibrary.ViewModels
                                     }
                                     curTeminal.StopProgressBar();
                                 });
-                                progressbarTask.Start();
+                                uploadTask.Start();
                             }
                             catch (Exception ex)
                             {

@@ -34,7 +34,7 @@ namespace HeliosLibrary.ViewModels
 					SelectableZones.Add(new WrapperSelectableParentedZoneModel { Zone = zone });
 			root.Model.Zones.CollectionChanged += Zones_CollectionChanged;
 			root.Model.Zones.OnItemPropertyChanged += Zones_OnItemPropertyChanged;
-			OnSelectedObjectChanged += UsersVM_OnSelectedObjectChanged;
+			OnSelectedObjectChanged += UserGroupsVM_OnSelectedObjectChanged;
 		}
 
 		#region Public Members
@@ -175,7 +175,7 @@ namespace HeliosLibrary.ViewModels
 			}
 		}
 
-		void UsersVM_OnSelectedObjectChanged(object sender, EventArgs e)
+		void UserGroupsVM_OnSelectedObjectChanged(object sender, EventArgs e)
 		{
 			if (SelectedObject == null)
 			{
@@ -226,11 +226,11 @@ namespace HeliosLibrary.ViewModels
 					break;
 
 				case NotifyCollectionChangedAction.Remove:
-					foreach (ZoneModel newItem in e.OldItems)
+					foreach (ZoneModel removedZone in e.OldItems)
 					{
 						// Only the top level is searched, so removing a child zone leaves the tree
 						// unchanged here.
-						var z = SelectableZones.SingleOrDefault(x => x.Zone == newItem);
+						var z = SelectableZones.SingleOrDefault(x => x.Zone == removedZone);
 						if (z != null)
 							SelectableZones.Remove(z);
 					}

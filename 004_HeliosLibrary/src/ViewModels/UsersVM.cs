@@ -97,14 +97,14 @@ namespace HeliosLibrary.ViewModels
 				{
 					this._LoadImageCommand = new RelayCommand(delegate(object param)
 					{
-						string str = FileDialogService.OpenImageFile.Invoke();
-						if (!string.IsNullOrEmpty(str))
+						string filePath = FileDialogService.OpenImageFile.Invoke();
+						if (!string.IsNullOrEmpty(filePath))
 						{
 							try
 							{
 								// Any failure to read or decode the chosen file is swallowed,
 								// leaving the existing photo unchanged.
-								byte[] buffer = File.ReadAllBytes(str);
+								byte[] buffer = File.ReadAllBytes(filePath);
 								byte[] imageData = UsersVM.ConvertImage(buffer);
 								base.SelectedObject.PhotoBytes = imageData;
 							}
@@ -126,14 +126,14 @@ namespace HeliosLibrary.ViewModels
 				{
 					this._LoadNewUserImageCommand = new RelayCommand(delegate(object param)
 					{
-						string str = FileDialogService.OpenImageFile.Invoke();
-						if (!string.IsNullOrEmpty(str))
+						string filePath = FileDialogService.OpenImageFile.Invoke();
+						if (!string.IsNullOrEmpty(filePath))
 						{
 							try
 							{
 								// Same as the selected-user load, but writes to the user being
 								// created.
-								byte[] buffer = File.ReadAllBytes(str);
+								byte[] buffer = File.ReadAllBytes(filePath);
 								byte[] imageData = UsersVM.ConvertImage(buffer);
 								base.NewObject.PhotoBytes = imageData;
 							}
@@ -363,12 +363,12 @@ namespace HeliosLibrary.ViewModels
 			if (src != null)
 			{
 				base.CopyProperties<TCopy>(src, dest);
-				UserModel model = src as UserModel;
-				UserModel model2 = dest as UserModel;
-				model2.Phone1TimeProfile = model.Phone1TimeProfile;
-				model2.Phone2TimeProfile = model.Phone2TimeProfile;
-				model2.Phone3TimeProfile = model.Phone3TimeProfile;
-				model2.DeputyTimeProfile = model.DeputyTimeProfile;
+				UserModel source = src as UserModel;
+				UserModel target = dest as UserModel;
+				target.Phone1TimeProfile = source.Phone1TimeProfile;
+				target.Phone2TimeProfile = source.Phone2TimeProfile;
+				target.Phone3TimeProfile = source.Phone3TimeProfile;
+				target.DeputyTimeProfile = source.DeputyTimeProfile;
 			}
 		}
 
@@ -408,7 +408,6 @@ namespace HeliosLibrary.ViewModels
 
 		private void FilteredCollection_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
 		{
-			UserModel selectedObject = base.SelectedObject;
 		}
 
 		/// <summary>
@@ -560,12 +559,12 @@ namespace HeliosLibrary.ViewModels
 			{
 				// Only top-level wrappers are searched, so removing a child zone leaves
 				// SelectableZones unchanged.
-				foreach (ZoneModel newItem in e.OldItems)
+				foreach (ZoneModel removedZone in e.OldItems)
 				{
-					WrapperSelectableParentedZoneModel model = this.SelectableZones.SingleOrDefault<WrapperSelectableParentedZoneModel>(x => x.Zone == newItem);
-					if (model != null)
+					WrapperSelectableParentedZoneModel wrapper = this.SelectableZones.SingleOrDefault<WrapperSelectableParentedZoneModel>(x => x.Zone == removedZone);
+					if (wrapper != null)
 					{
-						this.SelectableZones.Remove(model);
+						this.SelectableZones.Remove(wrapper);
 					}
 				}
 			}

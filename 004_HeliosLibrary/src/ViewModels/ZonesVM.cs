@@ -121,7 +121,7 @@ namespace HeliosLibrary.ViewModels
                                         // Selection is read from the model collection when the
                                         // user confirms, not when the command starts, and null
                                         // entries are skipped.
-                                        var selectedZones = RootVM.Model.Zones.Where(y => y != null && ((ISelectable)y).IsSelected)
+                                        var selectedZones = RootVM.Model.Zones.Where(y => y != null && y.IsSelected)
                                             .ToList();
                                         foreach (var zone in selectedZones)
                                         {

@@ -1,65 +1,42 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Input;
 
 namespace BraviRo
 {
-    /// <summary>
-    /// Simple command class
-    /// </summary>
-    public class RelayCommand<T> : ICommand
+    public class RelayCommand : ICommand
     {
-        /// <summary>
-        /// Command that passes the parameter, cast to T, to its delegates.
-        /// </summary>
-        readonly Action<T> _execute;
-        readonly Func<T, bool> _canExecute;
+        private readonly Action<object> _execute;
+        private readonly Predicate<object> _canExecute;
 
-        public RelayCommand(Action<T> execute)
+        public RelayCommand(Action<object> execute)
             : this(execute, null)
-        {
+        { }
 
-        }
-
-        /// <summary>
-        /// execute is required; canExecute may be null, which means always enabled.
-        /// </summary>
-        public RelayCommand(Action<T> execute, Func<T, bool> canExecute)
-        {
-            if (execute == null)
-            {
-                throw new ArgumentNullException("execute");
+        public RelayCommand(Action<object> execute, Predicate<object> canExecute) {
+            if (execute == null) {
+                throw new ArgumentNullException("RelayCommand execute lambda is not defined");
             }
             _execute = execute;
             _canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
-
-        /// <summary>
-        /// Must be called by hand; nothing raises it automatically.
-        /// </summary>
-        public void RaiseCanExecuteChanged()
-        {
-            if (CanExecuteChanged != null)
-            {
-                CanExecuteChanged(this, EventArgs.Empty);
-            }
+        [DebuggerStepThrough]
+        public bool CanExecute(object parameter) {
+            return _canExecute == null || _canExecute(parameter);
         }
 
-        public bool CanExecute(object parameter)
-        {
-            // The cast throws if the parameter is not a T; a null parameter is fine for reference
-            // types.
-            return _canExecute == null ? true : _canExecute((T)parameter);
+        public event EventHandler CanExecuteChanged {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
         }
-        
-        public void Execute(object parameter)
-        {
-            // Checks CanExecute again so direct calls respect the same condition.
-            if (this.CanExecute(parameter))
-            {
-                _execute((T)parameter);
-            }
+
+        public void RaiseCanExecuteChanged() {
+            CommandManager.InvalidateRequerySuggested();
+        }
+
+        public void Execute(object parameter) {
+            _execute(parameter);
         }
     }
 }

@@ -315,12 +315,12 @@ namespace Helios.Tests
         public void Every_navigation_button_shows_a_section_of_the_main_window_and_every_command_exists()
         {
             var vm = TheProgram.Start();
-            var window = XDocument.Load(Repo("001_Helios/src/MainWindow.xaml"));
+            var window = XDocument.Load(Repo("Helios/src/MainWindow.xaml"));
             XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
             var names = new HashSet<string>(window.Descendants().Select(e => (string)e.Attribute(x + "Name")).Where(n => n != null));
             var global = window.Descendants(Wpf + "VisualStateGroup").Single(g => (string)g.Attribute(x + "Name") == "GlobalStates");
 
-            var navigation = XDocument.Load(Repo("001_Helios/src/LeftNavigationComponent.xaml"));
+            var navigation = XDocument.Load(Repo("Helios/src/LeftNavigationComponent.xaml"));
             var buttons = navigation.Descendants(Wpf + "Button").ToList();
             Assert.Equal(7, buttons.Count);
             foreach (var button in buttons)
@@ -338,7 +338,7 @@ namespace Helios.Tests
                     Assert.Contains(state, names);
             }
 
-            var quickLaunch = XDocument.Load(Repo("001_Helios/src/QuickLaunchComponent.xaml"));
+            var quickLaunch = XDocument.Load(Repo("Helios/src/QuickLaunchComponent.xaml"));
             var commands = quickLaunch.Descendants(Wpf + "Button").Select(b => ((string)b.Attribute("Command")).Substring(9).TrimEnd('}')).ToList();
             Assert.Equal(12, commands.Count);
             foreach (var command in commands)

@@ -382,7 +382,7 @@ namespace Helios
                 // overlay is closed. HideIndicator clears the buffer, but the append below still
                 // runs, so the Return key's own text is left in the buffer until the next
                 // ShowIndicator resets it.
-                if (e.Key == Key.Return || e.Key == Key.Return)
+                if (e.Key == Key.Return)
                 {
                     // indicatorTextBox is only set by ShowIndicator; Return while busy without a
                     // prior ShowIndicator call would dereference null.

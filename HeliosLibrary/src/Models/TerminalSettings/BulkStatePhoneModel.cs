@@ -145,21 +145,24 @@ namespace HeliosLibrary.Models.TerminalSettings
 
         public void Remove(StatePhoneModel instance)
         {
-            // The child models are rebuilt from the remaining targets, so edits there no longer
-            // reach the removed terminal.
+            // The child models merge the remaining targets again, or start empty when none
+            // remain, so edits there no longer reach the removed terminal.
             _Targets.Remove(instance);
-            var remaining = _Targets;
-            _Targets = new List<StatePhoneModel>();
-            Registration = new BulkStatePhoneRegistrationModel
+            if (_Targets.Count == 0)
             {
-                Terminal = this.Terminal
-            };
-            CurrentCall = new BulkStatePhoneCurrentCallModel
+                Registration = new BulkStatePhoneRegistrationModel
+                {
+                    Terminal = this.Terminal
+                };
+                CurrentCall = new BulkStatePhoneCurrentCallModel
+                {
+                    Terminal = this.Terminal
+                };
+            }
+            else
             {
-                Terminal = this.Terminal
-            };
-            _Targets = remaining;
-            MergeValues(_Targets);
+                MergeValues(_Targets);
+            }
         }
     }
 }

@@ -37,8 +37,8 @@ namespace Helios
             var tabExisting = this.FindName("tabExisting") as TabItem;
             var tabNew = this.FindName("tabNew") as TabItem;
 
-            // Existing tab: Group wraps the selected GroupModel; with no selection, Group is left
-            // unset but the dialog still closes as accepted.
+            // Existing tab: Group wraps the selected GroupModel; with no selection, the window
+            // stays open.
             if (tabExisting != null && tabExisting.IsSelected)
             {
                 var group = groupsLb.SelectedItem as GroupModel;
@@ -47,6 +47,8 @@ namespace Helios
                 {
                     this.Group = new PhonebookGroupModel { Group = group };
                 }
+                else
+                    return;
             }
             else if (tabNew != null && tabNew.IsSelected && name != null && !string.IsNullOrWhiteSpace(name.Text))
             {

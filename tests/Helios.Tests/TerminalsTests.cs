@@ -256,6 +256,21 @@ namespace Helios.Tests
                 Assert.False(phonebook.ShowPhonebookAddUserCommand.CanExecute(null));
                 phonebook.SelectedObject = user;
                 Assert.True(phonebook.DeletePhonebookUserCommand.CanExecute(null));
+
+                // Delete group acts only on a picked group below the root.
+                phonebook.SelectedObject = null;
+                Assert.False(phonebook.DeletePhonebookGroupCommand.CanExecute(null));
+                phonebook.SelectedObject = root;
+                Assert.False(phonebook.DeletePhonebookGroupCommand.CanExecute(null));
+                phonebook.SelectedObject = group;
+                Assert.True(phonebook.DeletePhonebookGroupCommand.CanExecute(null));
+                phonebook.DeletePhonebookGroupCommand.Execute(null);
+                Assert.DoesNotContain(group, root.Childs);
+
+                // The tree-view adds need a selected terminal.
+                vm.TerminalsVM.SelectedObject = null;
+                Assert.False(phonebook.ShowPhonebookAddUserTreeViewCommand.CanExecute(null));
+                Assert.False(phonebook.ShowPhonebookAddGroupTreeViewCommand.CanExecute(null));
             }
             finally
             {

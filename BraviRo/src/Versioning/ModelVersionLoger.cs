@@ -52,9 +52,9 @@ namespace BraviRo.Versioning
             {
                 throw new ArgumentNullException("instance");
             }
-            // Only the first change creates a version entry; later calls overwrite its NewValue
-            // regardless of instance or property.
-            if (this.version == null)
+            // A change of the same property of the same instance as the last entry updates its
+            // NewValue; any other change creates a new version entry.
+            if (this.version == null || this.version.Instance != instance || this.version.PropertyName != propName)
             {
                 this.version = new ObjectVersion(instance, propName, oldValue, newValue);
                 this.versions.Add(version);

@@ -79,17 +79,20 @@ namespace HeliosLibrary.NetServices
                 stream.Write(postBytes, 0, postBytes.Length);
                 stream.Close();
             }
-            var response = (HttpWebResponse)request.GetResponse();
-            if (response.StatusCode != HttpStatusCode.OK)
+            string xml;
+            using (var response = (HttpWebResponse)request.GetResponse())
             {
-                throw new Exception("Not OK response from HTTP: " + response.StatusDescription);
+                if (response.StatusCode != HttpStatusCode.OK)
+                {
+                    throw new Exception("Not OK response from HTTP: " + response.StatusDescription);
+                }
+
+                using (var sReader = new StreamReader(response.GetResponseStream()))
+                    xml = sReader.ReadToEnd();
+
+                NetDebug.AppendLine(xml);
+                NetDebug.AppendLine(response.StatusCode.ToString());
             }
-
-            var sReader = new StreamReader(response.GetResponseStream());
-            var xml = sReader.ReadToEnd();
-
-            NetDebug.AppendLine(xml);
-            NetDebug.AppendLine(response.StatusCode.ToString());
             // Sessions running at the same time take turns at the shared file.
             lock (NetDebugLog)
                 File.WriteAllText("NetDebug.log", NetDebug.ToString());

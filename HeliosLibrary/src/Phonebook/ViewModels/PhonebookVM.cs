@@ -300,9 +300,8 @@ namespace HeliosLibrary.Phonebook.ViewModels
             {
                 if (_DeletePhonebookGroupCommand == null)
                 {
-                    // Unlike the user delete, this command has no CanExecute; the view enables it
-                    // only for a picked group below the root.
-                    _DeletePhonebookGroupCommand = new RelayCommand((_) => { SelectedObject.Delete(); });
+                    // Like the view's button, it is enabled only for a picked group below the root.
+                    _DeletePhonebookGroupCommand = new RelayCommand((_) => { SelectedObject.Delete(); }, (_) => { return IsGroup; });
                 }
                 return _DeletePhonebookGroupCommand;
             }
@@ -432,9 +431,9 @@ namespace HeliosLibrary.Phonebook.ViewModels
                 if (_ShowPhonebookAddUserTreeViewCommand == null)
                 {
                     // Adds under the first child of the selected terminal's phonebook root, not
-                    // under the tree selection; it needs a selected terminal with at least one
-                    // child.
-                    _ShowPhonebookAddUserTreeViewCommand = new RelayCommand((_) => { ShowAddUser(RootVM.TerminalsVM.SelectedObject.PhonebookRoot.Childs[0]); });
+                    // under the tree selection; it is enabled only for a selected terminal with
+                    // at least one child.
+                    _ShowPhonebookAddUserTreeViewCommand = new RelayCommand((_) => { ShowAddUser(RootVM.TerminalsVM.SelectedObject.PhonebookRoot.Childs[0]); }, (_) => { return HasPhonebookRoot; });
                 }
                 return _ShowPhonebookAddUserTreeViewCommand;
             }
@@ -455,7 +454,7 @@ namespace HeliosLibrary.Phonebook.ViewModels
                 {
                     // Like the user variant, this targets Childs[0] of the terminal's phonebook
                     // root.
-                    _ShowPhonebookAddGroupTreeViewCommand = new RelayCommand((_) => { ShowAddGroup(RootVM.TerminalsVM.SelectedObject.PhonebookRoot.Childs[0]); });
+                    _ShowPhonebookAddGroupTreeViewCommand = new RelayCommand((_) => { ShowAddGroup(RootVM.TerminalsVM.SelectedObject.PhonebookRoot.Childs[0]); }, (_) => { return HasPhonebookRoot; });
                 }
                 return _ShowPhonebookAddGroupTreeViewCommand;
             }
@@ -463,6 +462,14 @@ namespace HeliosLibrary.Phonebook.ViewModels
 
 
         #endregion
+
+        /// <summary>
+        /// True when a terminal is selected whose phonebook has its first child.
+        /// </summary>
+        bool HasPhonebookRoot
+        {
+            get { return RootVM.TerminalsVM.SelectedObject != null && RootVM.TerminalsVM.SelectedObject.PhonebookRoot.Childs.Count > 0; }
+        }
         #endregion
 
 
